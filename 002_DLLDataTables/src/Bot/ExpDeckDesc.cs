@@ -1,0 +1,29 @@
+// xml 직렬화관련
+using System.Xml.Serialization;
+using DLL_Common.Enums;
+
+namespace DLL_DataTables.Bot
+{
+	/// <summary>
+	/// One row of a practice deck; rows sharing deck form one deck.
+	/// </summary>
+	public class ExperienceDeck
+	{
+		public int deck;
+		public string description;
+		public string shop_prefeb_name;
+		public string deck_set;
+		public string new_deck_set;
+		public string hide_deck_set;
+	}
+
+	/// <summary>
+	/// Maps a level to its point value.
+	/// </summary>
+	public class ExperienceLvDesc
+	{
+		public int lv;
+		public int point;
+		public int kidx;
+	}
+}
