@@ -74,6 +74,11 @@ namespace DLL_Common.Adventure
         daily,      // 매일 하나씩 선택 수행. slot일때 의미있음
     }
 
+    public enum AdventureDailyType
+    {
+        none = 0,
+    }
+
     public enum AdventureEventType
     {
         none = 0,

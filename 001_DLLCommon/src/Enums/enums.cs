@@ -253,6 +253,7 @@ namespace DLL_Common.Enums
         Reward_Class_CrewCard_Grade         = 100003,   // 선원 카드 승급
         Reward_TimeSec_OnlyAd               = 200001,   // 광고 전용 시간체크 보상 광고 재생 목적 이므로 인벤으로 들어가지 않음.
         Reward_Card_OnlyAd                  = 200002,   // 광고 전용 카드 보상 광고 재생 목적 이므로 인벤으로 들어가지 않음.
+        NEWBIE_DECK_SLOT                    = 300001,   // 신규 유저 덱 슬롯
     }
 
     public enum SchedulerState
@@ -378,6 +379,11 @@ namespace DLL_Common.Enums
         UB_Frontier,
         UB_Popular,
         
+    }
+
+    public enum SystemLanguage
+    {
+        ko,
     }
 
     public enum eSlotType

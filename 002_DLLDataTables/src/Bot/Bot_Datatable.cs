@@ -434,32 +434,4 @@ namespace DLL_DataTables.Bot
 		}
 
 	}
-
-	public class ExperienceDeck
-	{
-		public int deck;
-		public string shop_prefeb_name;
-		public int order;
-
-		public RewardType type;
-		public int cidx;
-	}
-
-	public class ExperienceLvDesc
-	{
-		public int bbid;
-
-		public int captianlv;
-		public int shiplv;
-
-		public int crewgrade1;
-
-		public int crewgrade2;
-
-		public int crewgrade3;
-
-		public int crewgrade4;
-
-		public int bdice_idx;
-	}
 }

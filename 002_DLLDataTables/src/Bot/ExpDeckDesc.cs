@@ -15,6 +15,10 @@ namespace DLL_DataTables.Bot
 		public string deck_set;
 		public string new_deck_set;
 		public string hide_deck_set;
+		public int order;
+
+		public RewardType type;
+		public int cidx;
 	}
 
 	/// <summary>
@@ -25,5 +29,19 @@ namespace DLL_DataTables.Bot
 		public int lv;
 		public int point;
 		public int kidx;
+		public int bbid;
+
+		public int captianlv;
+		public int shiplv;
+
+		public int crewgrade1;
+
+		public int crewgrade2;
+
+		public int crewgrade3;
+
+		public int crewgrade4;
+
+		public int bdice_idx;
 	}
 }

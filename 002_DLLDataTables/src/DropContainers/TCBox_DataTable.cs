@@ -220,8 +220,8 @@ namespace DLL_DataTables.DropContainers
 					itm.type = (int)di.type;
 					switch (di.type)
 					{
-						case DLL_Common.Enums.RewardType.Gold:
-						case DLL_Common.Enums.RewardType.Diamond:
+						case DLL_Common.Enums.RewardType.Reward_FC_Gold:
+						case DLL_Common.Enums.RewardType.Reward_FC_Gem:
 						{
 							// Next's upper bound is exclusive, hence the +1; with v1 10 and v2 20
 							// the result is 10..20 inclusive. If v1 is not below v2, v1 is used as
@@ -236,9 +236,9 @@ namespace DLL_DataTables.DropContainers
 							}
 						}
 						break;
-						case DLL_Common.Enums.RewardType.CrewEXP:
-						case DLL_Common.Enums.RewardType.CaptainEXP:
-						case DLL_Common.Enums.RewardType.ShipEXP:
+						case DLL_Common.Enums.RewardType.Reward_ITM_CrewCard:
+						case DLL_Common.Enums.RewardType.Reward_ITM_CaptainCard:
+						case DLL_Common.Enums.RewardType.Reward_ITM_ShipCard:
 						{
 							//전함, 함장경험치 1.1.74부터 v1로 관리
 							itm.v1 = di.v1;

@@ -48,15 +48,12 @@ namespace DLL_DataTables.EndlessPvp
         protected bool bOpti = false;
         protected bool bValid = false;
 
-        /// <summary>
-        /// Sets bValid, the flag that Valid throws on.
-        /// </summary>
         public void Optimize()
         {
             if (bOpti)
                 return;
 
-            bValid = true;
+            bOpti = true;
         }
 
         public void Valid()

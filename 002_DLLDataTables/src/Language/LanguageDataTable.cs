@@ -23,15 +23,12 @@ namespace DLL_DataTables.Language
         protected bool bOpti = false;
         protected bool bValid = false;
 
-        /// <summary>
-        /// Sets bValid, which is the flag Valid throws on.
-        /// </summary>
         public void Optimize()
         {
             if (bOpti)
                 return;
 
-            bValid = true;
+            bOpti = true;
         }
 
         public void Valid()

@@ -48,7 +48,7 @@ namespace DLL_DataTables.RoadMap
         public void Valid()
         {
             if ( bValid )
-                throw new Exception("ViewAd_DataTable duplicate idx");
+                throw new Exception("RoadMapDataTable duplicate idx");
         }
     }
 }

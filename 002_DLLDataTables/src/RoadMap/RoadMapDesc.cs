@@ -1,5 +1,6 @@
 using System;
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 
 namespace DLL_DataTables.RoadMap
 {

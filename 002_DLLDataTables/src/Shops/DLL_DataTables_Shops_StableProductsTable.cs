@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 
 namespace DLL_DataTables.Shops
 {
@@ -24,9 +25,9 @@ namespace DLL_DataTables.Shops
         public int itm_v2;
         public int iapcode;
         /// <summary>
-        /// Defaults to COIN_MMR when the source omits a price type.
+        /// Defaults to CP when the source omits a price type.
         /// </summary>
-        public Enums.RewardType price_type = Enums.RewardType.COIN_MMR;
+        public Enums.RewardType price_type = Enums.RewardType.Reward_FC_CP;
         public int price_v1;
         public string item_name;
         public string icon_name;
@@ -244,7 +245,7 @@ namespace DLL_DataTables.Shops
             bool beginnerpack = false;
             foreach(var node in corner_stablepackage)
             {
-                if (node.pack_type == Enums.ePackType.BeginnerPack)
+                if (node.pack_type == Enums.ePackType.SB_Beginner)
                     beginnerpack = true;
             }
 

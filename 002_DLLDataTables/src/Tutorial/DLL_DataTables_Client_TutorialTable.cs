@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 
 namespace DLL_DataTables.Tutorial
 {

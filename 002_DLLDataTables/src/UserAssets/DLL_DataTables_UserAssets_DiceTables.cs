@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 using System.Linq;
 
 namespace DLL_DataTables.UserAssets
@@ -256,10 +257,8 @@ namespace DLL_DataTables.UserAssets
                 if (!dic_battledicenums.ContainsKey(node.idx))
                     throw new Exception(string.Format("battledice_desc idx : {0} no exits in dic_battledicenums", node.idx));
 
-                // The reported count in the message is the number of dice groups, not the size of
-                // this die's list.
                 if (dic_battledicenums[node.idx].Count != node.side)
-                    throw new Exception(string.Format("battledice_desc idx : {0} side [{1}] no match dic_battledicenums [{2}]", node.idx, node.side, dic_battledicenums.Count));
+                    throw new Exception(string.Format("battledice_desc idx : {0} side [{1}] no match dic_battledicenums [{2}]", node.idx, node.side, dic_battledicenums[node.idx].Count));
             }
 
             // bValid also covers a missing price row and a duplicate battle-dice idx, not only a

@@ -1,4 +1,5 @@
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 using System;
 
 namespace DLL_DataTables._CommonClasses

@@ -1,6 +1,6 @@
-namespace DLL_Common.Protocol.Auth
+namespace DLL_Common.Protocol
 {
-    public class Response_Header
+    public class ResponseHeader
     {
         public int rt;              // RESULT CODE
         public string rt_if;        // RESULT MESSAGE
@@ -9,7 +9,7 @@ namespace DLL_Common.Protocol.Auth
         /// </summary>
         public MaintainDesc mtIf = new MaintainDesc();
 
-        public Response_Header()
+        public ResponseHeader()
         {
         }
     }
