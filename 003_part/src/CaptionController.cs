@@ -1,5 +1,5 @@
 using UnityEngine;
-using DLL_DataTables.Table;
+using DLL_DataTables;
 
 /// <summary>
 /// Fills the UILabel on this object with the localized caption for caption_id once, at Start. Later

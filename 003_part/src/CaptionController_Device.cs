@@ -1,5 +1,5 @@
 using UnityEngine;
-using DLL_DataTables.Table;
+using DLL_DataTables;
 
 public class CaptionController_Device : MonoBehaviour 
 {

@@ -1,0 +1,1 @@
+public delegate void DeleGenericOneParam<T>(T _param);

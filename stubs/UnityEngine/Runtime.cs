@@ -1,0 +1,94 @@
+// Stand-in for the Unity engine's services: Time (the player loop's clock), Debug (to stderr),
+// Application (platform from the UNITY_PLATFORM setting; OpenURL prints the address) and
+// Resources (text assets read from the Resources folder; a missing prefab is a blank placeholder).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float realtimeSinceStartup { get { return time; } }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
+        public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
+    }
+
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+
+    public static class Application
+    {
+        static RuntimePlatform? _platform;
+
+        /// <summary>The platform played: the UNITY_PLATFORM setting, else Linux.</summary>
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                RuntimePlatform p;
+                if (_platform == null)
+                    _platform = Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM") ?? "", out p) ? p : RuntimePlatform.LinuxPlayer;
+                return _platform.Value;
+            }
+            set { _platform = value; }
+        }
+
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
+        }
+
+        public static void OpenURL(string url) { PlayerLoop.output.WriteLine("open url: " + url); }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    public static class Resources
+    {
+        /// <summary>The Resources folder: beside the program unless set.</summary>
+        public static string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        static Dictionary<string, string> scripts;
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+
+        public static Object Load(string path, Type type)
+        {
+            if (type == typeof(TextAsset))
+            {
+                string file = new[] { ".xml", ".txt", ".json", ".bytes", "" }.Select(e => Path.Combine(root, path + e)).FirstOrDefault(File.Exists);
+                return file == null ? null : new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+            }
+            GameObject prefab;
+            if (!prefabs.TryGetValue(path, out prefab))
+            {
+                prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false) { placeholder = true };
+                string script;
+                if (Scripts().TryGetValue(path, out script)) prefab.AddComponent(PlayerLoop.TypeNamed(script));
+                prefabs[path] = prefab;
+            }
+            return prefab;
+        }
+
+        /// <summary>placeholder_scripts.txt: a prefab's path and the script class its root carries.</summary>
+        static Dictionary<string, string> Scripts()
+        {
+            if (scripts == null)
+                scripts = PlayerLoop.DataLines("placeholder_scripts.txt").ToDictionary(l => l[0], l => l[1]);
+            return scripts;
+        }
+    }
+}
