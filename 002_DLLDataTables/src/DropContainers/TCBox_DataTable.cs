@@ -261,9 +261,9 @@ namespace DLL_DataTables.DropContainers
 						}
 						break;
 						default:
-							// A picked row of any other reward type skips to the next row, so
-							// whether anything is added depends on later rows matching the same
-							// roll, which they cannot once start has passed the roll.
+							// A picked row of any other reward type adds nothing: start passes the
+							// roll, so no later row matches it.
+							start += di.rarity;
 							continue;
 					}
 					itmlist.Add(itm);

@@ -172,16 +172,13 @@ namespace DLL_DataTables.Rewards
             if (bOpti)
                 return;
 
-            foreach (var v in gpChest_List)
+            foreach (BonusChestsQualityDesc chest in quality_list)
             {
-                foreach (BonusChestsQualityDesc chest in quality_list)
+                if (!dic_bgp_list.ContainsKey(chest.reward_ref))
                 {
-                    if (!dic_bgp_list.ContainsKey(chest.reward_ref))
-                    {
-                        dic_bgp_list.Add(chest.reward_ref, new BoardGamePointChestList());
-                    }
-                    dic_bgp_list[chest.reward_ref].Add(chest.bbid, chest);
+                    dic_bgp_list.Add(chest.reward_ref, new BoardGamePointChestList());
                 }
+                dic_bgp_list[chest.reward_ref].Add(chest.bbid, chest);
             }
             
             bOpti = true;
