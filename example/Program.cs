@@ -1,23 +1,32 @@
 // The start: builds the first scene as Unity would load it, then runs the player loop on typed
-// input. "open PAGE [param]" opens a page the way the lobby would.
+// input. "open PAGE [param]" opens a page the way the lobby would. The server's address comes
+// from the GAME_SERVER_ADDRESS setting (ws://127.0.0.1:7780/lobby when unset).
 using System;
 using UnityEngine;
+using DLL_Common.UserAssets;
 using DLL_DataTables.Tutorial;
 
 public static class Program
 {
+    public const string DefaultAddress = "ws://127.0.0.1:7780/lobby";
+
     public static void Main()
     {
-        BuildScene();
+        BuildScene(Environment.GetEnvironmentVariable("GAME_SERVER_ADDRESS") ?? DefaultAddress);
         PlayerLoop.Run(Console.In, Command);
     }
 
-    /// <summary>The first scene: the managers on their GameObjects, and the tables loaded.</summary>
-    public static void BuildScene()
+    /// <summary>
+    /// The first scene: the tables loaded, the managers on their GameObjects, the lobby, and the
+    /// lobby's connection, which checks in on its first frame.
+    /// </summary>
+    public static void BuildScene(string address)
     {
-        new GameObject("PageManager").AddComponent<PageManager>();
         ConfigData.LoadAll();
         MonoSingleton<MyUserData>.instance.language = DLL_Common.Enums.SystemLanguage.ko;
+        new GameObject("PageManager").AddComponent<PageManager>();
+        GameObject.Instantiate(Resources.Load("UI/Lobby") as GameObject).name = "Lobby";
+        new GameObject("WebSocketStateLobby").AddComponent<WebSocketStateLobby>().address = address;
     }
 
     /// <summary>Opens a page by name; its parameter is typed as the page takes it.</summary>
@@ -28,6 +37,13 @@ public static class Program
             case "Popup_Tutorial":
                 int step = int.Parse(param);
                 PageManager.Instance.OpenPageParam<TutorialPopUp>(page, ConfigData.theTutorialTable.popup_list.Find(p => p.popup_step == step), null);
+                break;
+            case "Popup_Notenough":
+                PageManager.Instance.OpenPageParam<long>(page, long.Parse(param), null);
+                break;
+            case "Popup_Show_AD":
+                ViewAdType type = (ViewAdType)Enum.Parse(typeof(ViewAdType), param);
+                PageManager.Instance.OpenPageParamDele<ViewAdType, bool>(page, type, watch => PlayerLoop.output.WriteLine("watch the ad: " + watch));
                 break;
             default:
                 PageManager.Instance.OpenPage(page, param);

@@ -7,6 +7,7 @@ using UnityEngine;
 using DLL_DataTables;
 using DLL_DataTables.RankGames;
 using DLL_DataTables.Tutorial;
+using DLL_DataTables.ViewAd;
 
 /// <summary>
 /// The data tables, read from the XML files in Resources/Tables, then optimized and checked.
@@ -17,6 +18,8 @@ public static class ConfigData
     public static CaptionSystemDataTable theCaptionSystemTable = new CaptionSystemDataTable();
     public static RankGame_RankRules_DataTable theRankGame_RankRules_DataTable = new RankGame_RankRules_DataTable();
     public static Tutorial_DataTable theTutorialTable = new Tutorial_DataTable();
+    public static ViewAd_DataTable theViewAdTable = new ViewAd_DataTable();
+    public static ErrorCodeTable theErrorCodeTable = new ErrorCodeTable();
 
     public static void LoadAll()
     {
@@ -29,6 +32,11 @@ public static class ConfigData
         theTutorialTable = Load<Tutorial_DataTable>("TutorialTable");
         theTutorialTable.Optimize();
         theTutorialTable.Valid();
+        theViewAdTable = Load<ViewAd_DataTable>("ViewAdTable");
+        theViewAdTable.Optimize();
+        theViewAdTable.Valid();
+        theErrorCodeTable = Load<ErrorCodeTable>("ErrorCodeTable");
+        theErrorCodeTable.Optimize();
     }
 
     /// <summary>

@@ -1,12 +1,17 @@
 // Stand-in for the Unity engine (UnityEngine.Object): names, Unity's null rules, Instantiate as a deep
-// copy of the hierarchy with references inside it remapped, and Destroy at the end of the frame.
+// copy of the hierarchy's serialized fields with references inside it remapped, and Destroy at the
+// end of the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
 {
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
     public class Object
     {
         public string name;
@@ -40,8 +45,8 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
             GameObject copy = CloneTree(source, map);
-            foreach (object o in map.Values)
-                if (o is Component) Remap(o, map);
+            foreach (KeyValuePair<object, object> pair in map)
+                if (pair.Key is Component && !(pair.Key is Transform)) CopySerialized(pair.Key, pair.Value, map);
             copy.name = source.name + "(Clone)";
             copy.Enter();
             return original is GameObject ? (Object)copy : (Object)map[original];
@@ -55,9 +60,10 @@ namespace UnityEngine
             map[src] = go;
             foreach (Component c in src.components)
             {
-                Component cc = c is Transform ? go.transform : (Component)c.MemberwiseCloneComponent();
-                if (c is Transform) go.transform.CopyLocal((Transform)c);
-                else { cc.gameObject = go; go.components.Add(cc); }
+                if (c is Transform) { go.transform.CopyLocal((Transform)c); map[c] = go.transform; continue; }
+                var cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                cc.gameObject = go;
+                go.components.Add(cc);
                 map[c] = cc;
             }
             foreach (Transform child in src.transform.children.ToArray())
@@ -65,24 +71,43 @@ namespace UnityEngine
             return go;
         }
 
-        static void Remap(object comp, Dictionary<object, object> map)
+        /// <summary>
+        /// Copies what Unity serializes: public (or [SerializeField]) fields of plain values,
+        /// object references (pointed into the copy where they point into the original), lists
+        /// and [Serializable] classes. Anything else keeps the value its constructor gave.
+        /// </summary>
+        static void CopySerialized(object from, object to, Dictionary<object, object> map)
         {
-            for (Type t = comp.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.Name == "gameObject" || f.FieldType.IsValueType) continue;
-                    object v = f.GetValue(comp), nv;
-                    if (v != null && map.TryGetValue(v, out nv)) f.SetValue(comp, nv);
-                    else if (v is IList && !(v is Array) && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
-                    {
-                        var list = (IList)Activator.CreateInstance(v.GetType());
-                        foreach (object e in (IList)v) list.Add(e != null && map.TryGetValue(e, out nv) ? nv : e);
-                        f.SetValue(comp, list);
-                    }
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+                    object v;
+                    if (Copy(f.GetValue(from), f.FieldType, map, out v)) f.SetValue(to, v);
                 }
         }
 
-        internal Object MemberwiseCloneComponent() { return (Object)MemberwiseClone(); }
+        static bool Copy(object value, Type type, Dictionary<object, object> map, out object copy)
+        {
+            copy = value;
+            object mapped;
+            if (value == null || type.IsPrimitive || type.IsEnum || type == typeof(string)) return true;
+            if (value is Object) { if (map.TryGetValue(value, out mapped)) copy = mapped; return true; }
+            if (type.IsValueType) return true;
+            var list = value as IList;
+            if (list != null && (type.IsArray || type.IsGenericType))
+            {
+                Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                var items = new ArrayList();
+                foreach (object e in list) { object ce; if (!Copy(e, element, map, out ce)) return false; items.Add(ce); }
+                copy = type.IsArray ? (object)items.ToArray(element) : Activator.CreateInstance(type, items.ToArray(element));
+                return true;
+            }
+            if (!type.IsDefined(typeof(SerializableAttribute), false)) return false;
+            copy = Activator.CreateInstance(value.GetType(), true);
+            CopySerialized(value, copy, map);
+            return true;
+        }
 
         public static void Destroy(Object obj) { if (!ReferenceEquals(obj, null)) PlayerLoop.destroyQueue.Add(obj); }
         public static void Destroy(Object obj, float t) { Destroy(obj); }

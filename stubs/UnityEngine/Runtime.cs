@@ -60,7 +60,7 @@ namespace UnityEngine
         /// <summary>The Resources folder: beside the program unless set.</summary>
         public static string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-        static Dictionary<string, string> scripts;
+        static Dictionary<string, string[]> scripts;
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
@@ -76,18 +76,19 @@ namespace UnityEngine
             if (!prefabs.TryGetValue(path, out prefab))
             {
                 prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false) { placeholder = true };
-                string script;
-                if (Scripts().TryGetValue(path, out script)) prefab.AddComponent(PlayerLoop.TypeNamed(script));
+                string[] scripts;
+                if (Scripts().TryGetValue(path, out scripts))
+                    foreach (string script in scripts) prefab.AddComponent(PlayerLoop.TypeNamed(script));
                 prefabs[path] = prefab;
             }
             return prefab;
         }
 
-        /// <summary>placeholder_scripts.txt: a prefab's path and the script class its root carries.</summary>
-        static Dictionary<string, string> Scripts()
+        /// <summary>placeholder_scripts.txt: a prefab's path and the script classes its root carries.</summary>
+        static Dictionary<string, string[]> Scripts()
         {
             if (scripts == null)
-                scripts = PlayerLoop.DataLines("placeholder_scripts.txt").ToDictionary(l => l[0], l => l[1]);
+                scripts = PlayerLoop.DataLines("placeholder_scripts.txt").ToDictionary(l => l[0], l => l.Skip(1).ToArray());
             return scripts;
         }
     }

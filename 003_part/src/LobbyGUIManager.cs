@@ -1,0 +1,44 @@
+using UnityEngine;
+using DLL_Common.UserAssets;
+
+/// <summary>
+/// The lobby: the player's wallet on top, the shop panel, and what the lobby's popups ask of it.
+/// </summary>
+public class LobbyGUIManager : MonoBehaviour
+{
+    public static LobbyGUIManager Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Shows the wallet that the server last sent.
+    /// </summary>
+    public void RefreshMoney()
+    {
+        FinanceAssetWallets wallet = MyUserData.instance.srvData.fcPack;
+        Util.FindChildRecursive(this.gameObject, "Label_Gold").GetComponent<UILabel>().text = wallet.GOLD.Currency.ToString("N0");
+        Util.FindChildRecursive(this.gameObject, "Label_Gem").GetComponent<UILabel>().text = wallet.GEM.Currency.ToString("N0");
+        Util.FindChildRecursive(this.gameObject, "Label_CP").GetComponent<UILabel>().text = wallet.CP.Currency.ToString("N0");
+    }
+
+    /// <summary>
+    /// Opens the shop on its gem section.
+    /// </summary>
+    public void OnClickShop_Gem()
+    {
+        Util.FindChildRecursive(this.gameObject, "Shop").SetActive(true);
+    }
+
+    /// <summary>
+    /// Skips the guide from its first step not yet done.
+    /// </summary>
+    public void SetGuideSkip()
+    {
+        GuideModeInfo guide = MyUserData.instance.srvData.guide_list.Find(g => !g.bDone);
+        if (guide != null)
+            WebSocketStateLobby.Instance.Request_GuideMode_Skip(guide.guide_step);
+    }
+}

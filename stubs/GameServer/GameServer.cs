@@ -1,0 +1,42 @@
+// Stand-in for the game's server: a websocket-sharp server on 127.0.0.1 that keeps one player's
+// state (PlayerState) and answers each request by changing it. Messages are JSON envelopes
+// {"name": "Request_X", "body": {...}}; the reply is {"name": "Response_X", "body": {...}}.
+using System;
+using System.Net;
+using Newtonsoft.Json.Linq;
+using WebSocketSharp;
+using WebSocketSharp.Server;
+
+namespace GameServerStandIn
+{
+    public class GameServer
+    {
+        readonly WebSocketServer server;
+        public readonly PlayerState state;
+        public int Port { get; private set; }
+
+        public GameServer(int port, string playerFile)
+        {
+            Port = port;
+            state = PlayerState.Load(playerFile);
+            server = new WebSocketServer(IPAddress.Loopback, port);
+            server.AddWebSocketService<Lobby>("/lobby", () => new Lobby(state));
+        }
+
+        public void Start() { server.Start(); }
+        public void Stop() { server.Stop(); }
+
+        class Lobby : WebSocketBehavior
+        {
+            readonly PlayerState state;
+            public Lobby(PlayerState state) { this.state = state; }
+
+            protected override void OnMessage(MessageEventArgs e)
+            {
+                JObject msg = JObject.Parse(e.Data);
+                object reply = state.Handle((string)msg["name"], (JObject)msg["body"]);
+                Send(new JObject { ["name"] = reply.GetType().Name, ["body"] = JObject.FromObject(reply) }.ToString(Newtonsoft.Json.Formatting.None));
+            }
+        }
+    }
+}
