@@ -1,8 +1,11 @@
 // The start: builds the first scene as Unity would load it, then runs the player loop on typed
-// input. "open PAGE [param]" opens a page the way the lobby would. The server's address comes
+// input. "open PAGE [param]" opens a page the way the lobby would ("open Popup_LeagueEnd GRADE
+// RANKING LEAGUE_POINTS NEW_POINTS" as the season-end notice, "open Popup_League_Up GRADE" as a
+// grade reached). The server's address comes
 // from the GAME_SERVER_ADDRESS setting (ws://127.0.0.1:7780/lobby when unset).
 using System;
 using UnityEngine;
+using DLL_Common.Protocol.Lobby;
 using DLL_Common.UserAssets;
 using DLL_DataTables.Tutorial;
 
@@ -25,6 +28,7 @@ public static class Program
         ConfigData.LoadAll();
         MonoSingleton<MyUserData>.instance.language = DLL_Common.Enums.SystemLanguage.ko;
         new GameObject("PageManager").AddComponent<PageManager>();
+        new GameObject("ObjectLoader").AddComponent<ObjectLoader>();
         GameObject.Instantiate(Resources.Load("UI/Lobby") as GameObject).name = "Lobby";
         new GameObject("WebSocketStateLobby").AddComponent<WebSocketStateLobby>().address = address;
     }
@@ -44,6 +48,20 @@ public static class Program
             case "Popup_Show_AD":
                 ViewAdType type = (ViewAdType)Enum.Parse(typeof(ViewAdType), param);
                 PageManager.Instance.OpenPageParamDele<ViewAdType, bool>(page, type, watch => PlayerLoop.output.WriteLine("watch the ad: " + watch));
+                break;
+            case "Popup_LeagueEnd":
+            case "Popup_LeagueStartEnd":
+                string[] v = param.Split(' ');
+                Notice_LastLeagueSeasonInfo notice = new Notice_LastLeagueSeasonInfo();
+                notice.lg_grade = int.Parse(v[0]);
+                notice.ranking = long.Parse(v[1]);
+                notice.lg_btpt = int.Parse(v[2]);
+                notice.cur_btpt = int.Parse(v[3]);
+                PageManager.Instance.OpenPageParam<Notice_LastLeagueSeasonInfo>(page, notice, null);
+                break;
+            case "Popup_League_Up":
+                MonoSingleton<MyUserData>.instance.clupgrade = int.Parse(param);
+                PageManager.Instance.OpenPage(page);
                 break;
             default:
                 PageManager.Instance.OpenPage(page, param);

@@ -8,6 +8,9 @@ using DLL_DataTables;
 using DLL_DataTables.RankGames;
 using DLL_DataTables.Tutorial;
 using DLL_DataTables.ViewAd;
+using DLL_DataTables.League;
+using DLL_DataTables.DropContainers;
+using DLL_DataTables.EndlessPvp;
 
 /// <summary>
 /// The data tables, read from the XML files in Resources/Tables, then optimized and checked.
@@ -20,6 +23,10 @@ public static class ConfigData
     public static Tutorial_DataTable theTutorialTable = new Tutorial_DataTable();
     public static ViewAd_DataTable theViewAdTable = new ViewAd_DataTable();
     public static ErrorCodeTable theErrorCodeTable = new ErrorCodeTable();
+    public static League_DataTable theLeagueTable = new League_DataTable();
+    public static DropList_DataTable theDropListTable = new DropList_DataTable();
+    public static TCBox_DataTable theTCBoxDataTable = new TCBox_DataTable();
+    public static EndlessPvp_DataTable theEndlessPvpTable = new EndlessPvp_DataTable();
 
     public static void LoadAll()
     {
@@ -37,6 +44,16 @@ public static class ConfigData
         theViewAdTable.Valid();
         theErrorCodeTable = Load<ErrorCodeTable>("ErrorCodeTable");
         theErrorCodeTable.Optimize();
+        theLeagueTable = Load<League_DataTable>("LeagueTable");
+        theLeagueTable.Optimize();
+        theLeagueTable.Valid();
+        theDropListTable = Load<DropList_DataTable>("DropListTable");
+        theDropListTable.Optimize();
+        theTCBoxDataTable = Load<TCBox_DataTable>("TCBoxTable");
+        theTCBoxDataTable.Optimize(theDropListTable);
+        theEndlessPvpTable = Load<EndlessPvp_DataTable>("EndlessPvpTable");
+        theEndlessPvpTable.Optimize();
+        theEndlessPvpTable.Valid();
     }
 
     /// <summary>

@@ -8,9 +8,35 @@ public class LobbyGUIManager : MonoBehaviour
 {
     public static LobbyGUIManager Instance;
 
+    /// <summary>NONE once the guide is done; GUIDE while the player is still in it.</summary>
+    public enum LOBBY_STATE
+    {
+        NONE,
+        GUIDE,
+    }
+
+    public LOBBY_STATE lobby_state = LOBBY_STATE.NONE;
+
     void Awake()
     {
         Instance = this;
+    }
+
+    /// <summary>
+    /// The lobby is in its guide state while a guide step is not done.
+    /// </summary>
+    public void RefreshGuide()
+    {
+        this.lobby_state = MyUserData.instance.srvData.guide_list.Exists(g => !g.bDone) ? LOBBY_STATE.GUIDE : LOBBY_STATE.NONE;
+    }
+
+    /// <summary>
+    /// The dot on the mail button shows while mail is waiting.
+    /// </summary>
+    public void UpdateMail_Dot(int _count)
+    {
+        MyUserData.instance.srvData.Mail_NewCount = _count;
+        Util.FindChildRecursive(this.gameObject, "Sprite_Mail_Dot").SetActive(_count > 0);
     }
 
     /// <summary>

@@ -11,4 +11,14 @@ public class MyUserData : MonoSingleton<MyUserData>
     public int checkAppPar;
     /// <summary>What the server said at check-in, kept up to date by its later replies.</summary>
     public Response_CheckIn srvData;
+    /// <summary>The leaderboards as the server last sent them.</summary>
+    public LeaderBoard srvLeaderBoard_EndlessPVP = new LeaderBoard();
+    public LeaderBoard srvLeaderBoard_League = new LeaderBoard();
+    public LeaderBoard srvLeaderBoard_KOWins = new LeaderBoard();
+    public LeaderBoard srvLeaderBoard_StraightWins = new LeaderBoard();
+    public LeaderBoard srvLeaderBoard_BossKill = new LeaderBoard();
+    /// <summary>A league grade reached and not yet shown, 0 when none.</summary>
+    public int clupgrade;
+    /// <summary>The deck played, from 1.</summary>
+    public int deckid = 1;
 }

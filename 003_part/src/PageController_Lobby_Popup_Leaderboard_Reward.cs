@@ -47,7 +47,7 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
         PageCount = _pageCount;
 
         // Any other reward type fills nothing, so the popup shows whatever the prefab last held.
-        if(PageManager.Instance.Leaderboard_RewardType == LeaderBoardRewardType.Reward_Ranking)
+        if(PageManager.Instance.Leaderboard_RewardType == LeaderBoardRewardType.Reward_League)
 
         {
 
@@ -117,7 +117,7 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
 
             {
 
-                if (reward.reward_t == Common_RewardType.Gem)
+                if (reward.reward_t == Common_RewardType.Reward_FC_Gem)
 
                     Util.FindChildRecursive(trParent.GetChild(size - grade.grade), "Label_RewardGemNum").GetComponent<UILabel>().text = reward.reward_v1.ToString("N0");
 
@@ -153,7 +153,7 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
 
                 // Rating rewards reuse the box count label and turn the box on, so a grade with
                 // both a chest and rating shows whichever row comes later.
-                if (reward.reward_t == Common_RewardType.MultyPlayGameRating)
+                if (reward.reward_t == Common_RewardType.Reward_FC_CP)
 
                 {
 
@@ -202,7 +202,7 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
 
             {
 
-                if (reward.reward_t == Common_RewardType.MultyPlayGameRating)
+                if (reward.reward_t == Common_RewardType.Reward_FC_CP)
 
                 {
 
@@ -244,7 +244,7 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
 
             {
 
-                if (reward.reward_t == Common_RewardType.MultyPlayGameRating)
+                if (reward.reward_t == Common_RewardType.Reward_FC_CP)
 
                 {
 
@@ -291,7 +291,7 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
 
         {
 
-            if (reward.reward_t == Common_RewardType.MultyPlayGameRating)
+            if (reward.reward_t == Common_RewardType.Reward_FC_CP)
 
                 Util.FindChildRecursive(trParent.GetChild(size - reward.idx), "Label_RewardCPNum").GetComponent<UILabel>().text = reward.reward_v1.ToString("N0");
 

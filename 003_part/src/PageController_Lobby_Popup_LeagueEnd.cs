@@ -118,7 +118,7 @@ public class PageController_Lobby_Popup_LeagueEnd : PageController
 
         {
 
-            if(reward_info.reward_t == Common_RewardType.Gem)
+            if(reward_info.reward_t == Common_RewardType.Reward_FC_Gem)
 
             {
 
@@ -130,7 +130,7 @@ public class PageController_Lobby_Popup_LeagueEnd : PageController
 
 
 
-            if (reward_info.reward_t == Common_RewardType.Gold)
+            if (reward_info.reward_t == Common_RewardType.Reward_FC_Gold)
 
             {
 

@@ -10,7 +10,7 @@ using UnityEngine;
 
 using DLL_DataTables.League;
 
-using DLL_Common.Protocol.User;
+using DLL_Common.UserAssets;
 
 using DLL_DataTables.DropContainers;
 
@@ -92,7 +92,7 @@ public class PageController_Lobby_Popup_LeagueStartEnd : PageController
 
         {
 
-            if (reward.reward_t == Common_RewardType.Gem)
+            if (reward.reward_t == Common_RewardType.Reward_FC_Gem)
                 comp.GetLabel("Label_Reward_1").text = reward.reward_v1.ToString("N0");
 
             if ((int)reward.reward_t == MyConstants.RewardType.TreasureChest)
@@ -104,7 +104,7 @@ public class PageController_Lobby_Popup_LeagueStartEnd : PageController
                 comp.GetLabel("Label_Reward_2").text = Util.GetCaption(reward_tcbox.name);
             }
 
-            if (reward.reward_t == Common_RewardType.MultyPlayGameRating)
+            if (reward.reward_t == Common_RewardType.Reward_FC_CP)
                 comp.GetLabel("Label_Reward_3").text = reward.reward_v1.ToString("N0");
         }     
 

@@ -118,13 +118,13 @@ public class PageController_Lobby_Popup_League_Up : PageController
 
         foreach (LeagueReward reward_info in ConfigData.theLeagueTable.reward_list.FindAll(p => p.idx == grade_info.reward))
         {
-            if (reward_info.reward_t == Common_RewardType.Gem)
+            if (reward_info.reward_t == Common_RewardType.Reward_FC_Gem)
             {
                 Util.FindChildRecursive(uigrid.gameObject, "Reward_Gem").SetActive(true);
                 Util.FindChildRecursive(Util.FindChildRecursive(uigrid.gameObject, "Reward_Gem"), "Label_RewardNum").GetComponent<UILabel>().text = reward_info.reward_v1.ToString("N0");
             }
 
-            if (reward_info.reward_t == Common_RewardType.Gold)
+            if (reward_info.reward_t == Common_RewardType.Reward_FC_Gold)
             {
                 Util.FindChildRecursive(uigrid.gameObject, "Reward_Gold").SetActive(true);
                 Util.FindChildRecursive(Util.FindChildRecursive(uigrid.gameObject, "Reward_Gold"), "Label_RewardNum").GetComponent<UILabel>().text = reward_info.reward_v1.ToString("N0");

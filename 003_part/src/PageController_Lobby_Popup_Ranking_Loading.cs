@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 using DLL_DataTables.DropContainers;
 
 /// <summary>
@@ -60,7 +61,7 @@ public class PageController_Lobby_Popup_Ranking_Loading : PageController
         // The deck id is 1-based, so deck 1 reads deckList[0]. Only the first captain slot decides
         // the portrait.
         long deckid = MonoSingleton<MyUserData>.instance.srvData.deckList[MonoSingleton<MyUserData>.instance.deckid - 1].deckdata.captainSlots[0].card_sid;
-        int captainid = Util.GetCardID_SID(Enums.RewardType.CAPTAIN, deckid);
+        int captainid = Util.GetCardID_SID(Enums.RewardType.Reward_ITM_CaptainCard, deckid);
 
         // The bundle and sprite names follow the captain id, e.g. id 3 gives "Horse3_blue" and
         // "captain_3_blue_b".
@@ -95,17 +96,17 @@ public class PageController_Lobby_Popup_Ranking_Loading : PageController
         List<LeagueReward> leagueRewardList = ConfigData.theLeagueTable.reward_list.FindAll(_v => _v.idx == grade_info.reward);
         foreach (LeagueReward reward_info in leagueRewardList)
         {
-            if (reward_info.reward_t == Enums.RewardType.GEM)
+            if (reward_info.reward_t == Enums.RewardType.Reward_FC_Gem)
             {
                 Util.FindChildRecursive(gridReward.gameObject, "Reward_Gem").SetActive(true);
                 Util.FindChildRecursive(Util.FindChildRecursive(gridReward.gameObject, "Reward_Gem"), "Label_RewardNum").GetComponent<UILabel>().text = reward_info.reward_v1.ToString("N0");
             }
-            if (reward_info.reward_t == Enums.RewardType.GOLD)
+            if (reward_info.reward_t == Enums.RewardType.Reward_FC_Gold)
             {
                 Util.FindChildRecursive(gridReward.gameObject, "Reward_Gold").SetActive(true);
                 Util.FindChildRecursive(Util.FindChildRecursive(gridReward.gameObject, "Reward_Gold"), "Label_RewardNum").GetComponent<UILabel>().text = reward_info.reward_v1.ToString("N0");
             }
-            if (reward_info.reward_t == Enums.RewardType.TCBOX)
+            if (reward_info.reward_t == Enums.RewardType.Reward_Pack_TCBox)
             {
                 Util.FindChildRecursive(gridReward.gameObject, "Reward_Box").SetActive(true);
 
@@ -129,7 +130,7 @@ public class PageController_Lobby_Popup_Ranking_Loading : PageController
         // after a delay.
         if (LobbyGUIManager.Instance.lobby_state == LobbyGUIManager.LOBBY_STATE.NONE)
         {
-            WebSocketStateLobby.Instance.AskFindGame(Enums.GameMode.RANKING);
+            WebSocketStateLobby.Instance.AskFindGame(Enums.GameMode.Dual);
         }
         else // 신규 or 길드튜토
         {
@@ -153,7 +154,7 @@ public class PageController_Lobby_Popup_Ranking_Loading : PageController
     IEnumerator StartGuideMode()
     {
         yield return Util.GetWaitForSeconds(5.0f);
-        WebSocketStateLobby.Instance.AskFindGame(Enums.GameMode.GUIDE);
+        WebSocketStateLobby.Instance.AskFindGame(Enums.GameMode.Guide);
     }
     #endregion
 }

@@ -9,6 +9,9 @@ public class PageManager : MonoBehaviour
 {
     public static PageManager Instance;
 
+    /// <summary>Which reward table Popup_Leaderboard_Reward lists when it opens.</summary>
+    public LeaderBoardRewardType Leaderboard_RewardType;
+
     readonly Dictionary<string, GameObject> pages = new Dictionary<string, GameObject>();
     readonly List<string> stack = new List<string>();
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Finds a page's buttons by name once and keeps them.
+/// Finds a page's buttons by name once and keeps them; finds its labels and sprites by name.
 /// </summary>
 public class UtilComponent : MonoBehaviour
 {
@@ -23,5 +23,15 @@ public class UtilComponent : MonoBehaviour
             this.buttons[_name] = button;
         }
         return button;
+    }
+
+    public UILabel GetLabel(string _name)
+    {
+        return Util.FindChildRecursive(this.gameObject, _name).GetComponent<UILabel>();
+    }
+
+    public UISprite GetSprite(string _name)
+    {
+        return Util.FindChildRecursive(this.gameObject, _name).GetComponent<UISprite>();
     }
 }

@@ -7,6 +7,7 @@ using WebSocketSharp;
 using DLL_Common.Enums;
 using DLL_Common.Protocol;
 using DLL_Common.Protocol.Lobby;
+using DLL_Common.UserAssets;
 
 /// <summary>
 /// The lobby's connection to the server. Each request goes out as JSON with its message name;
@@ -101,13 +102,86 @@ public class WebSocketStateLobby : MonoBehaviour
         req.step = _step;
         this.Send(req);
     }
+
+    public void Request_MailBox_List()
+    {
+        this.Send(new Request_MailBox_List());
+    }
+
+    public void Request_MailBox_TakeItems(List<MailID> _ids)
+    {
+        Request_MailBox_TakeItems req = new Request_MailBox_TakeItems();
+        req.ids = _ids;
+        this.Send(req);
+    }
+
+    public void Request_LeaderBoards_TopList(LeaderBoardTabType _tab)
+    {
+        Request_LeaderBoards_TopList req = new Request_LeaderBoards_TopList();
+        req.tab = _tab;
+        this.Send(req);
+    }
+
+    /// <summary>
+    /// Looks for a match of that mode with the deck played.
+    /// </summary>
+    public void AskFindGame(GameMode _mode)
+    {
+        Request_GameMatch_Find req = new Request_GameMatch_Find();
+        req.rMD = (int)_mode;
+        req.deckid = MyUserData.instance.deckid;
+        this.Send(req);
+    }
+
+    public void Request_GameMatch_CancelFind()
+    {
+        this.Send(new Request_GameMatch_CancelFind());
+    }
     #endregion
+
+    /// <summary>
+    /// The page of that name when it is open, which the reply then goes to.
+    /// </summary>
+    static GameObject OpenPage(string _name)
+    {
+        GameObject page = PageManager.Instance.GetPageGameObject(_name);
+        return page != null && page.activeInHierarchy ? page : null;
+    }
+
+    /// <summary>
+    /// Takes what a reward changed into the player's data.
+    /// </summary>
+    static void TakeAssets(AssetsUpdatePackByRewarding _update)
+    {
+        FinanceAssetWallets wallet = MyUserData.instance.srvData.fcPack;
+        if (_update.fcPack.GOLD != null)
+            wallet.GOLD = _update.fcPack.GOLD;
+        if (_update.fcPack.GEM != null)
+            wallet.GEM = _update.fcPack.GEM;
+        if (_update.fcPack.CP != null)
+            wallet.CP = _update.fcPack.CP;
+        Merge(MyUserData.instance.srvData.captainCardList, _update.captainCardList);
+        Merge(MyUserData.instance.srvData.crewCardList, _update.crewCardList);
+        Merge(MyUserData.instance.srvData.shipCardList, _update.shipCardList);
+        LobbyGUIManager.Instance.RefreshMoney();
+    }
+
+    static void Merge<T>(List<T> _mine, List<T> _changed) where T : CardItem
+    {
+        foreach (T card in _changed)
+        {
+            _mine.RemoveAll(c => c.SID == card.SID);
+            _mine.Add(card);
+        }
+    }
 
     #region replies
     void Response_CheckIn(Response_CheckIn _res)
     {
         MyUserData.instance.srvData = _res;
         LobbyGUIManager.Instance.RefreshMoney();
+        LobbyGUIManager.Instance.RefreshGuide();
+        LobbyGUIManager.Instance.UpdateMail_Dot(_res.Mail_NewCount);
     }
 
     void Response_ConvertGoldIntoGem(Response_ConvertGoldIntoGem _res)
@@ -119,6 +193,46 @@ public class WebSocketStateLobby : MonoBehaviour
     void Response_GuideMode_Skip(Response_GuideMode_Skip _res)
     {
         MyUserData.instance.srvData.guide_list = _res.guide_list;
+        LobbyGUIManager.Instance.RefreshGuide();
+    }
+
+    void Response_MailBox_List(Response_MailBox_List _res)
+    {
+        GameObject page = OpenPage("Popup_Mailbox");
+        if (page != null)
+            page.SendMessage("GetMailBoxList", _res);
+    }
+
+    void Response_MailBox_TakeItems(Response_MailBox_TakeItems _res)
+    {
+        TakeAssets(_res.assetsUpdates);
+    }
+
+    /// <summary>
+    /// Keeps the board with the time it came, and shows it on the leaderboard page.
+    /// </summary>
+    void Response_LeaderBoards_TopList(Response_LeaderBoards_TopList _res)
+    {
+        _res.board.time = GameManager.GametimeSinceStartup;
+        switch (_res.board.tab)
+        {
+            case LeaderBoardTabType.LEADER_BOARD_ENDLESS_PVP: MyUserData.instance.srvLeaderBoard_EndlessPVP = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_LEAGUE: MyUserData.instance.srvLeaderBoard_League = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_SEASON_KOWINS: MyUserData.instance.srvLeaderBoard_KOWins = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_SEASON_BESTSTREAKWINS: MyUserData.instance.srvLeaderBoard_StraightWins = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_BOSS_SHOOT: MyUserData.instance.srvLeaderBoard_BossKill = _res.board; break;
+        }
+        GameObject page = OpenPage("Popup_Leaderboard");
+        if (page != null)
+            page.SendMessage("GetLeaderboardList", _res.board.tab);
+    }
+
+    void Response_GameMatch_Find(Response_GameMatch_Find _res)
+    {
+    }
+
+    void Response_GameMatch_CancelFind(Response_GameMatch_CancelFind _res)
+    {
     }
     #endregion
 }

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's widgets: data holders that the screen prints (labels, sprites, buttons,
-// toggles), a button or toggle that runs its EventDelegates on OnClick, an event trigger on
-// OnPress, and the grid and panel that the scripts lay out.
+// toggles), a button or toggle that runs its EventDelegates on OnClick, and the grid, panel and
+// scroll view that the scripts lay out.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -19,6 +19,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
+    public UIAtlas atlas;
     public string spriteName = "";
     protected override string Shown() { return "sprite " + name + ": " + spriteName; }
 }
@@ -32,19 +33,64 @@ public class UIButton : MonoBehaviour
     protected override string Shown() { return "button " + name + (isEnabled ? "" : " (off)"); }
 }
 
+/// <summary>A toggle: a tap sets it on; Set changes it and tells its listeners when asked.</summary>
+public class UIToggle : MonoBehaviour
+{
+    public bool value;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    public void Set(bool state, bool notify)
+    {
+        if (value == state) return;
+        value = state;
+        if (notify) EventDelegate.Execute(onChange);
+    }
+
+    void OnClick() { Set(true, true); }
+    protected override string Shown() { return "toggle " + name + (value ? " (on)" : ""); }
+}
+
+public class UIAtlas : MonoBehaviour
+{
+}
+
+/// <summary>A panel; the stand-in clips nothing, so everything in it is visible.</summary>
 public class UIPanel : MonoBehaviour
 {
     public int depth;
     public int sortingOrder;
+
+    public bool IsVisible(Vector3 worldPos) { return true; }
 }
 
+public class UIScrollView : MonoBehaviour
+{
+    public void ResetPosition() { }
+    public void RestrictBounds_RemoveItem() { }
+}
+
+/// <summary>A grid lays its children out in order; Reposition puts them in their sorted order.</summary>
 public class UIGrid : MonoBehaviour
 {
-    /// <summary>Lays the children out in order; here the order is the layout.</summary>
-    public void Reposition() { }
+    public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
 
+    public Sorting sorting = Sorting.None;
+    public System.Comparison<Transform> onCustomSort;
+    public bool hideInactive;
+
+    public void Reposition()
+    {
+        List<Transform> list = GetChildList();
+        if (sorting == Sorting.Alphabetic) list = list.OrderBy(t => t.name).ToList();
+        else if (sorting == Sorting.Custom && onCustomSort != null) list = list.OrderBy(t => t, Comparer<Transform>.Create(onCustomSort)).ToList();
+        foreach (Transform t in list) t.SetAsLastSibling();
+    }
+
+    /// <summary>The children in order, a copy that may be changed while the grid is.</summary>
     public List<Transform> GetChildList()
     {
-        return transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+        return transform.Cast<Transform>().Where(t => !hideInactive || t.gameObject.activeSelf).ToList();
     }
+
+    public bool RemoveChild(Transform t) { return GetChildList().Contains(t); }
 }

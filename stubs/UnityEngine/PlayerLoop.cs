@@ -162,7 +162,8 @@ namespace UnityEngine
 
         internal static Type TypeNamed(string name)
         {
-            Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null);
+            Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null)
+                ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetReferencedAssemblies()).Select(n => Assembly.Load(n).GetType(name)).FirstOrDefault(x => x != null);
             if (t == null) throw new TypeLoadException("No script class " + name);
             return t;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's services: Time (the player loop's clock), Debug (to stderr),
 // Application (platform from the UNITY_PLATFORM setting; OpenURL prints the address) and
-// Resources (text assets read from the Resources folder; a missing prefab is a blank placeholder).
+// Resources (text assets read from the Resources folder; a missing prefab is a blank placeholder,
+// whose objects' scripts come from placeholder_scripts.txt).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,7 +61,6 @@ namespace UnityEngine
         /// <summary>The Resources folder: beside the program unless set.</summary>
         public static string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-        static Dictionary<string, string[]> scripts;
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
@@ -76,20 +76,30 @@ namespace UnityEngine
             if (!prefabs.TryGetValue(path, out prefab))
             {
                 prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false) { placeholder = true };
-                string[] scripts;
-                if (Scripts().TryGetValue(path, out scripts))
-                    foreach (string script in scripts) prefab.AddComponent(PlayerLoop.TypeNamed(script));
+                foreach (string[] line in PlayerLoop.DataLines("placeholder_scripts.txt"))
+                {
+                    string[] at = line[0].Split(':');
+                    if (at[0] != path) continue;
+                    foreach (GameObject go in Objects(prefab.transform, at.Length > 1 ? at[1] : null))
+                        foreach (string script in line.Skip(1)) go.AddComponent(PlayerLoop.TypeNamed(script));
+                }
                 prefabs[path] = prefab;
             }
             return prefab;
         }
 
-        /// <summary>placeholder_scripts.txt: a prefab's path and the script classes its root carries.</summary>
-        static Dictionary<string, string[]> Scripts()
+        /// <summary>
+        /// The objects a line of placeholder_scripts.txt names under a prefab's root: the root, a
+        /// child path, or "Name*N" for N children Name1..NameN.
+        /// </summary>
+        static IEnumerable<GameObject> Objects(Transform root, string childPath)
         {
-            if (scripts == null)
-                scripts = PlayerLoop.DataLines("placeholder_scripts.txt").ToDictionary(l => l[0], l => l.Skip(1).ToArray());
-            return scripts;
+            if (childPath == null) return new[] { root.gameObject };
+            string[] last = childPath.Split('*');
+            if (last.Length == 1) return new[] { root.Find(childPath).gameObject };
+            int slash = last[0].LastIndexOf('/');
+            Transform parent = slash < 0 ? root : root.Find(last[0].Substring(0, slash));
+            return Enumerable.Range(1, int.Parse(last[1])).Select(i => parent.Find(last[0].Substring(slash + 1) + i).gameObject).ToList();
         }
     }
 }
