@@ -1,7 +1,7 @@
 // The start: builds the first scene as Unity would load it, then runs the player loop on typed
 // input. "open PAGE [param]" opens a page the way the lobby would ("open Popup_LeagueEnd GRADE
 // RANKING LEAGUE_POINTS NEW_POINTS" as the season-end notice, "open Popup_League_Up GRADE" as a
-// grade reached). The server's address comes
+// grade reached, "open Shop" as the lobby's shop button). The server's address comes
 // from the GAME_SERVER_ADDRESS setting (ws://127.0.0.1:7780/lobby when unset).
 using System;
 using UnityEngine;
@@ -17,6 +17,7 @@ public static class Program
     {
         BuildScene(Environment.GetEnvironmentVariable("GAME_SERVER_ADDRESS") ?? DefaultAddress);
         PlayerLoop.Run(Console.In, Command);
+        PlayerLoop.Clear();
     }
 
     /// <summary>
@@ -29,6 +30,7 @@ public static class Program
         MonoSingleton<MyUserData>.instance.language = DLL_Common.Enums.SystemLanguage.ko;
         new GameObject("PageManager").AddComponent<PageManager>();
         new GameObject("ObjectLoader").AddComponent<ObjectLoader>();
+        new GameObject("SDKManager").AddComponent<SDKManager>();
         GameObject.Instantiate(Resources.Load("UI/Lobby") as GameObject).name = "Lobby";
         new GameObject("WebSocketStateLobby").AddComponent<WebSocketStateLobby>().address = address;
     }
@@ -58,6 +60,9 @@ public static class Program
                 notice.lg_btpt = int.Parse(v[2]);
                 notice.cur_btpt = int.Parse(v[3]);
                 PageManager.Instance.OpenPageParam<Notice_LastLeagueSeasonInfo>(page, notice, null);
+                break;
+            case "Shop":
+                LobbyGUIManager.Instance.OnClickShop_Gem();
                 break;
             case "Popup_League_Up":
                 MonoSingleton<MyUserData>.instance.clupgrade = int.Parse(param);

@@ -11,6 +11,8 @@ using DLL_DataTables.ViewAd;
 using DLL_DataTables.League;
 using DLL_DataTables.DropContainers;
 using DLL_DataTables.EndlessPvp;
+using DLL_DataTables.Shops;
+using DLL_DataTables.UserAssets;
 
 /// <summary>
 /// The data tables, read from the XML files in Resources/Tables, then optimized and checked.
@@ -27,6 +29,21 @@ public static class ConfigData
     public static DropList_DataTable theDropListTable = new DropList_DataTable();
     public static TCBox_DataTable theTCBoxDataTable = new TCBox_DataTable();
     public static EndlessPvp_DataTable theEndlessPvpTable = new EndlessPvp_DataTable();
+    public static Shop_StableProductsDataTable theShop_StableProductsDataTable = new Shop_StableProductsDataTable();
+    public static CaptainCardDataTable theCaptainCardDataTable = new CaptainCardDataTable();
+    public static CrewCardDataTable theCrewCardDataTable = new CrewCardDataTable();
+    public static ShipCardDataTable theShipCardDataTable = new ShipCardDataTable();
+    public static CaptainCard_Skill_Effects_DataTable theCaptainCard_Skill_Effects_DataTable = new CaptainCard_Skill_Effects_DataTable();
+    public static CrewCardSkillDataTable theCrewCardSkillDataTable = new CrewCardSkillDataTable();
+    public static ShipCardSkillDataTable theShipCardSkillDataTable = new ShipCardSkillDataTable();
+    public static DiceDataTable theDiceDataTable = new DiceDataTable();
+    public static DiceOptsClientDataTable theDiceOptsClientDataTable = new DiceOptsClientDataTable();
+
+    /// <summary>The colours of the card grades, common to legendary.</summary>
+    public static Color Color_Grade1 = new Color(0.85f, 0.85f, 0.85f);
+    public static Color Color_Grade2 = new Color(0.3f, 0.6f, 1f);
+    public static Color Color_Grade3 = new Color(0.7f, 0.35f, 1f);
+    public static Color Color_Grade4 = new Color(1f, 0.65f, 0.1f);
 
     public static void LoadAll()
     {
@@ -54,10 +71,32 @@ public static class ConfigData
         theEndlessPvpTable = Load<EndlessPvp_DataTable>("EndlessPvpTable");
         theEndlessPvpTable.Optimize();
         theEndlessPvpTable.Valid();
+        theShop_StableProductsDataTable = Load<Shop_StableProductsDataTable>("Shop_StableProductsTable");
+        theShop_StableProductsDataTable.Optimize();
+        theShop_StableProductsDataTable.Valid();
+        theCaptainCardDataTable = Load<CaptainCardDataTable>("CaptainCardTable");
+        theCaptainCardDataTable.Optimize();
+        theCrewCardDataTable = Load<CrewCardDataTable>("CrewCardTable");
+        theCrewCardDataTable.Optimize();
+        theCrewCardDataTable.Valid();
+        theShipCardDataTable = Load<ShipCardDataTable>("ShipCardTable");
+        theShipCardDataTable.Optimize();
+        theCaptainCard_Skill_Effects_DataTable = Load<CaptainCard_Skill_Effects_DataTable>("CaptainCardSkillTable");
+        theCaptainCard_Skill_Effects_DataTable.Optimize();
+        theCrewCardSkillDataTable = Load<CrewCardSkillDataTable>("CrewCardSkillTable");
+        theCrewCardSkillDataTable.Optimize();
+        theShipCardSkillDataTable = Load<ShipCardSkillDataTable>("ShipCardSkillTable");
+        theShipCardSkillDataTable.Optimize();
+        theDiceDataTable = Load<DiceDataTable>("DiceTable");
+        theDiceDataTable.Optimize();
+        theDiceDataTable.Valid();
+        theDiceOptsClientDataTable = Load<DiceOptsClientDataTable>("DiceOptsClientTable");
+        theDiceOptsClientDataTable.Optimize();
     }
 
     /// <summary>
-    /// One table from its XML file; its dictionary fields are built by Optimize, not read.
+    /// One table from its XML file; its dictionary fields, and its rows', are built by Optimize,
+    /// not read.
     /// </summary>
     static T Load<T>(string _name)
     {
@@ -70,6 +109,14 @@ public static class ConfigData
         {
             if (typeof(IDictionary).IsAssignableFrom(field.FieldType))
                 overrides.Add(typeof(T), field.Name, new XmlAttributes { XmlIgnore = true });
+            if (!field.FieldType.IsGenericType || field.FieldType.GetGenericTypeDefinition() != typeof(System.Collections.Generic.List<>))
+                continue;
+            Type row = field.FieldType.GetGenericArguments()[0];
+            foreach (FieldInfo rowField in row.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (typeof(IDictionary).IsAssignableFrom(rowField.FieldType))
+                    overrides.Add(row, rowField.Name, new XmlAttributes { XmlIgnore = true });
+            }
         }
         using (StringReader reader = new StringReader(asset.text))
             return (T)new XmlSerializer(typeof(T), overrides).Deserialize(reader);

@@ -17,9 +17,42 @@ public class LobbyGUIManager : MonoBehaviour
 
     public LOBBY_STATE lobby_state = LOBBY_STATE.NONE;
 
+    /// <summary>The atlases of the captain and crew portraits.</summary>
+    public UIAtlas atlas_cap;
+    public UIAtlas atlas_crew;
+
+    ShopController shop;
+
     void Awake()
     {
         Instance = this;
+        this.atlas_cap = (Resources.Load("Atlas/Atlas_Captain") as GameObject).GetComponent<UIAtlas>();
+        this.atlas_crew = (Resources.Load("Atlas/Atlas_Crew") as GameObject).GetComponent<UIAtlas>();
+    }
+
+    /// <summary>
+    /// The lobby's shop panel, made the first time it is shown.
+    /// </summary>
+    public ShopController Shop
+    {
+        get
+        {
+            if (this.shop == null)
+            {
+                this.shop = GameObject.Instantiate(Resources.Load("UI/Shop") as GameObject).GetComponent<ShopController>();
+                this.shop.name = "Shop";
+            }
+            return this.shop;
+        }
+    }
+
+    /// <summary>
+    /// A panel that was rebuilt starts its scroll views from the top again.
+    /// </summary>
+    public void RefreshDrag(GameObject _panel)
+    {
+        foreach (UIScrollView sv in _panel.GetComponentsInChildren<UIScrollView>(true))
+            sv.ResetPosition();
     }
 
     /// <summary>
@@ -51,11 +84,14 @@ public class LobbyGUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the shop on its gem section.
+    /// Opens the shop on its gem section and asks the server what it sells.
     /// </summary>
     public void OnClickShop_Gem()
     {
-        Util.FindChildRecursive(this.gameObject, "Shop").SetActive(true);
+        this.Shop.gameObject.SetActive(true);
+        this.Shop.OnClickGoogs();
+        this.Shop.OnClickGEM_GO();
+        WebSocketStateLobby.Instance.Request_Shop_Enter();
     }
 
     /// <summary>

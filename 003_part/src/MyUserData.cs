@@ -11,6 +11,8 @@ public class MyUserData : MonoSingleton<MyUserData>
     public int checkAppPar;
     /// <summary>What the server said at check-in, kept up to date by its later replies.</summary>
     public Response_CheckIn srvData;
+    /// <summary>What the shop sells, as the server last said.</summary>
+    public Response_Shop_Enter srvShop;
     /// <summary>The leaderboards as the server last sent them.</summary>
     public LeaderBoard srvLeaderBoard_EndlessPVP = new LeaderBoard();
     public LeaderBoard srvLeaderBoard_League = new LeaderBoard();

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DLL_Common;
+using Enums = DLL_Common.Enums;
 using DLL_Common.UserAssets;
 
 /// <summary>
@@ -89,7 +90,7 @@ public class PageController_Lobby_Popup_Shop : PageController
         // Earlier building previews are removed so repeated opens do not stack models.
         NGUITools.DestroyChildren(Util.FindChildRecursive(this.gameObject, "Dummy_Building").transform);
 
-        if (this.skininfo.skin_type == Enums.SkinType.HORSE)
+        if (this.skininfo.skin_type == Enums.SkinType.Captain)
         {
             string key_bunld = skininfo.bundle;
             // The names combine the target id and prefab, e.g. applyto_idx 2 and prefab "a" give
@@ -101,7 +102,7 @@ public class PageController_Lobby_Popup_Shop : PageController
             goIconGem.GetComponent<UISprite>().atlas = atlas;
             goIconGem.GetComponent<UISprite>().spriteName = key_sprite;
         }
-        else if (this.skininfo.skin_type == Enums.SkinType.BUILDING)
+        else if (this.skininfo.skin_type == Enums.SkinType.Fortress)
         {
             goIconGem.SetActive(false);
             //  빌딩이 라이브러리에 없고 하나의 프리팹 안에 블루,레드 오브젝트가 숨어있는 구조라 특수하게 처리
@@ -210,13 +211,13 @@ public class PageController_Lobby_Popup_Shop : PageController
 
             switch (_product.price_t)
             {
-                case Enums.RewardType.CAPTAIN_POINT:                //  캡틴포인트
+                case Enums.RewardType.Reward_FC_CP:                //  캡틴포인트
                     Util.FindChildRecursive(goNoIap, "Sprite_Icon_CP").SetActive(true);
                     Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gem").SetActive(false);
                     Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gold").SetActive(false); 
                     break;
 
-                case Enums.RewardType.GEM:                          //  빌더캐쉬
+                case Enums.RewardType.Reward_FC_Gem:                          //  빌더캐쉬
                     Util.FindChildRecursive(goNoIap, "Sprite_Icon_CP").SetActive(false);
                     Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gem").SetActive(true);
                     Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gold").SetActive(false);  
@@ -265,7 +266,7 @@ public class PageController_Lobby_Popup_Shop : PageController
 
         //     상품타입 - 코인
         //  코인 타입
-        if (_product.itm_type == Enums.RewardType.GEM)
+        if (_product.itm_type == Enums.RewardType.Reward_FC_Gem)
         {
             goIconGem.SetActive(true);
             goIconGem.GetComponent<UISprite>().spriteName = _product.icon_name;
@@ -273,14 +274,14 @@ public class PageController_Lobby_Popup_Shop : PageController
 
         //     상품타입 - 골드
         //   골드 타입
-        if (_product.itm_type == Enums.RewardType.GOLD)
+        if (_product.itm_type == Enums.RewardType.Reward_FC_Gold)
         {
             goIconGold.SetActive(true);
             goIconGold.GetComponent<UISprite>().spriteName = _product.icon_name;
         }
 
         //     상품타입 - TCbox
-        if (_product.itm_type == Enums.RewardType.TCBOX)
+        if (_product.itm_type == Enums.RewardType.Reward_Pack_TCBox)
         {
             goIconBox.SetActive(true);
             goIconBox.GetComponent<UISprite>().spriteName = _product.icon_name;
@@ -300,12 +301,12 @@ public class PageController_Lobby_Popup_Shop : PageController
             goNoIap.SetActive(true);
             goIap.SetActive(false);
 
-            if (_product.price_type == Enums.RewardType.GEM)
+            if (_product.price_type == Enums.RewardType.Reward_FC_Gem)
             {
                 Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gem").SetActive(true);
                 Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gold").SetActive(false);
             }
-            if (_product.price_type == Enums.RewardType.GOLD)
+            if (_product.price_type == Enums.RewardType.Reward_FC_Gold)
             {
                 Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gem").SetActive(false);
                 Util.FindChildRecursive(goNoIap, "Sprite_Icon_Gold").SetActive(true);

@@ -185,7 +185,7 @@ public class ShopController : MonoBehaviour
 		goLeague.SetActive( true );
 		
 		goLeague.BroadcastMessage( "InitScrollView_Add", goLeague,SendMessageOptions.DontRequireReceiver );
-		panel.Refresh();
+		panel_League.Refresh();
 	}
 	
 	void OnClickChungYak( )
@@ -234,9 +234,8 @@ public class ShopController : MonoBehaviour
 	{
 		if( isCompleteMake )
 		{
-			// The captain container lives under the league tab, but this scrolls the goods view.
-			spring.target = new Vector3( 0, Mathf.Abs( Util.FindChildRecursive( gameObject, "Container_Captain" ).transform.localPosition.y ), 0 );
-			spring.enabled = true;
+			spring_League.target = new Vector3( 0, Mathf.Abs( Util.FindChildRecursive( gameObject, "Container_Captain" ).transform.localPosition.y ), 0 );
+			spring_League.enabled = true;
 		}
 		else
 		{
@@ -415,7 +414,7 @@ public class ShopController : MonoBehaviour
 			goContainerDice.transform.localPosition = new Vector3( 0, localY, 0 );
 			UIGrid gridContainerDice = goContainerDice.GetComponentInChildren<UIGrid>();
 			var shops2 = from p in ConfigData.theShop_StableProductsDataTable.corner_common
-					where p.itm_type == RewardType.rt_cd_whe_item_001
+					where p.itm_type == RewardType.Reward_ITM_MovingDice
 					orderby ((IShopCornerDesc)p).SICODE
 					select p;
 			List<CommonProductDesc> result2 = new List<CommonProductDesc>( shops2 );
@@ -486,7 +485,7 @@ public class ShopController : MonoBehaviour
 			goContainerGold.transform.localPosition = new Vector3( 0, localY, 0 );
 			UIGrid gridContainerGold = goContainerGold.GetComponentInChildren<UIGrid>();
 			var shops = from p in ConfigData.theShop_StableProductsDataTable.corner_common
-					where p.itm_type == RewardType.g
+					where p.itm_type == RewardType.Reward_FC_Gold
 					orderby ((IShopCornerDesc)p).SICODE
 					select p;
 			List<CommonProductDesc> result3 = new List<CommonProductDesc>( shops );
@@ -527,7 +526,7 @@ public class ShopController : MonoBehaviour
 			goContainerCaptain.transform.localPosition = new Vector3( 0, localY, 0 );
 			UIGrid gridContainerCaptain = goContainerCaptain.GetComponentInChildren<UIGrid>();
 			var shops4 = from p in ConfigData.theLeagueTable.cp_shop
-					where p.skin_type == SkinType.captain
+					where p.skin_type == SkinType.Captain
 					orderby p.idx
 					select p;
 			List<CPShopDesc> result4 = new List<CPShopDesc>( shops4 );
@@ -550,7 +549,7 @@ public class ShopController : MonoBehaviour
 			goContainerBuilding.transform.localPosition = new Vector3( 0, localY, 0 );
 			UIGrid gridContainerBuilding = goContainerBuilding.GetComponentInChildren<UIGrid>();
 			var shops5 = from p in ConfigData.theLeagueTable.cp_shop
-					where p.skin_type == SkinType.building
+					where p.skin_type == SkinType.Fortress
 					orderby p.idx
 					select p;
 			List<CPShopDesc> result5 = new List<CPShopDesc>( shops5 );
@@ -628,6 +627,7 @@ public class ShopController : MonoBehaviour
 			{
 				// Rows are paired with data by position. This relies on the same source and order
 				// as in EnterShopMakeList, and data beyond the built rows is skipped.
+				if( piItem.remainSec < 0 ) continue;
 				if( index > lsPackage.Count - 1 ) continue;
 				
 				ShopItemController sic = lsPackage[index].GetComponent<ShopItemController>();
@@ -656,7 +656,7 @@ public class ShopController : MonoBehaviour
 		// Must match the dice query in EnterShopMakeList, so each row gets the entry it was built
 		// for.
 		var shops4 = from p in ConfigData.theShop_StableProductsDataTable.corner_common
-					where p.itm_type == RewardType.rt_cd_whe_item_001
+					where p.itm_type == RewardType.Reward_ITM_MovingDice
 					orderby ((IShopCornerDesc)p).SICODE
 					select p;
 		List<CommonProductDesc> result2 = new List<CommonProductDesc>( shops4 );
@@ -699,7 +699,7 @@ public class ShopController : MonoBehaviour
 		index = 0;
 		// Must match the gold query in EnterShopMakeList.
 		var shops3 = from p in ConfigData.theShop_StableProductsDataTable.corner_common
-					where p.itm_type == RewardType.g
+					where p.itm_type == RewardType.Reward_FC_Gold
 					orderby ((IShopCornerDesc)p).SICODE
 					select p;
 		List<CommonProductDesc> result3 = new List<CommonProductDesc>( shops3 );
@@ -717,7 +717,7 @@ public class ShopController : MonoBehaviour
 		// Must match the captain skin query in EnterShopMakeList. The building query below must
 		// match its counterpart too.
 		var shops1 = from p in ConfigData.theLeagueTable.cp_shop
-					where p.skin_type == SkinType.captain
+					where p.skin_type == SkinType.Captain
 					orderby p.idx
 					select p;
 		List<CPShopDesc> result4 = new List<CPShopDesc>( shops1 );
@@ -732,7 +732,7 @@ public class ShopController : MonoBehaviour
 		
 		index = 0;
 		var shops = from p in ConfigData.theLeagueTable.cp_shop
-					where p.skin_type == SkinType.building
+					where p.skin_type == SkinType.Fortress
 					orderby p.idx
 					select p;
 		List<CPShopDesc> result5 = new List<CPShopDesc>( shops );

@@ -57,7 +57,7 @@ public class ShopItemController : MonoBehaviour
             anim_progress.Play(anim_name, 0, 0);
         }
 
-        if (conner == ShopCorner.PACKAGE && package != null && package.bExpire == true)
+        if (conner == ShopCorner.Package_Combine && package != null && package.bExpire == true)
         {
             // The coroutine is started by name so StopCoroutine can find it by name. Stopping
             // first keeps only one countdown running.
@@ -146,7 +146,7 @@ public class ShopItemController : MonoBehaviour
     public void SetPackage(PackageProduct _package)
     {
         this.package = _package;
-        this.conner = ShopCorner.PACKAGE;
+        this.conner = ShopCorner.Package_Combine;
         this.sicode = this.package.SICODE;
         this.mktProductId = _package.mkt_ProductId;
         this.pktype = (int)_package.PackType;
@@ -206,7 +206,7 @@ public class ShopItemController : MonoBehaviour
         goMoneyPrice.SetActive(false);
 
         // 결제 방식
-        if (this.package.payCate == ShopItemPaymentCategory.CASH)
+        if (this.package.payCate == ShopItemPaymentCategory.IAP)
         {
             goMoneyPrice.SetActive(true);
 
@@ -262,16 +262,16 @@ public class ShopItemController : MonoBehaviour
 
         // RUBY packages are paid with in-game currency. price.t chooses the gem or the gold
         // display.
-        if (this.package.payCate == ShopItemPaymentCategory.RUBY)
+        if (this.package.payCate == ShopItemPaymentCategory.Assets)
         {
-            if (this.package.price.t == RewardType.GEM)
+            if (this.package.price.t == RewardType.Reward_FC_Gem)
             {
                 goGemPrice.SetActive(true);
                 Util.FindChildRecursive(goGemPrice, "Label_Price").GetComponent<UILabel>().text = this.package.price.a.ToString("N0");
                 Util.FindChildRecursive(goGemPrice, "Label_Price01").GetComponent<UILabel>().text = this.package.price.a.ToString("N0");
             }
 
-            if (this.package.price.t == RewardType.GOLD)
+            if (this.package.price.t == RewardType.Reward_FC_Gold)
             {
                 goCoinPrice.SetActive(true);
                 Util.FindChildRecursive(goCoinPrice, "Label_Price").GetComponent<UILabel>().text = this.package.price.a.ToString("N0");
@@ -289,7 +289,7 @@ public class ShopItemController : MonoBehaviour
     public void SetDailyCard(int _orderID)
     {
         anim_progress = Util.FindChildRecursive(this.gameObject, "Progress Bar").GetComponent<Animator>();
-        this.conner = ShopCorner.DAILYCARD;
+        this.conner = ShopCorner.DailyCard;
         dailyOrderID = _orderID;
         // If the entry has no items, the rest of the setup is skipped.
         if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList.Count < 1)
@@ -324,11 +324,11 @@ public class ShopItemController : MonoBehaviour
         Util.FindChildRecursive(this.gameObject, "Label_Grade").GetComponent<UILabel>().color = grade_color;
         Util.FindChildRecursive(this.gameObject, "Sprite_Frame").GetComponent<UISprite>().color = grade_color;
 
-        if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].price.t == RewardType.GEM)
+        if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].price.t == RewardType.Reward_FC_Gem)
         {
             Util.FindChildRecursive(this.gameObject, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_Cash";
         }
-        if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].price.t == RewardType.GOLD)
+        if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].price.t == RewardType.Reward_FC_Gold)
         {
             Util.FindChildRecursive(this.gameObject, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_LobbyGold";
         }
@@ -415,7 +415,7 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     public void SetCaptainSkin(CPShopDesc _item)
     {
-        this.conner = ShopCorner.FACE;
+        this.conner = ShopCorner.Skin;
         this.skin = _item;
 
         SkinInfo my_skin = MonoSingleton<MyUserData>.instance.srvData.skin_list.Find(p => p.idx == _item.idx);
@@ -486,7 +486,7 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     public void SetBuildingSkin(CPShopDesc _item)
     {
-        this.conner = ShopCorner.FACE;
+        this.conner = ShopCorner.Skin;
         this.skin = _item;
 
         SkinInfo my_skin = MonoSingleton<MyUserData>.instance.srvData.skin_list.Find(p => p.idx == _item.idx);
@@ -591,12 +591,12 @@ public class ShopItemController : MonoBehaviour
 
         GameObject goInfo = Util.FindChildRecursive(this.gameObject, "Button_Info");
 
-        if (this.dice.price_type == RewardType.GEM)
+        if (this.dice.price_type == RewardType.Reward_FC_Gem)
         {
             Util.FindChildRecursive(goInfo, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_Cash";
         }
 
-        if (this.dice.price_type == RewardType.GOLD)
+        if (this.dice.price_type == RewardType.Reward_FC_Gold)
         {
             Util.FindChildRecursive(goInfo, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_LobbyGold";
         }
@@ -613,7 +613,7 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     public void UpdateDailyCard()
     {
-        if (conner != ShopCorner.DAILYCARD)
+        if (conner != ShopCorner.DailyCard)
             return;
 
         int current_count = Util.GetCardCurCount_ID(MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.v1);
@@ -665,7 +665,7 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     public void UpdateDailyCard_Price()
     {
-        if (conner != ShopCorner.DAILYCARD)
+        if (conner != ShopCorner.DailyCard)
             return;
 
         GameObject goInfo = Util.FindChildRecursive(this.gameObject, "Button_Info");
@@ -694,7 +694,7 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     public void UpdatePackageItem()
     {
-        if (conner != ShopCorner.PACKAGE)
+        if (conner != ShopCorner.Package_Combine)
             return;
 
         this.package = MonoSingleton<MyUserData>.instance.srvShop.thePackageList.Find(p => p.SICODE == this.package.SICODE);
@@ -827,12 +827,12 @@ public class ShopItemController : MonoBehaviour
         GameObject goInfo = Util.FindChildRecursive(this.gameObject, "Button_Info");
         GameObject goIcon = Util.FindChildRecursive(this.gameObject, "Icon");
 
-        if (_item.price.t == RewardType.GEM)
+        if (_item.price.t == RewardType.Reward_FC_Gem)
         {
             Util.FindChildRecursive(goInfo, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_Cash";
         }
 
-        if (_item.price.t == RewardType.GOLD)
+        if (_item.price.t == RewardType.Reward_FC_Gold)
         {
             Util.FindChildRecursive(goInfo, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_LobbyGold";
         }
@@ -932,12 +932,12 @@ public class ShopItemController : MonoBehaviour
 
         GameObject goInfo = Util.FindChildRecursive(this.gameObject, "Button_Info");
 
-        if (this.dice.price_type == RewardType.GEM)
+        if (this.dice.price_type == RewardType.Reward_FC_Gem)
         {
             Util.FindChildRecursive(goInfo, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_Cash";
         }
 
-        if (this.dice.price_type == RewardType.GOLD)
+        if (this.dice.price_type == RewardType.Reward_FC_Gold)
         {
             Util.FindChildRecursive(goInfo, "Sprite_LobbyGold").GetComponent<UISprite>().spriteName = "Icon_LobbyGold";
         }
@@ -954,25 +954,25 @@ public class ShopItemController : MonoBehaviour
     {
         switch (conner)
         {
-            case ShopCorner.PACKAGE:
+            case ShopCorner.Package_Combine:
                 OnClickBuy_Package();
                 break;
-            case ShopCorner.TREASURE:
+            case ShopCorner.TreasureBox:
                 OnClickBuy_TreasureBox();
                 break;
-            case ShopCorner.DAILYCARD:
+            case ShopCorner.DailyCard:
                 OnClickBuy_DailyCard();
                 break;
-            case ShopCorner.GEM:
+            case ShopCorner.Gem:
                 OnClickBuy_Gem();
                 break;
-            case ShopCorner.GOLD:
+            case ShopCorner.Gold:
                 OnClickBuy_Gold();
                 break;
-            case ShopCorner.DICE:
+            case ShopCorner.Dice:
                 OnClickBuy_Dice();
                 break;
-            case ShopCorner.FACE:
+            case ShopCorner.Skin:
                 OnClickBuy_Skin();
                 break;
         }
@@ -992,7 +992,7 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     void OnClickBuy_Package()
     {
-        if (this.package.payCate == ShopItemPaymentCategory.CASH)
+        if (this.package.payCate == ShopItemPaymentCategory.IAP)
         {
             DeleGenericNoParam Dele = new DeleGenericNoParam(this.CompleteValideDateChech);
             PageManager.Instance.OpenPage("Loading_AD", string.Empty);
@@ -1130,7 +1130,7 @@ public class ShopItemController : MonoBehaviour
 
         // This runs before the count check, so the log is also sent when the gold popup is
         // dismissed.
-        if(conner == ShopCorner.GOLD)
+        if(conner == ShopCorner.Gold)
         {
             MonoSingleton<FabricManager>.instance.SetAttributes("nick", MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.nick);
             MonoSingleton<FabricManager>.instance.FabricAnswerCustomLog("Charge_CancelToGold");
@@ -1141,22 +1141,22 @@ public class ShopItemController : MonoBehaviour
 
         switch (conner)
         {
-            case ShopCorner.PACKAGE:
+            case ShopCorner.Package_Combine:
                 BuyPackage();
                 break;
-            case ShopCorner.TREASURE:
+            case ShopCorner.TreasureBox:
                 BuyChest(chest);
                 break;
             // Daily cards are bought from their detail page, not here.
-            case ShopCorner.DAILYCARD:
+            case ShopCorner.DailyCard:
                 break;
-            case ShopCorner.GEM:
+            case ShopCorner.Gem:
                 BuyGem(gem);
                 break;
-            case ShopCorner.GOLD:
+            case ShopCorner.Gold:
                 BuyGold(gold);
                 break;
-            case ShopCorner.FACE:
+            case ShopCorner.Skin:
                 BuySkin(skin);
                 break;
         }
@@ -1167,19 +1167,19 @@ public class ShopItemController : MonoBehaviour
     {
         
 
-        if (this.package.payCate == ShopItemPaymentCategory.CASH)
+        if (this.package.payCate == ShopItemPaymentCategory.IAP)
         {
             WebSocketStateLobby.Instance.Request_Shop_CommonPackage_Buy(this.conner, this.package.SICODE);
         }
 
-        if (this.package.payCate == ShopItemPaymentCategory.RUBY)
+        if (this.package.payCate == ShopItemPaymentCategory.Assets)
         {
             // Checks that the player has enough of the price currency. Any other price type leaves
             // this false and leads to the "not enough" popup.
             bool l_char = false;
-            if(this.package.price.t == RewardType.GEM)
+            if(this.package.price.t == RewardType.Reward_FC_Gem)
                 l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GEM.Currency >= this.package.price.a;
-            if (this.package.price.t == RewardType.GOLD)
+            if (this.package.price.t == RewardType.Reward_FC_Gold)
                 l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GOLD.Currency >= this.package.price.a;
             if (l_char)
             {
@@ -1202,10 +1202,10 @@ public class ShopItemController : MonoBehaviour
     void BuyGold(CommonProductDesc _item)
     {
         bool l_char = false;
-        if(_item.price_type == RewardType.GEM)
+        if(_item.price_type == RewardType.Reward_FC_Gem)
             l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GEM.Currency >= _item.price_v1;
 
-        if(_item.price_type == RewardType.GOLD)
+        if(_item.price_type == RewardType.Reward_FC_Gold)
             l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GOLD.Currency >= _item.price_v1;
 
         if(l_char == true)
@@ -1221,10 +1221,10 @@ public class ShopItemController : MonoBehaviour
     void BuyGem(CommonProduct _item)
     {
         bool l_char = false;
-        if(_item.price.t == RewardType.GEM)
+        if(_item.price.t == RewardType.Reward_FC_Gem)
             l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GEM.Currency >= _item.price.a;
 
-        if(_item.price.t == RewardType.GOLD)
+        if(_item.price.t == RewardType.Reward_FC_Gold)
             l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GOLD.Currency >= _item.price.a;
 
         if(l_char == true)
@@ -1290,13 +1290,13 @@ public class ShopItemController : MonoBehaviour
             switch (_item.price_t)
             {
                 // Unknown price types leave l_char false, which shows the refuse-buy error.
-                case RewardType.CRYSTAL:
+                case RewardType.Reward_FC_CP:
                     l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.CP.Currency >= this.skin.price_a;
                     break;
-                case RewardType.GEM:
+                case RewardType.Reward_FC_Gem:
                     l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GEM.Currency >= this.skin.price_a;
                     break;
-                case RewardType.GOLD:
+                case RewardType.Reward_FC_Gold:
                     l_char = MonoSingleton<MyUserData>.instance.srvData.fcPack.GOLD.Currency >= this.skin.price_a;
                     break;
                 default:
@@ -1313,7 +1313,7 @@ public class ShopItemController : MonoBehaviour
                     DLL_Common.Protocol.Lobby.CommonErrorResponse res_err = new DLL_Common.Protocol.Lobby.CommonErrorResponse();
                     res_err.reqn = 0;
                     res_err.emsg = null;
-                    res_err.rt = DLL_Common.Protocol.ReturnType.SHOP_SKIN_TERM_UNEXPIRED;
+                    res_err.rt = DLL_Common.Enums.ErrorCode.SkinTermExistence;
                     PageManager.Instance.OpenPageParam<DLL_Common.Protocol.Lobby.CommonErrorResponse>("Popup_Common0", res_err, null);
                 }
                 else
@@ -1326,7 +1326,7 @@ public class ShopItemController : MonoBehaviour
                 DLL_Common.Protocol.Lobby.CommonErrorResponse res_err = new DLL_Common.Protocol.Lobby.CommonErrorResponse();
                 res_err.reqn = 0;
                 res_err.emsg = null;
-                res_err.rt = DLL_Common.Protocol.ReturnType.SHOP_REFUSEBUY;
+                res_err.rt = DLL_Common.Enums.ErrorCode.NotEnoughAsset_CP;
                 PageManager.Instance.OpenPageParam<DLL_Common.Protocol.Lobby.CommonErrorResponse>("Popup_Common0", res_err, null);
             }
         }

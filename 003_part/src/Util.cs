@@ -4,6 +4,7 @@ using UnityEngine;
 using DLL_DataTables;
 using DLL_Common.Enums;
 using DLL_Common.UserAssets;
+using DLL_DataTables.UserAssets;
 
 /// <summary>
 /// Helpers the scripts share: child lookup, attaching, captions.
@@ -12,21 +13,37 @@ public static class Util
 {
     static readonly Dictionary<float, WaitForSeconds> waits = new Dictionary<float, WaitForSeconds>();
 
+    /// <summary>A builder the scripts share; empty it before use.</summary>
+    public static StringBuilder sb = new StringBuilder();
+
+    public static void Log(object _message, LogOption _option = LogOption.Normal, string _color = null)
+    {
+        if (_option == LogOption.Error)
+            Debug.LogError(_message);
+        else
+            Debug.Log(_message);
+    }
+
     /// <summary>
-    /// The first descendant of _parent with that name, inactive ones included; null when none.
+    /// Whether the skin is on one of the player's skin slots.
+    /// </summary>
+    public static bool isWearSkin(int _idx)
+    {
+        return MyUserData.instance.srvData.skin_deck_info.skinSlots.Exists(s => s.idx == _idx);
+    }
+
+    /// <summary>
+    /// The first descendant of _parent with that name, depth first, inactive ones included; else
+    /// _parent's Find, null when it has no such child.
     /// </summary>
     public static Transform FindChildRecursive(Transform _parent, string _name)
     {
-        Transform found = _parent.Find(_name);
-        if (found != null)
-            return found;
-        foreach (Transform child in _parent)
+        foreach (Transform t in _parent.GetComponentsInChildren<Transform>(true))
         {
-            found = FindChildRecursive(child, _name);
-            if (found != null)
-                return found;
+            if (t != _parent && t.name == _name)
+                return t;
         }
-        return null;
+        return _parent.Find(_name);
     }
 
     public static GameObject FindChildRecursive(GameObject _parent, string _name)
@@ -103,5 +120,118 @@ public static class Util
             cards.AddRange(MyUserData.instance.srvData.shipCardList.ConvertAll(c => (CardItem)c));
         CardItem card = cards.Find(c => c.SID == _sid);
         return card == null ? 0 : card.ID;
+    }
+
+    /// <summary>
+    /// A card by id, from the crew, captain or ship table: its name, icon, grade (the crew grade,
+    /// 5 for a captain, 6 for a ship) and its rows per level (level, copies to the next, skill).
+    /// </summary>
+    static bool FindCard(int _id, out string _name, out string _icon, out int _grade, out List<int[]> _levels)
+    {
+        _levels = new List<int[]>();
+        CrewCardDesc crew = ConfigData.theCrewCardDataTable.card_list.Find(c => c.cidx == _id);
+        CaptainCardDesc captain = ConfigData.theCaptainCardDataTable.card_list.Find(c => c.cidx == _id);
+        ShipCardDesc ship = ConfigData.theShipCardDataTable.card_list.Find(c => c.cidx == _id);
+        _name = crew != null ? crew.c_name : captain != null ? captain.c_name : ship != null ? ship.c_name : null;
+        _icon = crew != null ? crew.icon : captain != null ? captain.icon : ship != null ? ship.icon : null;
+        _grade = crew != null ? crew.grade : captain != null ? 5 : ship != null ? 6 : 0;
+        if (crew != null)
+            _levels = ConfigData.theCrewCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.clv, l.u_cnt, l.as_id });
+        if (captain != null)
+            _levels = ConfigData.theCaptainCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.clv, l.u_cnt, l.as_id });
+        if (ship != null)
+            _levels = ConfigData.theShipCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.lv, l.u_cnt, l.as_id });
+        return _name != null;
+    }
+
+    /// <summary>The player's card of that id, null when the player has none.</summary>
+    static CardItem MyCard(int _id)
+    {
+        List<CardItem> cards = new List<CardItem>();
+        cards.AddRange(MyUserData.instance.srvData.captainCardList.ConvertAll(c => (CardItem)c));
+        cards.AddRange(MyUserData.instance.srvData.crewCardList.ConvertAll(c => (CardItem)c));
+        cards.AddRange(MyUserData.instance.srvData.shipCardList.ConvertAll(c => (CardItem)c));
+        return cards.Find(c => c.ID == _id);
+    }
+
+    public static string GetCardName_ID(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        return FindCard(_id, out name, out icon, out grade, out levels) ? GetCaption(name) : string.Empty;
+    }
+
+    public static string GetCardIcon_ID(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        FindCard(_id, out name, out icon, out grade, out levels);
+        return icon;
+    }
+
+    public static int GetCardGrade_ID(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        FindCard(_id, out name, out icon, out grade, out levels);
+        return grade;
+    }
+
+    /// <summary>The player's level of the card, -1 when the player has none.</summary>
+    public static int GetCardLevel_ID(int _id)
+    {
+        CardItem card = MyCard(_id);
+        return card == null ? -1 : card.Lv;
+    }
+
+    /// <summary>The copies the player holds toward the next level.</summary>
+    public static int GetCardCurCount_ID(int _id)
+    {
+        CardItem card = MyCard(_id);
+        return card == null ? 0 : card.Cnt;
+    }
+
+    /// <summary>The copies the next level needs; -1 once the card is at its last level.</summary>
+    public static int GetCardMaxCount_ID(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        FindCard(_id, out name, out icon, out grade, out levels);
+        CardItem card = MyCard(_id);
+        int lv = card == null ? 1 : card.Lv;
+        int[] row = levels.Find(l => l[0] == lv);
+        if (row == null || !levels.Exists(l => l[0] == lv + 1))
+            return -1;
+        return row[1];
+    }
+
+    /// <summary>The copies still to collect until the card's last level.</summary>
+    public static int GetRemainCardCount(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        FindCard(_id, out name, out icon, out grade, out levels);
+        CardItem card = MyCard(_id);
+        int lv = card == null ? 1 : card.Lv;
+        int need = 0;
+        foreach (int[] row in levels)
+        {
+            if (row[0] >= lv && levels.Exists(l => l[0] == row[0] + 1))
+                need += row[1];
+        }
+        return need - (card == null ? 0 : card.Cnt);
+    }
+
+    /// <summary>The skill of the player's level of the card, -1 when the player has none.</summary>
+    public static int GetCardCurSkill_ID(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        FindCard(_id, out name, out icon, out grade, out levels);
+        CardItem card = MyCard(_id);
+        int[] row = card == null ? null : levels.Find(l => l[0] == card.Lv);
+        return row == null ? -1 : row[2];
+    }
+
+    public static int GetCardLv1Skill_ID(int _id)
+    {
+        string name, icon; int grade; List<int[]> levels;
+        FindCard(_id, out name, out icon, out grade, out levels);
+        int[] row = levels.Find(l => l[0] == 1);
+        return row == null ? -1 : row[2];
     }
 }

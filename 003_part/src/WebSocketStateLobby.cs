@@ -22,6 +22,9 @@ public class WebSocketStateLobby : MonoBehaviour
 
     WebSocket socket;
     readonly Queue<string> received = new Queue<string>();
+    /// <summary>Who waits for the date check and for the purchase's sequence.</summary>
+    DeleGenericNoParam deleCheckDate;
+    DeleGenericOneParam<long> delePurchasePrepare;
 
     void Awake()
     {
@@ -137,6 +140,92 @@ public class WebSocketStateLobby : MonoBehaviour
     {
         this.Send(new Request_GameMatch_CancelFind());
     }
+
+    public void Request_Shop_Enter()
+    {
+        this.Send(new Request_Shop_Enter());
+    }
+
+    /// <summary>
+    /// Asks whether the product is still on sale; _dele goes on with the purchase when it is.
+    /// </summary>
+    public void Request_Shop_CheckDate(ShopCorner _corner, long _sicode, DeleGenericNoParam _dele)
+    {
+        this.deleCheckDate = _dele;
+        Request_Shop_CheckDate req = new Request_Shop_CheckDate();
+        req.corner = _corner;
+        req.sicode = _sicode;
+        this.Send(req);
+    }
+
+    public void Request_Shop_CommonProduct_Buy(long _sicode, bool _stable)
+    {
+        Request_Shop_CommonProduct_Buy req = new Request_Shop_CommonProduct_Buy();
+        req.sicode = _sicode;
+        req.bStable = _stable;
+        this.Send(req);
+    }
+
+    public void Request_Shop_CommonPackage_Buy(ShopCorner _corner, long _sicode)
+    {
+        Request_Shop_CommonPackage_Buy req = new Request_Shop_CommonPackage_Buy();
+        req.corner = _corner;
+        req.sicode = _sicode;
+        this.Send(req);
+    }
+
+    public void Request_Shop_TreasureBox_Buy(long _sicode)
+    {
+        Request_Shop_TreasureBox_Buy req = new Request_Shop_TreasureBox_Buy();
+        req.sicode = _sicode;
+        this.Send(req);
+    }
+
+    public void Request_Skin_Buy(int _idx)
+    {
+        Request_Skin_Buy req = new Request_Skin_Buy();
+        req.idx = _idx;
+        this.Send(req);
+    }
+
+    public void Request_Skin_Wear(SkinType _type, int _idx, bool _wear)
+    {
+        Request_Skin_Wear req = new Request_Skin_Wear();
+        req.type = _type;
+        req.idx = _idx;
+        req.bWear = _wear;
+        this.Send(req);
+    }
+
+    /// <summary>
+    /// Opens the store purchase on the server; _dele gets its sequence.
+    /// </summary>
+    public void Request_Purchase_Prepare(ShopCorner _corner, long _sicode, int _pk_type, int _pktype, DeleGenericOneParam<long> _dele)
+    {
+        this.delePurchasePrepare = _dele;
+        Request_Purchase_Prepare req = new Request_Purchase_Prepare();
+        req.corner = _corner;
+        req.sicode = _sicode;
+        req.pk_type = _pk_type;
+        req.pktype = _pktype;
+        this.Send(req);
+    }
+
+    public void Request_Purchase_Success(string _receipt, long _sequence, string _signature)
+    {
+        Request_Purchase_Success req = new Request_Purchase_Success();
+        req.receipt = _receipt;
+        req.sequence = _sequence;
+        req.signature = _signature;
+        this.Send(req);
+    }
+
+    public void Request_Purchase_Cancel(long _sequence)
+    {
+        Request_Purchase_Cancel req = new Request_Purchase_Cancel();
+        req.sequence = _sequence;
+        this.Send(req);
+    }
     #endregion
 
     /// <summary>
@@ -233,6 +322,77 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_GameMatch_CancelFind(Response_GameMatch_CancelFind _res)
     {
+    }
+
+    void Response_Shop_Enter(Response_Shop_Enter _res)
+    {
+        MyUserData.instance.srvShop = _res;
+        LobbyGUIManager.Instance.Shop.EnterShopMakeList();
+    }
+
+    void Response_Shop_CheckDate(Response_Shop_CheckDate _res)
+    {
+        if (this.deleCheckDate != null)
+            this.deleCheckDate();
+    }
+
+    void Response_Shop_CommonProduct_Buy(Response_Shop_CommonProduct_Buy _res)
+    {
+        TakeAssets(_res.assetsUpdates);
+    }
+
+    void Response_Shop_CommonPackage_Buy(Response_Shop_CommonPackage_Buy _res)
+    {
+        this.TakePackage(_res.package);
+        TakeAssets(_res.assetsUpdates);
+    }
+
+    void Response_Shop_TreasureBox_Buy(Response_Shop_TreasureBox_Buy _res)
+    {
+        TakeAssets(_res.assetsUpdates);
+    }
+
+    void Response_Skin_Buy(Response_Skin_Buy _res)
+    {
+        MyUserData.instance.srvData.skin_list.RemoveAll(s => s.idx == _res.skin.idx);
+        MyUserData.instance.srvData.skin_list.Add(_res.skin);
+        TakeAssets(_res.assetsUpdates);
+        LobbyGUIManager.Instance.Shop.RefreshSkin();
+    }
+
+    void Response_Skin_Wear(Response_Skin_Wear _res)
+    {
+        MyUserData.instance.srvData.skin_deck_info = _res.skin_deck_info;
+        LobbyGUIManager.Instance.Shop.RefreshSkin();
+    }
+
+    void Response_Purchase_Prepare(Response_Purchase_Prepare _res)
+    {
+        if (this.delePurchasePrepare != null)
+            this.delePurchasePrepare(_res.sequence);
+    }
+
+    void Response_Purchase_Success(Response_Purchase_Success _res)
+    {
+        if (_res.package != null)
+            this.TakePackage(_res.package);
+        TakeAssets(_res.assetsUpdates);
+    }
+
+    void Response_Purchase_Cancel(Response_Purchase_Cancel _res)
+    {
+    }
+
+    /// <summary>
+    /// The package as the server sells it now, and its row shown again.
+    /// </summary>
+    void TakePackage(DLL_Common.Shops.PackageProduct _package)
+    {
+        List<DLL_Common.Shops.PackageProduct> packages = MyUserData.instance.srvShop.thePackageList;
+        int at = packages.FindIndex(p => p.SICODE == _package.SICODE);
+        if (at >= 0)
+            packages[at] = _package;
+        LobbyGUIManager.Instance.Shop.RefreshPackage();
     }
     #endregion
 }

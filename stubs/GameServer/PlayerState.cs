@@ -11,7 +11,10 @@ using DLL_Common.Enums;
 using DLL_Common.Protocol;
 using DLL_Common.Protocol.Lobby;
 using DLL_Common.UserAssets;
+using DLL_Common.Shops;
 using DLL_DataTables.DropContainers;
+using DLL_DataTables.League;
+using DLL_DataTables.Shops;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -28,10 +31,16 @@ namespace GameServerStandIn
         public long league_remain_sec, endless_remain_sec;
         /// <summary>The match mode the player is looking for, null when not looking.</summary>
         public GameMode? finding;
+        /// <summary>What the shop sells; a package's remainSec counts from the server's start.</summary>
+        public Response_Shop_Enter shop = new Response_Shop_Enter();
+        /// <summary>Store purchases opened and not yet paid or cancelled, by sequence.</summary>
+        public Dictionary<long, Request_Purchase_Prepare> purchases = new Dictionary<long, Request_Purchase_Prepare>();
 
         DateTime started = DateTime.UtcNow;
         readonly Random rand = new Random();
         static TCBox_DataTable tcboxes;
+        static Shop_StableProductsDataTable stable;
+        static League_DataTable league;
         static string tables;
 
         /// <summary>The state in a player file; the data tables are in Tables beside it.</summary>
@@ -52,6 +61,20 @@ namespace GameServerStandIn
                 tcboxes.Optimize(drops);
             }
             return tcboxes;
+        }
+
+        static Shop_StableProductsDataTable Stable()
+        {
+            if (stable == null)
+                stable = Table<Shop_StableProductsDataTable>("Shop_StableProductsTable");
+            return stable;
+        }
+
+        static League_DataTable League()
+        {
+            if (league == null)
+                league = Table<League_DataTable>("LeagueTable");
+            return league;
         }
 
         /// <summary>
@@ -122,6 +145,25 @@ namespace GameServerStandIn
             }
         }
 
+        /// <summary>Takes a price from the wallet; false, and nothing taken, when it is short.</summary>
+        bool Pay(RewardType type, long amount, AssetsUpdatePackByRewarding update)
+        {
+            FinanceAssetWallets wallet = account.fcPack;
+            FinanceAsset asset = type == RewardType.Reward_FC_Gold ? wallet.GOLD : type == RewardType.Reward_FC_Gem ? wallet.GEM : type == RewardType.Reward_FC_CP ? wallet.CP : null;
+            if (asset == null || asset.Currency < amount)
+                return false;
+            Spend(asset, amount);
+            if (asset == wallet.GOLD) update.fcPack.GOLD = asset;
+            if (asset == wallet.GEM) update.fcPack.GEM = asset;
+            if (asset == wallet.CP) update.fcPack.CP = asset;
+            return true;
+        }
+
+        static ErrorCode Short(RewardType type)
+        {
+            return type == RewardType.Reward_FC_Gold ? ErrorCode.NotEnoughAsset_Gold : type == RewardType.Reward_FC_Gem ? ErrorCode.NotEnoughAsset_Gem : ErrorCode.NotEnoughAsset_CP;
+        }
+
         /// <summary>A card's copies (v2) go to the card of that id (v1), made when the player has none.</summary>
         T AddCard<T>(List<T> cards, ItemCommonDesc itm) where T : CardItem, new()
         {
@@ -188,6 +230,167 @@ namespace GameServerStandIn
                 remainSec = Math.Max(0, remain),
                 state = remain > 0 ? Response_LeaderBoards_TopList.State.LEADER_BOARD_EVENT_STATE_IN_PROGRESS : Response_LeaderBoards_TopList.State.LEADER_BOARD_EVENT_STATE_NONE,
             };
+        }
+
+        /// <summary>The seconds left of what is sold for a time, counted from the server's start.</summary>
+        int Left(int remainAtStart)
+        {
+            return remainAtStart - (int)(DateTime.UtcNow - started).TotalSeconds;
+        }
+
+        PackageProduct Package(long sicode)
+        {
+            PackageProduct package = shop.thePackageList.FirstOrDefault(p => p.SICODE == sicode);
+            if (package == null) return null;
+            var copy = JObject.FromObject(package).ToObject<PackageProduct>();
+            if (copy.bExpire) copy.remainSec = Left(package.remainSec);
+            return copy;
+        }
+
+        /// <summary>The shop now; the daily cards start anew, their buys forgotten, when their time is up.</summary>
+        public Response_Shop_Enter Shop_Enter(Request_Shop_Enter req)
+        {
+            DailyCardCorner daily = shop.theDailyCardCorner;
+            if (daily.nextrefresh_dt <= DateTime.UtcNow)
+            {
+                daily.recentrefresh_dt = DateTime.UtcNow;
+                daily.nextrefresh_dt = DateTime.UtcNow.AddSeconds(daily.remainTime > 0 ? daily.remainTime : 86400);
+                foreach (DailyCardInnerList inner in daily.innerList.Values) inner.BCI.boughtcnt = 0;
+            }
+            var res = new Response_Shop_Enter { theCommon_GemList = shop.theCommon_GemList, theDailyCardCorner = daily };
+            res.thePackageList = shop.thePackageList.Select(p => Package(p.SICODE)).ToList();
+            res.theDailyCardCorner.remainTime = (int)Math.Ceiling((daily.nextrefresh_dt - DateTime.UtcNow).TotalSeconds);
+            return res;
+        }
+
+        /// <summary>A package is on sale while in stock and in time; a gem while the shop lists it.</summary>
+        public Response_Shop_CheckDate Shop_CheckDate(Request_Shop_CheckDate req)
+        {
+            var res = new Response_Shop_CheckDate { corner = req.corner, sicode = req.sicode };
+            PackageProduct package = Package(req.sicode);
+            if (req.corner == ShopCorner.Package_Combine && (package == null || package.BCI.remaincnt < 1))
+                res.rt = (int)ErrorCode.Shop_NotEnoughBuyCnt;
+            else if (req.corner == ShopCorner.Package_Combine && package.bExpire && package.remainSec <= 0)
+                res.rt = (int)ErrorCode.Shop_TimeOver;
+            else if (req.corner == ShopCorner.Gem && !shop.theCommon_GemList.Any(g => g.SICODE == req.sicode))
+                res.rt = (int)ErrorCode.Shop_ProductError;
+            return res;
+        }
+
+        /// <summary>A gold product of the stable table, or a gem product the shop lists, bought with assets.</summary>
+        public Response_Shop_CommonProduct_Buy Shop_CommonProduct_Buy(Request_Shop_CommonProduct_Buy req)
+        {
+            var res = new Response_Shop_CommonProduct_Buy { sicode = req.sicode };
+            RewardType priceType, itemType;
+            int price, amount;
+            if (req.bStable)
+            {
+                CommonProductDesc row = Stable().corner_common.FirstOrDefault(p => p.SICODE == req.sicode);
+                if (row == null) { res.rt = (int)ErrorCode.Shop_ProductError; return res; }
+                priceType = row.price_type; price = row.price_v1; itemType = row.itm_type; amount = row.itm_v1;
+            }
+            else
+            {
+                CommonProduct gem = shop.theCommon_GemList.FirstOrDefault(p => p.SICODE == req.sicode);
+                if (gem == null) { res.rt = (int)ErrorCode.Shop_ProductError; return res; }
+                if (gem.payCate == ShopItemPaymentCategory.IAP) { res.rt = (int)ErrorCode.Shop_PaidProduct; return res; }
+                priceType = gem.price.t; price = gem.price.a; itemType = (RewardType)gem.itm.type; amount = gem.itm.v1;
+            }
+            if (!Pay(priceType, price, res.assetsUpdates)) { res.rt = (int)Short(priceType); return res; }
+            Give(new ItemCommonDesc { type = (int)itemType, v1 = amount }, res.assetsUpdates);
+            return res;
+        }
+
+        /// <summary>A package paid with assets: its price taken, its items given, one more bought.</summary>
+        public Response_Shop_CommonPackage_Buy Shop_CommonPackage_Buy(Request_Shop_CommonPackage_Buy req)
+        {
+            var res = new Response_Shop_CommonPackage_Buy();
+            PackageProduct package = shop.thePackageList.FirstOrDefault(p => p.SICODE == req.sicode);
+            Response_Shop_CheckDate check = Shop_CheckDate(new Request_Shop_CheckDate { corner = ShopCorner.Package_Combine, sicode = req.sicode });
+            if (check.rt != 0) { res.rt = check.rt; return res; }
+            if (package.payCate == ShopItemPaymentCategory.IAP) { res.rt = (int)ErrorCode.Shop_PaidProduct; return res; }
+            if (!Pay(package.price.t, package.price.a, res.assetsUpdates)) { res.rt = (int)Short(package.price.t); return res; }
+            GivePackage(package, res.assetsUpdates);
+            res.package = Package(req.sicode);
+            return res;
+        }
+
+        void GivePackage(PackageProduct package, AssetsUpdatePackByRewarding update)
+        {
+            foreach (ItemCommonDesc itm in package.itmlist) Give(itm, update);
+            package.BCI.boughtcnt++;
+        }
+
+        /// <summary>A treasure box of the stable table: its price taken and the box opened.</summary>
+        public Response_Shop_TreasureBox_Buy Shop_TreasureBox_Buy(Request_Shop_TreasureBox_Buy req)
+        {
+            var res = new Response_Shop_TreasureBox_Buy { sicode = req.sicode };
+            TreasureBoxDesc box = Stable().corner_treasurebox.FirstOrDefault(p => p.SICODE == req.sicode);
+            if (box == null) { res.rt = (int)ErrorCode.Shop_ProductError; return res; }
+            if (!Pay(box.price_t, box.price_a, res.assetsUpdates)) { res.rt = (int)Short(box.price_t); return res; }
+            Give(new ItemCommonDesc { type = (int)RewardType.Reward_Pack_TCBox, v1 = box.tcbox_idx, v2 = 1 }, res.assetsUpdates);
+            return res;
+        }
+
+        /// <summary>A league skin: its price taken; a term skin lasts its hours, another for good.</summary>
+        public Response_Skin_Buy Skin_Buy(Request_Skin_Buy req)
+        {
+            var res = new Response_Skin_Buy();
+            CPShopDesc row = League().cp_shop.FirstOrDefault(p => p.idx == req.idx);
+            if (row == null) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
+            SkinInfo owned = account.skin_list.FirstOrDefault(p => p.idx == req.idx);
+            if (owned != null && owned.remainsec > 0) { res.rt = (int)ErrorCode.SkinTermExistence; return res; }
+            if (!Pay(row.price_t, row.price_a, res.assetsUpdates)) { res.rt = (int)Short(row.price_t); return res; }
+            account.skin_list.RemoveAll(p => p.idx == req.idx);
+            res.skin = new SkinInfo { idx = row.idx, type = row.skin_type, remainsec = row.isTerm ? row.term_hour * 3600L : int.MaxValue };
+            account.skin_list.Add(res.skin);
+            return res;
+        }
+
+        /// <summary>Puts an owned skin on its slot, in place of another of its kind, or takes it off.</summary>
+        public Response_Skin_Wear Skin_Wear(Request_Skin_Wear req)
+        {
+            var res = new Response_Skin_Wear();
+            if (!account.skin_list.Any(p => p.idx == req.idx && p.remainsec > 0)) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
+            List<SkinDeckData.SkinSlot> slots = account.skin_deck_info.skinSlots;
+            slots.RemoveAll(p => p.idx == req.idx || (req.bWear && p.type == req.type));
+            if (req.bWear) slots.Add(new SkinDeckData.SkinSlot { type = req.type, idx = req.idx });
+            res.skin_deck_info = account.skin_deck_info;
+            return res;
+        }
+
+        public Response_Purchase_Prepare Purchase_Prepare(Request_Purchase_Prepare req)
+        {
+            long sequence = purchases.Keys.DefaultIfEmpty(0).Max() + 1;
+            purchases[sequence] = req;
+            return new Response_Purchase_Prepare { sequence = sequence };
+        }
+
+        /// <summary>A paid store purchase with its receipt gives its package or gems.</summary>
+        public Response_Purchase_Success Purchase_Success(Request_Purchase_Success req)
+        {
+            var res = new Response_Purchase_Success { sequence = req.sequence };
+            Request_Purchase_Prepare bought;
+            if (string.IsNullOrEmpty(req.receipt) || !purchases.TryGetValue(req.sequence, out bought)) { res.rt = (int)ErrorCode.Shop_InvalidRecipt; return res; }
+            purchases.Remove(req.sequence);
+            PackageProduct package = shop.thePackageList.FirstOrDefault(p => p.SICODE == bought.sicode);
+            CommonProduct gem = shop.theCommon_GemList.FirstOrDefault(p => p.SICODE == bought.sicode);
+            if (package != null)
+            {
+                GivePackage(package, res.assetsUpdates);
+                res.package = Package(bought.sicode);
+            }
+            else if (gem != null)
+                Give(gem.itm, res.assetsUpdates);
+            else
+                res.rt = (int)ErrorCode.Shop_InvalidGoods;
+            return res;
+        }
+
+        public Response_Purchase_Cancel Purchase_Cancel(Request_Purchase_Cancel req)
+        {
+            purchases.Remove(req.sequence);
+            return new Response_Purchase_Cancel { sequence = req.sequence };
         }
 
         public Response_GameMatch_Find GameMatch_Find(Request_GameMatch_Find req)

@@ -29,8 +29,8 @@ public class UIButton : MonoBehaviour
     public List<EventDelegate> onClick = new List<EventDelegate>();
     public bool isEnabled = true;
 
-    void OnClick() { if (isEnabled) EventDelegate.Execute(onClick); }
-    protected override string Shown() { return "button " + name + (isEnabled ? "" : " (off)"); }
+    void OnClick() { if (enabled && isEnabled) EventDelegate.Execute(onClick); }
+    protected override string Shown() { return "button " + name + (enabled && isEnabled ? "" : " (off)"); }
 }
 
 /// <summary>A toggle: a tap sets it on; Set changes it and tells its listeners when asked.</summary>
@@ -59,6 +59,9 @@ public class UIPanel : MonoBehaviour
 {
     public int depth;
     public int sortingOrder;
+    public Vector2 clipOffset;
+
+    public void Refresh() { }
 
     public bool IsVisible(Vector3 worldPos) { return true; }
 }
@@ -75,6 +78,9 @@ public class UIGrid : MonoBehaviour
     public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
 
     public Sorting sorting = Sorting.None;
+    public float cellHeight = 200f;
+    /// <summary>Rows per line; a placeholder grid lays one row a line.</summary>
+    public int maxPerLine = 1;
     public System.Comparison<Transform> onCustomSort;
     public bool hideInactive;
 
@@ -93,4 +99,33 @@ public class UIGrid : MonoBehaviour
     }
 
     public bool RemoveChild(Transform t) { return GetChildList().Contains(t); }
+}
+
+/// <summary>Moves a panel toward its target; the stand-in puts it there at once.</summary>
+public class SpringPanel : MonoBehaviour
+{
+    public Vector3 target;
+
+    void Update()
+    {
+        transform.localPosition = target;
+        enabled = false;
+    }
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    public float value;
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public static class NGUITools
+{
+    public static void DestroyChildren(Transform t)
+    {
+        foreach (Transform child in t) Object.Destroy(child.gameObject);
+    }
 }

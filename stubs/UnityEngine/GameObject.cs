@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.GameObject): components, activation with the
 // Awake/OnEnable/OnDisable order, SendMessage/BroadcastMessage by reflection, and the blank
-// placeholder rule: on a placeholder, a widget that is asked for and missing is added, blank.
+// placeholder rule: on a placeholder, a widget that is asked for is found in its declared objects,
+// inactive ones too, or else added, blank.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,6 +82,7 @@ namespace UnityEngine
             if (activeSelf == value) return;
             bool was = activeInHierarchy;
             activeSelf = value;
+            if (value && PlayerLoop.roots.Remove(this)) PlayerLoop.roots.Add(this);
             if (!inScene || was == activeInHierarchy) return;
             if (value) Activate();
             else Deactivate(true);
@@ -112,7 +114,11 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             T found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-            if (found == null && placeholder && PlayerLoop.IsWidget(typeof(T))) found = GetComponent<T>();
+            if (found == null && placeholder && PlayerLoop.IsWidget(typeof(T)))
+            {
+                T[] declared = GetComponentsInChildren<T>(true);
+                found = declared.Length > 0 ? declared[0] : GetComponent<T>();
+            }
             return found;
         }
 

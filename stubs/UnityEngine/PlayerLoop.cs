@@ -72,14 +72,21 @@ namespace UnityEngine
             roots.Clear(); startQueue.Clear(); coroutines.Clear(); destroyQueue.Clear();
         }
 
-        /// <summary>The active object of that name on the most recently shown root, or null.</summary>
+        /// <summary>
+        /// The active object of that name on the most recently shown root that has one, or null;
+        /// "NAME#N" is the Nth of those the screen shows there, in its order.
+        /// </summary>
         public static GameObject Find(string name)
         {
+            string[] at = name.Split('#');
+            int nth = at.Length > 1 ? int.Parse(at[1]) : 1;
             for (int i = roots.Count - 1; i >= 0; i--)
                 if (roots[i].activeInHierarchy)
                 {
-                    GameObject go = roots[i].GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
-                    if (go != null) return go;
+                    List<GameObject> named = roots[i].GetComponentsInChildren<Transform>().Select(t => t.gameObject).Where(g => g.name == at[0]).ToList();
+                    List<GameObject> shown = named.Where(g => g.components.Any(c => c.Shown() != null)).ToList();
+                    if (shown.Count > 0) named = shown;
+                    if (named.Count > 0) return nth <= named.Count ? named[nth - 1] : null;
                 }
             return null;
         }
@@ -168,12 +175,17 @@ namespace UnityEngine
             return t;
         }
 
-        /// <summary>The lines of a data file in the Resources folder, split on blanks; # starts a comment.</summary>
+        /// <summary>
+        /// The lines of a data file in the Resources folder: the first column ends at a tab or two
+        /// spaces (so a name may hold a space), the others are split on blanks; # starts a comment.
+        /// </summary>
         internal static IEnumerable<string[]> DataLines(string file)
         {
             string path = Path.Combine(Resources.root, file);
             if (!File.Exists(path)) return Enumerable.Empty<string[]>();
-            return File.ReadAllLines(path).Select(l => l.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)).Where(p => p.Length > 1).ToList();
+            return File.ReadAllLines(path).Select(l => System.Text.RegularExpressions.Regex.Split(l.Split('#')[0].Trim(), @"\t|  +", System.Text.RegularExpressions.RegexOptions.None))
+                .Select(c => new[] { c[0] }.Concat(string.Join(" ", c.Skip(1)).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)).ToArray())
+                .Where(p => p.Length > 1).ToList();
         }
 
         /// <summary>Calls a script's method by name, as Unity's messages do; false when it has none.</summary>

@@ -58,8 +58,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A direct child by name (or path). On a placeholder, a name that no descendant holds
-        /// appears as a new blank child.
+        /// A direct child by name (or path). On a placeholder, a missing child appears, blank.
         /// </summary>
         public Transform Find(string n)
         {
@@ -67,7 +66,7 @@ namespace UnityEngine
             foreach (string part in n.Split('/'))
             {
                 Transform next = t.children.FirstOrDefault(c => c.gameObject.name == part);
-                if (next == null && t.gameObject.placeholder && !t.gameObject.Tree().Any(g => g.name == part))
+                if (next == null && t.gameObject.placeholder)
                 {
                     var go = new GameObject(part, false) { placeholder = true };
                     go.transform.SetParent(t, false);
