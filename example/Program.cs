@@ -31,6 +31,7 @@ public static class Program
         new GameObject("PageManager").AddComponent<PageManager>();
         new GameObject("ObjectLoader").AddComponent<ObjectLoader>();
         new GameObject("SDKManager").AddComponent<SDKManager>();
+        new GameObject("SoundManager").AddComponent<SoundManager>();
         GameObject.Instantiate(Resources.Load("UI/Lobby") as GameObject).name = "Lobby";
         new GameObject("WebSocketStateLobby").AddComponent<WebSocketStateLobby>().address = address;
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using DLL_DataTables.Table;
+using DLL_DataTables;
 using DLL_Common;
 using DLL_Common.Protocol.GameRoom;
 
@@ -70,12 +70,12 @@ public class BuildingController : MonoBehaviour {
 		// GetChild(0) throws.
 		Util.AttachTransform(build, transform.GetChild(0));
 
-		// Only attack and heal set sc. For attack_heal sc is left as it was, so the next line
-		// fails unless sc was already set.
 		if(buildingType == ATT_TYPE.attack)
 			sc = Util.FindChildRecursive(gameObject, "TileBuilding_atack00").GetComponent<SkinController>();
 		else if(buildingType == ATT_TYPE.heal)
 			sc = Util.FindChildRecursive(gameObject, "TileBuilding_heal00").GetComponent<SkinController>();
+		else if(buildingType == ATT_TYPE.attack_heal)
+			sc = Util.FindChildRecursive(gameObject, "TileBuilding_atackheal00").GetComponent<SkinController>();
 		sc.bc = gameObject.GetComponent<BuildingController>();
 
 
@@ -130,6 +130,8 @@ public class BuildingController : MonoBehaviour {
 			sc = Util.FindChildRecursive(gameObject, "TileBuilding_atack00").GetComponent<SkinController>();
 		else if(buildingType == ATT_TYPE.heal)
 			sc = Util.FindChildRecursive(gameObject, "TileBuilding_heal00").GetComponent<SkinController>();
+		else if(buildingType == ATT_TYPE.attack_heal)
+			sc = Util.FindChildRecursive(gameObject, "TileBuilding_atackheal00").GetComponent<SkinController>();
 		sc.bc = gameObject.GetComponent<BuildingController>();
 
 		anim = build.GetComponentInChildren<Animator>();

@@ -13,6 +13,7 @@ using DLL_DataTables.DropContainers;
 using DLL_DataTables.EndlessPvp;
 using DLL_DataTables.Shops;
 using DLL_DataTables.UserAssets;
+using DLL_DataTables.BattleBoards;
 
 /// <summary>
 /// The data tables, read from the XML files in Resources/Tables, then optimized and checked.
@@ -38,6 +39,7 @@ public static class ConfigData
     public static ShipCardSkillDataTable theShipCardSkillDataTable = new ShipCardSkillDataTable();
     public static DiceDataTable theDiceDataTable = new DiceDataTable();
     public static DiceOptsClientDataTable theDiceOptsClientDataTable = new DiceOptsClientDataTable();
+    public static BattleBoardDataTable theBattleBoardTable = new BattleBoardDataTable();
 
     /// <summary>The colours of the card grades, common to legendary.</summary>
     public static Color Color_Grade1 = new Color(0.85f, 0.85f, 0.85f);
@@ -92,6 +94,8 @@ public static class ConfigData
         theDiceDataTable.Valid();
         theDiceOptsClientDataTable = Load<DiceOptsClientDataTable>("DiceOptsClientTable");
         theDiceOptsClientDataTable.Optimize();
+        theBattleBoardTable = Load<BattleBoardDataTable>("BattleBoardTable");
+        theBattleBoardTable.Optimize();
     }
 
     /// <summary>

@@ -18,14 +18,24 @@ public class ObjectLoader : MonoBehaviour
         return Resources.Load(_bundle + "/" + _name);
     }
 
+    /// <summary>
+    /// An instance of the prefab, named as the prefab is.
+    /// </summary>
     public GameObject MakeGO(string _path)
     {
-        return GameObject.Instantiate(Resources.Load(_path) as GameObject);
+        return Make(Resources.Load(_path) as GameObject);
     }
 
     public GameObject MakeGO(string _bundle, string _name)
     {
-        return GameObject.Instantiate(this.Load(_bundle, _name) as GameObject);
+        return Make(this.Load(_bundle, _name) as GameObject);
+    }
+
+    static GameObject Make(GameObject _prefab)
+    {
+        GameObject go = GameObject.Instantiate(_prefab);
+        go.name = _prefab.name;
+        return go;
     }
 
     public void Unload(GameObject _go)

@@ -1,4 +1,5 @@
 using DLL_Common.Protocol.GameRoom;
+using SkillEffectNotifications = DLL_Common.Protocol.GameRoom.SkillEffectNotifications;
 using UnityEngine;
 
 /// <summary>

@@ -82,13 +82,19 @@ public class WebSocketStateLobby : MonoBehaviour
             PageManager.Instance.OpenPageParam<CommonErrorResponse>("Popup_Common0", error, null);
             return;
         }
+        object receiver = this;
         MethodInfo handler = this.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+        if (handler == null && InGameManager.Instance != null)
+        {
+            receiver = InGameManager.Instance;
+            handler = typeof(InGameManager).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+        }
         if (handler == null)
         {
             Debug.LogWarning("no handler for " + name);
             return;
         }
-        handler.Invoke(this, new object[] { body.ToObject(handler.GetParameters()[0].ParameterType) });
+        handler.Invoke(receiver, new object[] { body.ToObject(handler.GetParameters()[0].ParameterType) });
     }
 
     #region requests
@@ -217,6 +223,14 @@ public class WebSocketStateLobby : MonoBehaviour
         req.receipt = _receipt;
         req.sequence = _sequence;
         req.signature = _signature;
+        this.Send(req);
+    }
+
+    public void Request_SetCheatDice(bool _left, int _value)
+    {
+        DLL_Common.Protocol.GameRoom.Request_SetCheatDice req = new DLL_Common.Protocol.GameRoom.Request_SetCheatDice();
+        req.bLeft = _left;
+        req.value = _value;
         this.Send(req);
     }
 
@@ -381,6 +395,24 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_Purchase_Cancel(Response_Purchase_Cancel _res)
     {
+    }
+
+    void Response_SetCheatDice(DLL_Common.Protocol.GameRoom.Response_SetCheatDice _res)
+    {
+        Util.Log("cheat dice " + _res.left + " " + _res.right);
+    }
+
+    /// <summary>
+    /// A match is found: the lobby gives way to the game room, seated on the player's board.
+    /// </summary>
+    void Notice_GameMatch(Notice_GameMatch _notice)
+    {
+        PageManager.Instance.AllClose();
+        LobbyGUIManager.Instance.gameObject.SetActive(false);
+        LobbyGUIManager.Instance.Shop.gameObject.SetActive(false);
+        GameObject room = GameObject.Instantiate(Resources.Load("Scene/InGame") as GameObject);
+        room.name = "InGame";
+        GameGUIManager.Instance.StartRoom(MyUserData.instance.srvData.rankGameSummary.bbid);
     }
 
     /// <summary>

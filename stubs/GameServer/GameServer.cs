@@ -1,6 +1,7 @@
 // Stand-in for the game's server: a websocket-sharp server on 127.0.0.1 that keeps one player's
-// state (PlayerState) and answers each request by changing it. Messages are JSON envelopes
-// {"name": "Request_X", "body": {...}}; the reply is {"name": "Response_X", "body": {...}}.
+// state (PlayerState) and answers each request by changing it, and plays the game room's notices.
+// Messages are JSON envelopes {"name": "Request_X", "body": {...}}; the reply is
+// {"name": "Response_X", "body": {...}}, a notice {"name": "Notice_X", "body": {...}}.
 using System;
 using System.Net;
 using Newtonsoft.Json.Linq;
@@ -31,11 +32,20 @@ namespace GameServerStandIn
             readonly PlayerState state;
             public Lobby(PlayerState state) { this.state = state; }
 
+            protected override void OnOpen()
+            {
+                state.push = Push;
+            }
+
             protected override void OnMessage(MessageEventArgs e)
             {
                 JObject msg = JObject.Parse(e.Data);
-                object reply = state.Handle((string)msg["name"], (JObject)msg["body"]);
-                Send(new JObject { ["name"] = reply.GetType().Name, ["body"] = JObject.FromObject(reply) }.ToString(Newtonsoft.Json.Formatting.None));
+                Push(state.Handle((string)msg["name"], (JObject)msg["body"]));
+            }
+
+            void Push(object message)
+            {
+                Send(new JObject { ["name"] = message.GetType().Name, ["body"] = JObject.FromObject(message) }.ToString(Newtonsoft.Json.Formatting.None));
             }
         }
     }

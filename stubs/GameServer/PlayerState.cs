@@ -9,6 +9,8 @@ using System.Xml.Serialization;
 using DLL_Common.Constraints;
 using DLL_Common.Enums;
 using DLL_Common.Protocol;
+using DLL_Common.Protocol.GameRoom;
+using DLL_Common.Protocol.GameRoom.SkillEffectNotifications;
 using DLL_Common.Protocol.Lobby;
 using DLL_Common.UserAssets;
 using DLL_Common.Shops;
@@ -33,6 +35,18 @@ namespace GameServerStandIn
         public GameMode? finding;
         /// <summary>What the shop sells; a package's remainSec counts from the server's start.</summary>
         public Response_Shop_Enter shop = new Response_Shop_Enter();
+        /// <summary>The dice the next roll is forced to (0: not forced), as the cheat panel set them.</summary>
+        public int cheatLeft, cheatRight;
+        /// <summary>
+        /// The opponent the room seats the player against, the seconds a search takes to find
+        /// it, and the seconds between the room's notices.
+        /// </summary>
+        public long opponent = 2001;
+        public float matchSeconds = 2f, roomStepSeconds = 1.5f;
+        /// <summary>Sends a message to the player unasked; set by the player's connection.</summary>
+        [JsonIgnore]
+        public Action<object> push;
+
         /// <summary>Store purchases opened and not yet paid or cancelled, by sequence.</summary>
         public Dictionary<long, Request_Purchase_Prepare> purchases = new Dictionary<long, Request_Purchase_Prepare>();
 
@@ -393,10 +407,53 @@ namespace GameServerStandIn
             return new Response_Purchase_Cancel { sequence = req.sequence };
         }
 
+        /// <summary>A search is recorded; unless cancelled, it finds a match and its room is played.</summary>
         public Response_GameMatch_Find GameMatch_Find(Request_GameMatch_Find req)
         {
             finding = (GameMode)req.rMD;
+            System.Threading.Tasks.Task.Run(() => PlayRoom(req.rMD));
             return new Response_GameMatch_Find { rMD = req.rMD };
+        }
+
+        /// <summary>
+        /// The room, in a short fixed order: the match, then fortresses built and upgraded on the
+        /// board's fortress tiles (1: attack, 4: attack and heal), the fortress cannon both ways,
+        /// the opponent's crew skill, a power change, a capture, the boss reward, an event card,
+        /// a free move, and a fortress destroyed.
+        /// </summary>
+        void PlayRoom(int mode)
+        {
+            System.Threading.Thread.Sleep((int)(matchSeconds * 1000));
+            long me = account.accPrimeIf.uid;
+            object[] script =
+            {
+                new Notice_GameMatch { rMD = mode, rID = 1 },
+                new Notice_ReplyFortressBuildAsk_Build { who = me, whereTileIdx = 1, lv = 1 },
+                new Notice_ReplyFortressBuildAsk_Build { who = opponent, whereTileIdx = 4, lv = 1 },
+                new Notice_ReplyFortressBuildAsk_Build { who = me, whereTileIdx = 1, lv = 2 },
+                new Notice_FortressAttackInvader { target = new TurnGameEntity { type = DLL_Common.Enums.GameRoom.TurnGameEntityType.Captain, idx = me }, fortress = new FortressDesc { tileidx = 4, owner = opponent, lv = 1 } },
+                new SNotice_SEN_PopUpCannon { who = opponent, fortidx = 1 },
+                new Notice_CrewSkillUse { who = opponent, cidx = 101, lv = 2 },
+                new Notice_FortressPowerChange { tileidx = 1, power = 12 },
+                new Notice_FortressCapture { tileidx = 4, who = me },
+                new Notice_BossReward { who = me, medal = 1 },
+                new Notice_EventCard { who = me, evtidx = 1 },
+                new Notice_FreeMove { who = me },
+                new Notice_FortressDestroy { tileidx = 1 },
+            };
+            foreach (object notice in script)
+            {
+                if (push == null || finding == null) return;
+                push(notice);
+                System.Threading.Thread.Sleep((int)(roomStepSeconds * 1000));
+            }
+        }
+
+        /// <summary>The cheat panel forces a die of the next roll.</summary>
+        public Response_SetCheatDice SetCheatDice(Request_SetCheatDice req)
+        {
+            if (req.bLeft) cheatLeft = req.value; else cheatRight = req.value;
+            return new Response_SetCheatDice { left = cheatLeft, right = cheatRight };
         }
 
         public Response_GameMatch_CancelFind GameMatch_CancelFind(Request_GameMatch_CancelFind req)

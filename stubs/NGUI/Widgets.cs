@@ -129,3 +129,8 @@ public static class NGUITools
         foreach (Transform child in t) Object.Destroy(child.gameObject);
     }
 }
+
+public class UITexture : UIWidget
+{
+    public Texture mainTexture;
+}

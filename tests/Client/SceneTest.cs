@@ -43,7 +43,7 @@ namespace Tests.Client
         /// <summary>Runs frames until the condition holds, as the server's replies come in.</summary>
         protected static void Until(Func<bool> condition)
         {
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
+            DateTime end = DateTime.UtcNow.AddSeconds(20);
             while (!condition())
             {
                 Assert.True(DateTime.UtcNow < end, "timed out");

@@ -1,0 +1,9 @@
+/// <summary>
+/// The kind of a fortress: attack, heal, or both.
+/// </summary>
+public enum ATT_TYPE
+{
+    attack,
+    heal,
+    attack_heal,
+}

@@ -1,0 +1,99 @@
+using System.Linq;
+using DLL_Common.Protocol.GameRoom;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// The game room as a found match starts it: the server stand-in plays its notices in order.
+    /// </summary>
+    public class GameRoomTests : SceneTest
+    {
+        static TileController Tile(int idx) { return TileManager.Instance.GetTileController(idx); }
+        static string Fort(int idx, string label) { return Util.FindChildRecursive(Tile(idx).gameObject, label).GetComponent<UILabel>().text; }
+
+        void StartRoom(bool redMine = false)
+        {
+            server.state.matchSeconds = 0.05f;
+            server.state.roomStepSeconds = 0.05f;
+            LobbyGUIManager.Instance.lobby_state = LobbyGUIManager.LOBBY_STATE.NONE;
+            Program.Open("Popup_Ranking_Loading", "");
+            Until(() => InGameManager.Instance != null);
+            GameGUIManager.Instance.red_my_color = redMine;
+        }
+
+        [Fact]
+        public void BuildShowsAtt1ThenTheUpgradeAtt2AndEachCallsBack()
+        {
+            StartRoom();
+            Assert.False(LobbyGUIManager.Instance.gameObject.activeSelf);
+            Until(() => Tile(1).level == 1);
+            Assert.Equal("5", Fort(1, "LabelDef"));
+            Until(() => Tile(1).level == 2);
+            Assert.Equal("5", Fort(1, "LabelPrevDef"));
+            Assert.Equal("9", Fort(1, "LabelDef"));
+            Assert.Equal("1", Label("Label_Building_Me"));
+        }
+
+        [Fact]
+        public void AttackHealFortressOfTheOpponentIsBuiltInTheOtherColour()
+        {
+            StartRoom(true);
+            Until(() => Tile(4).level == 1);
+            Assert.Equal("4", Fort(4, "LabelDef"));
+            Assert.True(Tile(4).GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("blue_build"));
+        }
+
+        [Fact]
+        public void CannonPageClosesAtTheEndOfItsClip()
+        {
+            StartRoom();
+            Until(() => Shown("Ingame_Battle_Tile"));
+            Until(() => !Shown("Ingame_Battle_Tile"));
+        }
+
+        [Fact]
+        public void OpponentsSkillCutInShowsTheCrewCardAndTakesACardFromItsDeck()
+        {
+            StartRoom();
+            Until(() => Shown("Ingame_Character_Skill"));
+            Assert.Equal("닻 올려라", Label("Label_SkillName_other"));
+            Color c = Util.FindChildRecursive(PlayerLoop.Find("Ingame_Character_Skill"), "Sprite_Character").GetComponent<UISprite>().color;
+            Assert.Equal(0.9882353f, c.g, 4);
+            Until(() => !Shown("Ingame_Character_Skill"));
+            Assert.Equal("3", Label("Label_CrewDeck_You"));
+        }
+
+        [Fact]
+        public void FreeMoveRaisesTheBoardWhileOpenAndDestroyResetsTheFortress()
+        {
+            StartRoom();
+            Until(() => Shown("Ingame_FreeMove"));
+            UIPanel tiles = GameGUIManager.Instance.map.transform.GetChild(0).GetComponent<UIPanel>();
+            Assert.True(tiles.depth >= 100);
+            Until(() => !Shown("Ingame_FreeMove"));
+            Until(() => Tile(1).level == 0 && !InGameManager.Instance.showing);
+            Assert.Equal(0, tiles.depth);
+            Assert.Equal(0, Tile(1).GetComponent<BuildingController>().power);
+            Assert.Equal("1", Label("Label_Building_Me"));
+        }
+
+        [Fact]
+        public void CheatTapReachesTheServer()
+        {
+            StartRoom();
+            PlayerLoop.Tap("Dice4");
+            PlayerLoop.Tap("Dice7#2");
+            Until(() => server.state.cheatLeft == 3 && server.state.cheatRight == 6);
+        }
+
+        [Fact]
+        public void UnknownTileIsLoggedAndDoesNotHoldTheRoom()
+        {
+            StartRoom();
+            server.state.push(new Notice_ReplyFortressBuildAsk_Build { who = 1001, whereTileIdx = 99, lv = 1 });
+            Until(() => Tile(1).level == 2);
+        }
+    }
+}
