@@ -40,6 +40,7 @@ public static class ConfigData
     public static DiceDataTable theDiceDataTable = new DiceDataTable();
     public static DiceOptsClientDataTable theDiceOptsClientDataTable = new DiceOptsClientDataTable();
     public static BattleBoardDataTable theBattleBoardTable = new BattleBoardDataTable();
+    public static DLL_DataTables.InGames.Rules_SkillEffects_DataTable theRules_SkillEffects_DataTable = new DLL_DataTables.InGames.Rules_SkillEffects_DataTable();
 
     /// <summary>The colours of the card grades, common to legendary.</summary>
     public static Color Color_Grade1 = new Color(0.85f, 0.85f, 0.85f);
@@ -96,6 +97,8 @@ public static class ConfigData
         theDiceOptsClientDataTable.Optimize();
         theBattleBoardTable = Load<BattleBoardDataTable>("BattleBoardTable");
         theBattleBoardTable.Optimize();
+        theRules_SkillEffects_DataTable = Load<DLL_DataTables.InGames.Rules_SkillEffects_DataTable>("Rules_SkillEffectsTable");
+        theRules_SkillEffects_DataTable.Optimize();
     }
 
     /// <summary>

@@ -16,6 +16,20 @@ public class GameGUIManager : MonoBehaviour
     public int playerSkin_fortress;
     public int otherSkin_fortress;
     public GameObject map;
+    /// <summary>The battle dice: each side's sides, both together, and the prefabs of a six and an eight.</summary>
+    public int dice_max_me = 6;
+    public int dice_max_you = 6;
+    public int dice_max = 12;
+    public GameObject pre_battle_dice6;
+    public GameObject pre_battle_dice8;
+    /// <summary>Each side's captain and its winning voice.</summary>
+    public int capID_Me;
+    public int capID_You = 1;
+    public string capWinSoundID_Me;
+    public string capWinSoundID_You;
+    public InGameTutorial tutorial;
+    /// <summary>Slow motion, for a finishing blow.</summary>
+    public bool slow;
 
     Transform trCaptainMe;
     Transform trCaptainYou;
@@ -27,11 +41,20 @@ public class GameGUIManager : MonoBehaviour
         this.map = Util.FindChildRecursive(this.gameObject, "Map");
         this.trCaptainMe = Util.FindChildRecursive(this.gameObject, "Captain_Me").transform;
         this.trCaptainYou = Util.FindChildRecursive(this.gameObject, "Captain_You").transform;
+        this.pre_battle_dice6 = Resources.Load("UI/Ingame/Dice/BattleDice6") as GameObject;
+        this.pre_battle_dice8 = Resources.Load("UI/Ingame/Dice/BattleDice8") as GameObject;
+        this.tutorial = this.GetComponentInChildren<InGameTutorial>(true);
+        this.tutorial.SetTutorialOff();
+    }
+
+    public void SetSlow(bool _slow)
+    {
+        this.slow = _slow;
     }
 
     /// <summary>
-    /// Seats the player on the board: its tiles, the fortress skin the player wears, and the
-    /// opponent's crew deck.
+    /// Seats the player on the board: its tiles, the fortress skin and captain the player plays
+    /// (the opponent's captain is not sent: captain 1 stands for it), and the opponent's crew deck.
     /// </summary>
     public void StartRoom(int _bbid)
     {
@@ -40,6 +63,10 @@ public class GameGUIManager : MonoBehaviour
         CPShopDesc skin = slot == null ? null : ConfigData.theLeagueTable.cp_shop.Find(p => p.idx == slot.idx);
         int prefab;
         this.playerSkin_fortress = skin != null && int.TryParse(skin.prefab, out prefab) ? prefab : 0;
+        long captain = MyUserData.instance.srvData.deckList[MyUserData.instance.deckid - 1].deckdata.captainSlots[0].card_sid;
+        this.capID_Me = Util.GetCardID_SID(RewardType.Reward_ITM_CaptainCard, captain);
+        this.capWinSoundID_Me = "VO_captain_" + this.capID_Me + "_win";
+        this.capWinSoundID_You = "VO_captain_" + this.capID_You + "_win";
         this.crewDeckYou = 4;
         this.ShowCrewDeck();
         this.UpdateBuildingCount();

@@ -14,6 +14,9 @@ public class InGameManager : MonoBehaviour
     readonly System.Collections.Generic.Queue<System.Action> waiting = new System.Collections.Generic.Queue<System.Action>();
     public bool showing;
     string showingPage;
+    public int myHealth = 100;
+    public int yourHealth = 100;
+    bool diceSet;
 
     void Awake()
     {
@@ -42,6 +45,42 @@ public class InGameManager : MonoBehaviour
             return;
         tc.level = tc.GetComponent<BuildingController>().level;
         tc.changing = false;
+    }
+
+    /// <summary>The player's captain lost _dmg and has _hp left.</summary>
+    public void SetHealthMeDown(int _hp, int _dmg, DeleGenericNoParam _dele, bool _show)
+    {
+        this.ShowHealth("Me", _hp, _dmg, _dele);
+    }
+
+    public void SetHealthYouDown(int _hp, int _dmg, DeleGenericNoParam _dele, bool _show)
+    {
+        this.ShowHealth("You", _hp, _dmg, _dele);
+    }
+
+    void ShowHealth(string _side, int _hp, int _dmg, DeleGenericNoParam _dele)
+    {
+        Util.FindChildRecursive(GameGUIManager.Instance.gameObject, "Label_HP_" + _side).GetComponent<UILabel>().text = _hp.ToString();
+        Util.FindChildRecursive(GameGUIManager.Instance.gameObject, "Label_HP_Damage_" + _side).GetComponent<UILabel>().text = "-" + _dmg;
+        if (_dele != null)
+            _dele();
+    }
+
+    /// <summary>Both captains' HP as the last combat left them.</summary>
+    void ShowHealth()
+    {
+        Util.FindChildRecursive(GameGUIManager.Instance.gameObject, "Label_HP_Me").GetComponent<UILabel>().text = this.myHealth.ToString();
+        Util.FindChildRecursive(GameGUIManager.Instance.gameObject, "Label_HP_You").GetComponent<UILabel>().text = this.yourHealth.ToString();
+    }
+
+    public void FightCaptainRollDice(float _gauge)
+    {
+        WebSocketStateLobby.Instance.Request_RollCombatDice(false, _gauge);
+    }
+
+    public void FightFortressRollDice(float _gauge)
+    {
+        WebSocketStateLobby.Instance.Request_RollCombatDice(true, _gauge);
     }
 
     public void SetCheatLeft(int _value)
@@ -237,6 +276,88 @@ public class InGameManager : MonoBehaviour
             PageManager.Instance.OpenPageParamDele<string, string>("Ingame_EventCard", string.Empty, result => Util.Log(result));
             this.ShowMoment();
         });
+    }
+
+    /// <summary>
+    /// The battle page, its dice made once a game before the first roll; its show ends when it
+    /// closes.
+    /// </summary>
+    void OpenBattle<T>(T _ask)
+    {
+        this.Show(() =>
+        {
+            PageManager.Instance.OpenPageParam<T>("Ingame_Battle", _ask, null);
+            if (!this.diceSet)
+            {
+                PageManager.Instance.GetPageGameObject("Ingame_Battle").GetComponent<PageController_Ingame_Battle>().SetDice();
+                this.diceSet = true;
+            }
+            this.ShowPage("Ingame_Battle");
+        });
+    }
+
+    void Notice_RollCombatDiceForCaptainCombatAsk(Notice_RollCombatDiceForCaptainCombatAsk _notice)
+    {
+        this.OpenBattle(_notice);
+    }
+
+    void Notice_RollCombatDiceForSiegeWarAsk(Notice_RollCombatDiceForSiegeWarAsk _notice)
+    {
+        this.OpenBattle(_notice);
+    }
+
+    /// <summary>
+    /// Rolls both sides' dice on the battle page; once both have stopped, the result plays.
+    /// </summary>
+    void RollBoth(CombatDice _mine, CombatDice _yours, DeleGenericNoParam _result)
+    {
+        GameObject page = PageManager.Instance.GetPageGameObject("Ingame_Battle");
+        int rolling = 2;
+        DeleGenericNoParam done = () => { if (--rolling == 0) _result(); };
+        page.SendMessage("RollDiceFightMe_Cri", false);
+        page.SendMessage("SetCompleteDeleMe", done);
+        page.SendMessage("SetCompleteDeleYou", done);
+        page.SendMessage("RollDiceFightMe", _mine.nums);
+        page.SendMessage("RollDiceFightYou", _yours.nums);
+    }
+
+    void Notice_ReplyCaptainCombatAsk_Battle(Notice_ReplyCaptainCombatAsk_Battle _notice)
+    {
+        bool giver = Mine(_notice.giver.uid);
+        CombatSide me = giver ? _notice.giver : _notice.receiver;
+        CombatSide you = giver ? _notice.receiver : _notice.giver;
+        CombatDice mine = giver ? _notice.giver_dice : _notice.receiver_dice;
+        CombatDice yours = giver ? _notice.receiver_dice : _notice.giver_dice;
+        PageController_Ingame_Battle battle = PageManager.Instance.GetPageGameObject("Ingame_Battle").GetComponent<PageController_Ingame_Battle>();
+        this.RollBoth(mine, yours, () => battle.PlayResultDamagedMeYou(mine.ResultNo, yours.ResultNo, me.curHP, you.curHP, _notice.totdmg, this.ShowHealth));
+    }
+
+    void Notice_ReplySiegeWarAsk_Battle(Notice_ReplySiegeWarAsk_Battle _notice)
+    {
+        bool giver = Mine(_notice.giver.uid);
+        PageController_Ingame_Battle battle = PageManager.Instance.GetPageGameObject("Ingame_Battle").GetComponent<PageController_Ingame_Battle>();
+        this.RollBoth(giver ? _notice.giver_dice : _notice.receiver_dice, giver ? _notice.receiver_dice : _notice.giver_dice, () => battle.PlayResultFortress(_notice, this.ShowHealth));
+    }
+
+    /// <summary>
+    /// Landed on an enemy fortress: fight it (true) or pay its toll (false).
+    /// </summary>
+    void Notice_SiegeWarAsk(Notice_SiegeWarAsk _notice)
+    {
+        this.Show(() =>
+        {
+            PageManager.Instance.OpenPageParamDele<Notice_SiegeWarAsk, bool>("Ingame_Battle_Tile_Ask", _notice, fight => WebSocketStateLobby.Instance.Request_SiegeWarAnswer(fight));
+            this.ShowPage("Ingame_Battle_Tile_Ask");
+        });
+    }
+
+    void Response_RollCombatDice(Response_RollCombatDice _res)
+    {
+    }
+
+    void Response_SiegeWarAnswer(Response_SiegeWarAnswer _res)
+    {
+        WebSocketStateLobby.TakeAssets(_res.assetsUpdates);
     }
 
     void Notice_FreeMove(Notice_FreeMove _notice)

@@ -6,6 +6,9 @@ using UnityEngine;
 public class PageController : MonoBehaviour
 {
     public int PageCount;
+    /// <summary>A page draws from baseCount + PageCount * basePer up.</summary>
+    protected int baseCount = 0;
+    protected int basePer = 100;
 
     protected virtual void Awake()
     {

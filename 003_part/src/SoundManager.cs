@@ -20,4 +20,25 @@ public class SoundManager : MonoBehaviour
         this.played.Add(_id);
         Debug.Log("sound " + _id);
     }
+
+    public void PlayEffect_ID(string _id, bool _loop, bool _voice)
+    {
+        this.PlayEffect_ID(_id);
+    }
+
+    /// <summary>The ticking of a timer, until it is turned off.</summary>
+    public void PlayEffectTimer_On(string _id)
+    {
+        this.PlayEffect_ID(_id);
+    }
+
+    public void PlayEffectTimer_Off()
+    {
+        this.played.Add("timer off");
+    }
+
+    public void PlayEffect_RollDice()
+    {
+        this.PlayEffect_ID("EF_roll_dice");
+    }
 }

@@ -25,6 +25,25 @@ public static class Util
     }
 
     /// <summary>
+    /// A skill effect (Resources/UI/Effect/name) played on _tr, drawn at _order.
+    /// </summary>
+    public static GameObject ShowSkillEffect(string _name, Transform _tr, int _order, DeleGenericNoParam _dele)
+    {
+        GameObject effect = ObjectLoader.Instance.MakeGO("UI/Effect/" + _name);
+        AttachTransform(effect, _tr);
+        foreach (UIPanel panel in effect.GetComponentsInChildren<UIPanel>(true))
+            panel.sortingOrder = _order;
+        if (_dele != null)
+            _dele();
+        return effect;
+    }
+
+    public static GameObject ShowSkillEffect_BattleBuff(string _name, Transform _tr, int _order, DeleGenericNoParam _dele)
+    {
+        return ShowSkillEffect(_name, _tr, _order, _dele);
+    }
+
+    /// <summary>
     /// Whether the skin is on one of the player's skin slots.
     /// </summary>
     public static bool isWearSkin(int _idx)

@@ -234,6 +234,21 @@ public class WebSocketStateLobby : MonoBehaviour
         this.Send(req);
     }
 
+    public void Request_RollCombatDice(bool _siege, float _gauge)
+    {
+        DLL_Common.Protocol.GameRoom.Request_RollCombatDice req = new DLL_Common.Protocol.GameRoom.Request_RollCombatDice();
+        req.bSiege = _siege;
+        req.gauge = _gauge;
+        this.Send(req);
+    }
+
+    public void Request_SiegeWarAnswer(bool _fight)
+    {
+        DLL_Common.Protocol.GameRoom.Request_SiegeWarAnswer req = new DLL_Common.Protocol.GameRoom.Request_SiegeWarAnswer();
+        req.bFight = _fight;
+        this.Send(req);
+    }
+
     public void Request_Purchase_Cancel(long _sequence)
     {
         Request_Purchase_Cancel req = new Request_Purchase_Cancel();
@@ -254,7 +269,7 @@ public class WebSocketStateLobby : MonoBehaviour
     /// <summary>
     /// Takes what a reward changed into the player's data.
     /// </summary>
-    static void TakeAssets(AssetsUpdatePackByRewarding _update)
+    internal static void TakeAssets(AssetsUpdatePackByRewarding _update)
     {
         FinanceAssetWallets wallet = MyUserData.instance.srvData.fcPack;
         if (_update.fcPack.GOLD != null)

@@ -43,6 +43,19 @@ namespace GameServerStandIn
         /// </summary>
         public long opponent = 2001;
         public float matchSeconds = 2f, roomStepSeconds = 1.5f;
+        /// <summary>
+        /// The parts of the room, in order (board: the fortresses' notices; captain: a captain
+        /// combat; siege: a siege ask and, if fought, its battle), the seconds each roll is waited
+        /// for, each side's HP and the toll of the opponent's fortress.
+        /// </summary>
+        public string room = "board,captain,siege";
+        public float combatSeconds = 10f;
+        public int myHP = 100, opponentHP = 100, siegeToll = 100;
+        /// <summary>The rolls and siege answers the player sent.</summary>
+        public int rollsAsked;
+        public bool? siegeFight;
+        readonly System.Threading.ManualResetEventSlim rolled = new System.Threading.ManualResetEventSlim();
+        readonly System.Threading.ManualResetEventSlim answered = new System.Threading.ManualResetEventSlim();
         /// <summary>Sends a message to the player unasked; set by the player's connection.</summary>
         [JsonIgnore]
         public Action<object> push;
@@ -416,18 +429,37 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The room, in a short fixed order: the match, then fortresses built and upgraded on the
-        /// board's fortress tiles (1: attack, 4: attack and heal), the fortress cannon both ways,
-        /// the opponent's crew skill, a power change, a capture, the boss reward, an event card,
-        /// a free move, and a fortress destroyed.
+        /// The room: the match, then its parts in order. The board part is a short fixed order of
+        /// notices: fortresses built and upgraded on the board's fortress tiles (1: attack, 4:
+        /// attack and heal), the fortress cannon both ways, the opponent's crew skill, a power
+        /// change, a capture, the boss reward, an event card, a free move, and a fortress destroyed.
         /// </summary>
         void PlayRoom(int mode)
         {
             System.Threading.Thread.Sleep((int)(matchSeconds * 1000));
+            if (!Step(new Notice_GameMatch { rMD = mode, rID = 1 })) return;
+            foreach (string part in room.Split(','))
+            {
+                if (part == "board") Board();
+                if (part == "captain") Captain();
+                if (part == "siege") Siege();
+            }
+        }
+
+        /// <summary>Sends a notice of the room, then waits a step; false once the room is over.</summary>
+        bool Step(object notice)
+        {
+            if (push == null || finding == null) return false;
+            push(notice);
+            System.Threading.Thread.Sleep((int)(roomStepSeconds * 1000));
+            return true;
+        }
+
+        void Board()
+        {
             long me = account.accPrimeIf.uid;
             object[] script =
             {
-                new Notice_GameMatch { rMD = mode, rID = 1 },
                 new Notice_ReplyFortressBuildAsk_Build { who = me, whereTileIdx = 1, lv = 1 },
                 new Notice_ReplyFortressBuildAsk_Build { who = opponent, whereTileIdx = 4, lv = 1 },
                 new Notice_ReplyFortressBuildAsk_Build { who = me, whereTileIdx = 1, lv = 2 },
@@ -442,11 +474,88 @@ namespace GameServerStandIn
                 new Notice_FortressDestroy { tileidx = 1 },
             };
             foreach (object notice in script)
+                if (!Step(notice)) return;
+        }
+
+        /// <summary>A die of a roll: the one the cheat panel forces, or a random one.</summary>
+        int Die(int cheat)
+        {
+            return cheat > 0 ? cheat : rand.Next(1, 7);
+        }
+
+        /// <summary>Waits for the player's roll, or its time and a second more.</summary>
+        void WaitRoll()
+        {
+            rolled.Wait(TimeSpan.FromSeconds(combatSeconds + 1));
+            rolled.Reset();
+        }
+
+        /// <summary>
+        /// The captains meet: the loser of the roll loses ten HP for each point it lost by; a
+        /// tie hurts nobody.
+        /// </summary>
+        void Captain()
+        {
+            long me = account.accPrimeIf.uid;
+            rolled.Reset();
+            if (!Step(new Notice_RollCombatDiceForCaptainCombatAsk { who = me, timeout = combatSeconds })) return;
+            WaitRoll();
+            int mine = Die(cheatLeft), theirs = Die(cheatRight), dmg = 10 * Math.Abs(mine - theirs);
+            if (mine < theirs) myHP -= dmg;
+            if (mine > theirs) opponentHP -= dmg;
+            Step(new Notice_ReplyCaptainCombatAsk_Battle
             {
-                if (push == null || finding == null) return;
-                push(notice);
-                System.Threading.Thread.Sleep((int)(roomStepSeconds * 1000));
-            }
+                giver = new CombatSide { uid = me, curHP = myHP },
+                receiver = new CombatSide { uid = opponent, curHP = opponentHP },
+                giver_dice = new CombatDice { nums = { mine }, ResultNo = mine },
+                receiver_dice = new CombatDice { nums = { theirs }, ResultNo = theirs },
+                totdmg = dmg,
+            });
+        }
+
+        /// <summary>
+        /// The player lands on the opponent's fortress on tile 5: paying the toll takes it from the
+        /// wallet; fighting rolls against the fortress, and only the besieger can be hurt.
+        /// </summary>
+        void Siege()
+        {
+            long me = account.accPrimeIf.uid;
+            answered.Reset();
+            if (!Step(new Notice_ReplyFortressBuildAsk_Build { who = opponent, whereTileIdx = 5, lv = 1 })) return;
+            if (!Step(new Notice_SiegeWarAsk { who = me, tile = 5, toll = siegeToll })) return;
+            answered.Wait(TimeSpan.FromSeconds(30));
+            if (siegeFight != true) return;
+            rolled.Reset();
+            if (!Step(new Notice_RollCombatDiceForSiegeWarAsk { who = me, tile = 5, timeout = combatSeconds })) return;
+            WaitRoll();
+            int mine = Die(cheatLeft), fort = Die(cheatRight), dmg = 10 * Math.Abs(mine - fort);
+            if (mine < fort) myHP -= dmg;
+            Step(new Notice_ReplySiegeWarAsk_Battle
+            {
+                giver = new CombatSide { uid = me, curHP = myHP },
+                receiver = new CombatSide { uid = opponent, curHP = opponentHP },
+                giver_dice = new CombatDice { nums = { mine }, ResultNo = mine },
+                receiver_dice = new CombatDice { nums = { fort }, ResultNo = fort },
+                totdmg = dmg,
+            });
+        }
+
+        public Response_RollCombatDice RollCombatDice(Request_RollCombatDice req)
+        {
+            rollsAsked++;
+            rolled.Set();
+            return new Response_RollCombatDice();
+        }
+
+        /// <summary>Fight the fortress, or pay its toll from the wallet's gold.</summary>
+        public Response_SiegeWarAnswer SiegeWarAnswer(Request_SiegeWarAnswer req)
+        {
+            var res = new Response_SiegeWarAnswer { bFight = req.bFight };
+            siegeFight = req.bFight;
+            if (!req.bFight && !Pay(RewardType.Reward_FC_Gold, siegeToll, res.assetsUpdates))
+                res.rt = (int)ErrorCode.NotEnoughAsset_Gold;
+            answered.Set();
+            return res;
         }
 
         /// <summary>The cheat panel forces a die of the next roll.</summary>

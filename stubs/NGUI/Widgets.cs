@@ -134,3 +134,46 @@ public class UITexture : UIWidget
 {
     public Texture mainTexture;
 }
+
+/// <summary>Runs its EventDelegates when the object it sits on is pressed or released.</summary>
+public class UIEventTrigger : MonoBehaviour
+{
+    public List<EventDelegate> onPress = new List<EventDelegate>();
+    public List<EventDelegate> onRelease = new List<EventDelegate>();
+
+    void OnPress(bool pressed) { EventDelegate.Execute(pressed ? onPress : onRelease); }
+    protected override string Shown() { return "trigger " + name; }
+}
+
+/// <summary>Turns its object from one rotation to another over its duration while enabled.</summary>
+public class TweenRotation : MonoBehaviour
+{
+    public Vector3 from;
+    public Vector3 to = new Vector3(0, 0, 180);
+    public float duration = 1f;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    float factor;
+
+    public Quaternion value
+    {
+        get { return transform.localRotation; }
+        set { transform.localRotation = value; }
+    }
+
+    public void ResetToBeginning()
+    {
+        factor = 0;
+        value = Quaternion.Euler(from);
+    }
+
+    public void PlayForward() { enabled = true; }
+
+    void Update()
+    {
+        factor = Mathf.Min(1f, factor + Time.deltaTime / duration);
+        value = Quaternion.Euler(from + (to - from) * factor);
+        if (factor < 1f) return;
+        enabled = false;
+        EventDelegate.Execute(onFinished);
+    }
+}

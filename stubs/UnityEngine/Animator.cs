@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine.Animator). Clips are blank placeholders of a fixed
-// length (one second); the events a clip sends are listed in placeholder_clips.txt
-// ("clip time function [parameter]", time in seconds or "end"), sent to the animator's object.
+// Stand-in for the Unity engine (UnityEngine.Animator), a state per layer. Clips are blank
+// placeholders of a fixed length (one second); what a clip does is listed in
+// placeholder_clips.txt as "clip time function [parameter]" (time in seconds or "end"): an event
+// sent to the animator's object, or, with the function "=>", the state that follows the clip.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -20,15 +21,19 @@ namespace UnityEngine
         public const float ClipLength = 1f;
         static List<string[]> clipEvents;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        readonly Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
         public float speed = 1f;
-        string state;
-        float t, fired;
+
+        class Layer
+        {
+            public string state;
+            public float t, fired;
+        }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
         {
-            state = stateName;
-            t = normalizedTime * ClipLength;
-            fired = t > 0 ? t : -1f;
+            float t = normalizedTime * ClipLength;
+            layers[layer < 0 ? 0 : layer] = new Layer { state = stateName, t = t, fired = t > 0 ? t : -1f };
         }
 
         public void SetInteger(string name, int value) { parameters[name] = value; }
@@ -38,21 +43,26 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { state = state, normalizedTime = t / ClipLength };
+            Layer l;
+            return layers.TryGetValue(layerIndex, out l) ? new AnimatorStateInfo { state = l.state, normalizedTime = l.t / ClipLength } : new AnimatorStateInfo();
         }
 
         internal void Advance(float dt)
         {
-            if (state == null) return;
-            t += dt * speed;
             if (clipEvents == null) clipEvents = PlayerLoop.DataLines("placeholder_clips.txt").ToList();
-            foreach (string[] e in clipEvents.Where(e => e[0] == state).ToList())
+            foreach (KeyValuePair<int, Layer> pair in layers.ToList())
             {
-                float at = e[1] == "end" ? ClipLength : float.Parse(e[1], CultureInfo.InvariantCulture);
-                if (fired < at && at <= t && state == e[0])
-                    gameObject.SendMessage(e[2], e.Length > 3 ? e[3] : null, SendMessageOptions.DontRequireReceiver);
+                Layer l = pair.Value;
+                l.t += dt * speed;
+                foreach (string[] e in clipEvents.Where(e => e[0] == l.state).ToList())
+                {
+                    float at = e[1] == "end" ? ClipLength : float.Parse(e[1], CultureInfo.InvariantCulture);
+                    if (!(l.fired < at && at <= l.t) || layers[pair.Key] != l) continue;
+                    if (e[2] == "=>") Play(e[3], pair.Key);
+                    else gameObject.SendMessage(e[2], e.Length > 3 ? e[3] : null, SendMessageOptions.DontRequireReceiver);
+                }
+                l.fired = l.t;
             }
-            fired = t;
         }
     }
 }

@@ -49,5 +49,6 @@ namespace UnityEngine
     {
         public static int Abs(int v) { return Math.Abs(v); }
         public static float Abs(float v) { return Math.Abs(v); }
+        public static float Min(float a, float b) { return Math.Min(a, b); }
     }
 }

@@ -100,7 +100,9 @@ namespace UnityEngine
         {
             GameObject go = Find(name);
             if (go == null) return false;
-            go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+            BoxCollider collider = go.GetComponent<BoxCollider>();
+            if (collider == null || collider.enabled)
+                go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
         }

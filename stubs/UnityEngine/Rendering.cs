@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's rendering pieces that the scripts touch: textures, renderers
-// (their sorting order) and particle systems. Nothing is drawn.
+// (their sorting order), particle systems and the colliders that touches land on. Nothing is drawn.
 namespace UnityEngine
 {
     public class Texture : Object
@@ -12,6 +12,11 @@ namespace UnityEngine
     }
 
     public class ParticleSystem : Component
+    {
+    }
+
+    /// <summary>What a touch lands on; a disabled collider lets no touch through.</summary>
+    public class BoxCollider : Behaviour
     {
     }
 }

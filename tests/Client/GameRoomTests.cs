@@ -10,19 +10,6 @@ namespace Tests.Client
     /// </summary>
     public class GameRoomTests : SceneTest
     {
-        static TileController Tile(int idx) { return TileManager.Instance.GetTileController(idx); }
-        static string Fort(int idx, string label) { return Util.FindChildRecursive(Tile(idx).gameObject, label).GetComponent<UILabel>().text; }
-
-        void StartRoom(bool redMine = false)
-        {
-            server.state.matchSeconds = 0.05f;
-            server.state.roomStepSeconds = 0.05f;
-            LobbyGUIManager.Instance.lobby_state = LobbyGUIManager.LOBBY_STATE.NONE;
-            Program.Open("Popup_Ranking_Loading", "");
-            Until(() => InGameManager.Instance != null);
-            GameGUIManager.Instance.red_my_color = redMine;
-        }
-
         [Fact]
         public void BuildShowsAtt1ThenTheUpgradeAtt2AndEachCallsBack()
         {

@@ -52,6 +52,20 @@ namespace Tests.Client
             }
         }
 
+        protected static TileController Tile(int idx) { return TileManager.Instance.GetTileController(idx); }
+        protected static string Fort(int idx, string label) { return Util.FindChildRecursive(Tile(idx).gameObject, label).GetComponent<UILabel>().text; }
+
+        protected void StartRoom(bool redMine = false, string parts = "board")
+        {
+            server.state.matchSeconds = 0.05f;
+            server.state.roomStepSeconds = 0.05f;
+            server.state.room = parts;
+            LobbyGUIManager.Instance.lobby_state = LobbyGUIManager.LOBBY_STATE.NONE;
+            Program.Open("Popup_Ranking_Loading", "");
+            Until(() => InGameManager.Instance != null);
+            GameGUIManager.Instance.red_my_color = redMine;
+        }
+
         protected static string Label(string name)
         {
             return PlayerLoop.Find(name).GetComponent<UILabel>().text;
