@@ -25,7 +25,11 @@ namespace GameServerStandIn
         }
 
         public void Start() { server.Start(); }
-        public void Stop() { server.Stop(); }
+        public void Stop()
+        {
+            state.Close();
+            server.Stop();
+        }
 
         class Lobby : WebSocketBehavior
         {

@@ -35,6 +35,15 @@ namespace GameServerStandIn
         public GameMode? finding;
         /// <summary>What the shop sells; a package's remainSec counts from the server's start.</summary>
         public Response_Shop_Enter shop = new Response_Shop_Enter();
+        /// <summary>Ends the room: no notice is sent any more, and no roll or answer is waited for.</summary>
+        public void Close()
+        {
+            push = null;
+            finding = null;
+            rolled.Set();
+            answered.Set();
+        }
+
         /// <summary>The dice the next roll is forced to (0: not forced), as the cheat panel set them.</summary>
         public int cheatLeft, cheatRight;
         /// <summary>
@@ -500,6 +509,7 @@ namespace GameServerStandIn
             rolled.Reset();
             if (!Step(new Notice_RollCombatDiceForCaptainCombatAsk { who = me, timeout = combatSeconds })) return;
             WaitRoll();
+            if (push == null) return;
             int mine = Die(cheatLeft), theirs = Die(cheatRight), dmg = 10 * Math.Abs(mine - theirs);
             if (mine < theirs) myHP -= dmg;
             if (mine > theirs) opponentHP -= dmg;
@@ -524,10 +534,11 @@ namespace GameServerStandIn
             if (!Step(new Notice_ReplyFortressBuildAsk_Build { who = opponent, whereTileIdx = 5, lv = 1 })) return;
             if (!Step(new Notice_SiegeWarAsk { who = me, tile = 5, toll = siegeToll })) return;
             answered.Wait(TimeSpan.FromSeconds(30));
-            if (siegeFight != true) return;
+            if (siegeFight != true || push == null) return;
             rolled.Reset();
             if (!Step(new Notice_RollCombatDiceForSiegeWarAsk { who = me, tile = 5, timeout = combatSeconds })) return;
             WaitRoll();
+            if (push == null) return;
             int mine = Die(cheatLeft), fort = Die(cheatRight), dmg = 10 * Math.Abs(mine - fort);
             if (mine < fort) myHP -= dmg;
             Step(new Notice_ReplySiegeWarAsk_Battle
