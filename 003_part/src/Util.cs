@@ -143,24 +143,39 @@ public static class Util
 
     /// <summary>
     /// A card by id, from the crew, captain or ship table: its name, icon, grade (the crew grade,
-    /// 5 for a captain, 6 for a ship) and its rows per level (level, copies to the next, skill).
+    /// 5 for a captain, 6 for a ship) and its rows per level (level, copies to the next, skill);
+    /// no name when no table has it.
     /// </summary>
-    static bool FindCard(int _id, out string _name, out string _icon, out int _grade, out List<int[]> _levels)
+    class CardInfo
     {
-        _levels = new List<int[]>();
+        public string name;
+        public string icon;
+        public int grade;
+        public List<int[]> levels = new List<int[]>();
+    }
+
+    static CardInfo FindCard(int _id)
+    {
+        CardInfo info = new CardInfo();
         CrewCardDesc crew = ConfigData.theCrewCardDataTable.card_list.Find(c => c.cidx == _id);
         CaptainCardDesc captain = ConfigData.theCaptainCardDataTable.card_list.Find(c => c.cidx == _id);
         ShipCardDesc ship = ConfigData.theShipCardDataTable.card_list.Find(c => c.cidx == _id);
-        _name = crew != null ? crew.c_name : captain != null ? captain.c_name : ship != null ? ship.c_name : null;
-        _icon = crew != null ? crew.icon : captain != null ? captain.icon : ship != null ? ship.icon : null;
-        _grade = crew != null ? crew.grade : captain != null ? 5 : ship != null ? 6 : 0;
         if (crew != null)
-            _levels = ConfigData.theCrewCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.clv, l.u_cnt, l.as_id });
-        if (captain != null)
-            _levels = ConfigData.theCaptainCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.clv, l.u_cnt, l.as_id });
-        if (ship != null)
-            _levels = ConfigData.theShipCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.lv, l.u_cnt, l.as_id });
-        return _name != null;
+        {
+            info.name = crew.c_name; info.icon = crew.icon; info.grade = crew.grade;
+            info.levels = ConfigData.theCrewCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.clv, l.u_cnt, l.as_id });
+        }
+        else if (captain != null)
+        {
+            info.name = captain.c_name; info.icon = captain.icon; info.grade = 5;
+            info.levels = ConfigData.theCaptainCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.clv, l.u_cnt, l.as_id });
+        }
+        else if (ship != null)
+        {
+            info.name = ship.c_name; info.icon = ship.icon; info.grade = 6;
+            info.levels = ConfigData.theShipCardDataTable.card_lvlist.FindAll(l => l.cidx == _id).ConvertAll(l => new[] { l.lv, l.u_cnt, l.as_id });
+        }
+        return info;
     }
 
     /// <summary>The player's card of that id, null when the player has none.</summary>
@@ -175,22 +190,18 @@ public static class Util
 
     public static string GetCardName_ID(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        return FindCard(_id, out name, out icon, out grade, out levels) ? GetCaption(name) : string.Empty;
+        CardInfo card = FindCard(_id);
+        return card.name != null ? GetCaption(card.name) : string.Empty;
     }
 
     public static string GetCardIcon_ID(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        FindCard(_id, out name, out icon, out grade, out levels);
-        return icon;
+        return FindCard(_id).icon;
     }
 
     public static int GetCardGrade_ID(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        FindCard(_id, out name, out icon, out grade, out levels);
-        return grade;
+        return FindCard(_id).grade;
     }
 
     /// <summary>The player's level of the card, -1 when the player has none.</summary>
@@ -210,8 +221,7 @@ public static class Util
     /// <summary>The copies the next level needs; -1 once the card is at its last level.</summary>
     public static int GetCardMaxCount_ID(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        FindCard(_id, out name, out icon, out grade, out levels);
+        List<int[]> levels = FindCard(_id).levels;
         CardItem card = MyCard(_id);
         int lv = card == null ? 1 : card.Lv;
         int[] row = levels.Find(l => l[0] == lv);
@@ -223,8 +233,7 @@ public static class Util
     /// <summary>The copies still to collect until the card's last level.</summary>
     public static int GetRemainCardCount(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        FindCard(_id, out name, out icon, out grade, out levels);
+        List<int[]> levels = FindCard(_id).levels;
         CardItem card = MyCard(_id);
         int lv = card == null ? 1 : card.Lv;
         int need = 0;
@@ -239,18 +248,14 @@ public static class Util
     /// <summary>The skill of the player's level of the card, -1 when the player has none.</summary>
     public static int GetCardCurSkill_ID(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        FindCard(_id, out name, out icon, out grade, out levels);
         CardItem card = MyCard(_id);
-        int[] row = card == null ? null : levels.Find(l => l[0] == card.Lv);
+        int[] row = card == null ? null : FindCard(_id).levels.Find(l => l[0] == card.Lv);
         return row == null ? -1 : row[2];
     }
 
     public static int GetCardLv1Skill_ID(int _id)
     {
-        string name, icon; int grade; List<int[]> levels;
-        FindCard(_id, out name, out icon, out grade, out levels);
-        int[] row = levels.Find(l => l[0] == 1);
+        int[] row = FindCard(_id).levels.Find(l => l[0] == 1);
         return row == null ? -1 : row[2];
     }
 }
