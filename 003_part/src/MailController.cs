@@ -1,7 +1,6 @@
 using UnityEngine;
 using DLL_Common.Enums;
 using DLL_Common.Protocol.Lobby;
-using DLL_DataTables.DropContainers;
 
 /// <summary>
 /// One mail row: its message, item and date; its receive button hands the row to the mailbox.
@@ -28,10 +27,7 @@ public class MailController : MonoBehaviour
     static string ItemText(MailInfo _mail)
     {
         if (_mail.itm.type == MyConstants.RewardType.TreasureChest)
-        {
-            TCBoxPrimeInfo box = ConfigData.theTCBoxDataTable.tcbox_list.Find(p => p.tcbox_idx == _mail.itm.v1);
-            return (box != null ? Util.GetCaption(box.name) : _mail.itm.v1.ToString()) + " x" + _mail.itm.v2;
-        }
-        return Util.GetCaption("reward_" + (RewardType)_mail.itm.type) + " " + _mail.itm.v1.ToString("N0");
+            return Util.GetItemName(_mail.itm) + " x" + _mail.itm.v2;
+        return Util.GetItemName(_mail.itm) + " " + _mail.itm.v1.ToString("N0");
     }
 }

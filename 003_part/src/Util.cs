@@ -142,6 +142,33 @@ public static class Util
     }
 
     /// <summary>
+    /// An item's name: a chest's, a card's or a dice's own, else its reward type's caption.
+    /// </summary>
+    public static string GetItemName(ItemCommonDesc _itm)
+    {
+        switch ((RewardType)_itm.type)
+        {
+            case RewardType.Reward_Pack_TCBox:
+                DLL_DataTables.DropContainers.TCBoxPrimeInfo box = ConfigData.theTCBoxDataTable.tcbox_list.Find(p => p.tcbox_idx == _itm.v1);
+                return box != null ? GetCaption(box.name) : _itm.v1.ToString();
+            case RewardType.Reward_ITM_CaptainCard:
+            case RewardType.Reward_ITM_CrewCard:
+            case RewardType.Reward_ITM_ShipCard:
+                return GetCardName_ID(_itm.v1);
+            case RewardType.Reward_ITM_MovingDice:
+                return GetCaption(ConfigData.theDiceDataTable.movedice_list.Find(p => p.idx == _itm.v1).name);
+        }
+        return GetCaption("reward_" + (RewardType)_itm.type);
+    }
+
+    /// <summary>How many: a currency's amount (v1), a chest's or a card's copies (v2, at least one).</summary>
+    public static int GetItemCount(ItemCommonDesc _itm)
+    {
+        RewardType type = (RewardType)_itm.type;
+        return type == RewardType.Reward_FC_Gold || type == RewardType.Reward_FC_Gem || type == RewardType.Reward_FC_CP ? _itm.v1 : System.Math.Max(1, _itm.v2);
+    }
+
+    /// <summary>
     /// A card by id, from the crew, captain or ship table: its name, icon, grade (the crew grade,
     /// 5 for a captain, 6 for a ship) and its rows per level (level, copies to the next, skill);
     /// no name when no table has it.

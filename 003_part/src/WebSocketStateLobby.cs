@@ -79,6 +79,7 @@ public class WebSocketStateLobby : MonoBehaviour
             CommonErrorResponse error = new CommonErrorResponse();
             error.rt = (ErrorCode)header.rt;
             error.emsg = header.rt_if;
+            PageManager.Instance.ClosePage("Loading_AD");
             PageManager.Instance.OpenPageParam<CommonErrorResponse>("Popup_Common0", error, null);
             return;
         }
@@ -281,6 +282,7 @@ public class WebSocketStateLobby : MonoBehaviour
         Merge(MyUserData.instance.srvData.captainCardList, _update.captainCardList);
         Merge(MyUserData.instance.srvData.crewCardList, _update.crewCardList);
         Merge(MyUserData.instance.srvData.shipCardList, _update.shipCardList);
+        Merge(MyUserData.instance.srvData.diceList, _update.diceList);
         LobbyGUIManager.Instance.RefreshMoney();
     }
 
@@ -324,6 +326,20 @@ public class WebSocketStateLobby : MonoBehaviour
     void Response_MailBox_TakeItems(Response_MailBox_TakeItems _res)
     {
         TakeAssets(_res.assetsUpdates);
+        ShowGacha(_res.assetsUpdates);
+    }
+
+    /// <summary>
+    /// The gacha page that a claim or a box opened shows what was received.
+    /// </summary>
+    static void ShowGacha(AssetsUpdatePackByRewarding _update)
+    {
+        foreach (string name in new[] { "Popup_Gacha", "Popup_Gacha_Open" })
+        {
+            GameObject page = OpenPage(name);
+            if (page != null)
+                page.SendMessage("ShowItems", _update.rcvinfos);
+        }
     }
 
     /// <summary>
@@ -367,7 +383,20 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_Shop_CommonProduct_Buy(Response_Shop_CommonProduct_Buy _res)
     {
+        if (_res.daily != null)
+            MyUserData.instance.srvShop.theDailyCardCorner.innerList[_res.daily.order_id] = _res.daily;
         TakeAssets(_res.assetsUpdates);
+        RefreshShopCards();
+    }
+
+    /// <summary>
+    /// The shop's daily card and dice rows show the cards and dice held now.
+    /// </summary>
+    static void RefreshShopCards()
+    {
+        LobbyGUIManager.Instance.Shop.RefreshDailyCard();
+        LobbyGUIManager.Instance.Shop.RefreshDailyCard_Price();
+        LobbyGUIManager.Instance.Shop.RefreshDiceCard();
     }
 
     void Response_Shop_CommonPackage_Buy(Response_Shop_CommonPackage_Buy _res)
@@ -379,6 +408,8 @@ public class WebSocketStateLobby : MonoBehaviour
     void Response_Shop_TreasureBox_Buy(Response_Shop_TreasureBox_Buy _res)
     {
         TakeAssets(_res.assetsUpdates);
+        ShowGacha(_res.assetsUpdates);
+        RefreshShopCards();
     }
 
     void Response_Skin_Buy(Response_Skin_Buy _res)

@@ -156,11 +156,12 @@ namespace GameServerStandIn
             asset.paid_cur -= amount - free;
         }
 
-        /// <summary>Adds an item to the player's assets and says what changed in update.</summary>
+        /// <summary>Adds an item to the player's assets and says what changed in update; a chest is received as what it drops.</summary>
         void Give(ItemCommonDesc itm, AssetsUpdatePackByRewarding update)
         {
             FinanceAssetWallets wallet = account.fcPack;
-            update.rcvinfos.Add(itm);
+            if (itm.type != (int)RewardType.Reward_Pack_TCBox)
+                update.rcvinfos.Add(itm);
             switch ((RewardType)itm.type)
             {
                 case RewardType.Reward_FC_Gold: wallet.GOLD.free_cur += itm.v1; update.fcPack.GOLD = wallet.GOLD; break;
@@ -178,6 +179,7 @@ namespace GameServerStandIn
                 case RewardType.Reward_ITM_CaptainCard: update.captainCardList.Add(AddCard(account.captainCardList, itm)); break;
                 case RewardType.Reward_ITM_CrewCard: update.crewCardList.Add(AddCard(account.crewCardList, itm)); break;
                 case RewardType.Reward_ITM_ShipCard: update.shipCardList.Add(AddCard(account.shipCardList, itm)); break;
+                case RewardType.Reward_ITM_MovingDice: update.diceList.Add(AddCard(account.diceList, itm)); break;
             }
         }
 
@@ -313,12 +315,15 @@ namespace GameServerStandIn
             return res;
         }
 
-        /// <summary>A gold product of the stable table, or a gem product the shop lists, bought with assets.</summary>
+        /// <summary>A product of the stable table (gold, dice), a gem product or a daily card the shop lists, bought with assets.</summary>
         public Response_Shop_CommonProduct_Buy Shop_CommonProduct_Buy(Request_Shop_CommonProduct_Buy req)
         {
             var res = new Response_Shop_CommonProduct_Buy { sicode = req.sicode };
             RewardType priceType, itemType;
             int price, amount;
+            DailyCardInnerList daily = shop.theDailyCardCorner.innerList.Values.FirstOrDefault(d => d.itmList.Any(i => i.SICODE == req.sicode));
+            if (!req.bStable && daily != null)
+                return DailyCard_Buy(daily, res);
             if (req.bStable)
             {
                 CommonProductDesc row = Stable().corner_common.FirstOrDefault(p => p.SICODE == req.sicode);
@@ -334,6 +339,23 @@ namespace GameServerStandIn
             }
             if (!Pay(priceType, price, res.assetsUpdates)) { res.rt = (int)Short(priceType); return res; }
             Give(new ItemCommonDesc { type = (int)itemType, v1 = amount }, res.assetsUpdates);
+            return res;
+        }
+
+        /// <summary>
+        /// A daily card at the table's price for the copies of the day already bought; the next
+        /// one costs more.
+        /// </summary>
+        Response_Shop_CommonProduct_Buy DailyCard_Buy(DailyCardInnerList daily, Response_Shop_CommonProduct_Buy res)
+        {
+            DailyCardItem card = daily.itmList[0];
+            DailycardPrice row = Stable().dailycard_price.FirstOrDefault(p => p.card_type == (RewardType)card.itm.type);
+            if (row == null || daily.BCI.remaincnt < 1) { res.rt = (int)ErrorCode.Shop_NotEnoughBuyCnt; return res; }
+            if (!Pay(row.price_t, row.GetOneCardPrice(daily.BCI.boughtcnt), res.assetsUpdates)) { res.rt = (int)Short(row.price_t); return res; }
+            Give(card.itm, res.assetsUpdates);
+            daily.BCI.boughtcnt++;
+            card.price = new PriceInfo { t = row.price_t, a = (int)row.GetOneCardPrice(daily.BCI.boughtcnt) };
+            res.daily = daily;
             return res;
         }
 

@@ -32,6 +32,7 @@ namespace Tests.Client
 
             int crew = server.state.account.crewCardList.Sum(c => c.Cnt) + server.state.account.captainCardList.Sum(c => c.Cnt);
             PlayerLoop.Tap("Button_Close");
+            PlayerLoop.Tap("Button_Close");
             Program.Open("Popup_Mailbox", "");
             Until(() => Labels("Label_Date").Length == 3);
             Assert.True(MyUserData.instance.srvData.Mail_NewCount == 3);
@@ -39,6 +40,7 @@ namespace Tests.Client
             Util.FindChildRecursive(chest.gameObject, "Button_Receive").SendMessage("OnClick");
             Assert.True(Shown("Popup_Gacha_Open"));
             Until(() => server.state.mails.Count == 2 && MyUserData.instance.srvData.fcPack.GOLD.Currency > 1500);
+            Assert.Equal(new[] { "골드", "x" + (server.state.account.fcPack.GOLD.Currency - 1500).ToString("N0") }, Labels("Label_Name").Take(1).Concat(Labels("Label_Count").Take(1)));
             Assert.True(server.state.account.crewCardList.Sum(c => c.Cnt) + server.state.account.captainCardList.Sum(c => c.Cnt) >= crew + 2);
         }
 
@@ -51,6 +53,7 @@ namespace Tests.Client
             Assert.False(PlayerLoop.Find("Empty") != null);
             PlayerLoop.Tap("Button_Receive");
             Assert.True(Util.FindChildRecursive(PageManager.Instance.GetPageGameObject("Popup_Mailbox"), "Empty").activeSelf);
+            PlayerLoop.Tap("Button_Close");
             PlayerLoop.Tap("Button_Close");
             Assert.False(Util.FindChildRecursive(LobbyGUIManager.Instance.gameObject, "Sprite_Mail_Dot").activeSelf);
         }

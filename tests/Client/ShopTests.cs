@@ -109,17 +109,39 @@ namespace Tests.Client
             Assert.True(Shown("Popup_Gacha_Open"));
             Until(() => MyUserData.instance.srvData.fcPack.GEM.Currency == 70);
             Assert.True(server.state.account.fcPack.GOLD.Currency > 1000);
+            Assert.Equal(new[] { "골드", "x" + (server.state.account.fcPack.GOLD.Currency - 1000).ToString("N0") }, PlayerLoop.Find("Popup_Gacha_Open").GetComponentsInChildren<UILabel>().Take(2).Select(l => l.text));
         }
 
         [Fact]
-        public void DailyCardAndDiceOpenTheirDetail()
+        public void DailyCardAndDiceAreBoughtFromTheirDetail()
         {
             OpenShop();
-            Tap(Row(ShopCorner.DailyCard));
-            Assert.True(Shown("Popup_Character_Detail"));
-            PageManager.Instance.ClosePage("Popup_Character_Detail");
+            ShopItemController daily = Row(ShopCorner.DailyCard);
+            Tap(daily);
+            Assert.Equal("2/4", Label("Label_Num"));
+            PlayerLoop.Tap("Button_Buy");
+            Until(() => MyUserData.instance.srvData.fcPack.GEM.Currency == 80);
+            Assert.Equal(3, server.state.account.crewCardList.First(c => c.ID == 101).Cnt);
+            Assert.Equal("3/4", Util.FindChildRecursive(Util.FindChildRecursive(daily.gameObject, "Progress Bar"), "Label_Num").GetComponent<UILabel>().text);
+            Tap(daily);
+            Assert.Equal("30", Label("Label_Price"));
+
+            server.state.account.fcPack.GEM.free_cur += 20;
             Tap(Row(ShopCorner.Dice, 8001));
-            Assert.True(Shown("Popup_Character_Detail"));
+            PlayerLoop.Tap("Button_Buy");
+            Until(() => MyUserData.instance.srvData.diceList.Any(d => d.ID == 11));
+            Assert.Equal(0, Gems);
+            Assert.False(Row(ShopCorner.Dice, 8001).transform.GetChild(0).GetComponent<UIButton>().enabled);
+        }
+
+        [Fact]
+        public void RefusedStorePurchaseClosesTheLoadingPage()
+        {
+            OpenShop();
+            server.state.shop.thePackageList[3].BCI.boughtcnt = server.state.shop.thePackageList[3].BCI.maxcnt;
+            Tap(Row(ShopCorner.Package_Combine, 7004));
+            Until(() => Shown("Popup_Common0"));
+            Assert.False(Shown("Loading_AD"));
         }
 
         [Fact]

@@ -55,6 +55,8 @@ namespace DLL_Common.Protocol.Lobby
     public class Response_Shop_CommonProduct_Buy : ResponseHeader
     {
         public long sicode;
+        /// <summary>A daily card's order as it is after the purchase; null for other products.</summary>
+        public DailyCardInnerList daily;
         public AssetsUpdatePackByRewarding assetsUpdates = new AssetsUpdatePackByRewarding();
     }
 
