@@ -54,16 +54,22 @@ public class UIAtlas : MonoBehaviour
 {
 }
 
-/// <summary>A panel; the stand-in clips nothing, so everything in it is visible.</summary>
+/// <summary>A panel shows only what lies in its clip area: clipSize around clipOffset.</summary>
 public class UIPanel : MonoBehaviour
 {
     public int depth;
     public int sortingOrder;
     public Vector2 clipOffset;
+    /// <summary>A placeholder's clip area, 1000 high: a grid's first three rows (200 a row).</summary>
+    public Vector2 clipSize = new Vector2(1000f, 1000f);
 
     public void Refresh() { }
 
-    public bool IsVisible(Vector3 worldPos) { return true; }
+    public bool IsVisible(Vector3 worldPos)
+    {
+        Vector3 p = worldPos - transform.position;
+        return Mathf.Abs(p.x - clipOffset.x) <= clipSize.x / 2 && Mathf.Abs(p.y - clipOffset.y) <= clipSize.y / 2;
+    }
 }
 
 public class UIScrollView : MonoBehaviour
@@ -72,7 +78,8 @@ public class UIScrollView : MonoBehaviour
     public void RestrictBounds_RemoveItem() { }
 }
 
-/// <summary>A grid lays its children out in order; Reposition puts them in their sorted order.</summary>
+/// <summary>A grid lays its children out in order; Reposition puts them in their sorted order, a line
+/// of maxPerLine rows every cellHeight downward.</summary>
 public class UIGrid : MonoBehaviour
 {
     public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
@@ -89,7 +96,11 @@ public class UIGrid : MonoBehaviour
         List<Transform> list = GetChildList();
         if (sorting == Sorting.Alphabetic) list = list.OrderBy(t => t.name).ToList();
         else if (sorting == Sorting.Custom && onCustomSort != null) list = list.OrderBy(t => t, Comparer<Transform>.Create(onCustomSort)).ToList();
-        foreach (Transform t in list) t.SetAsLastSibling();
+        for (int i = 0; i < list.Count; i++)
+        {
+            list[i].SetAsLastSibling();
+            list[i].localPosition = new Vector3(0f, -cellHeight * (i / maxPerLine), 0f);
+        }
     }
 
     /// <summary>The children in order, a copy that may be changed while the grid is.</summary>

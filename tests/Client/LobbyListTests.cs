@@ -22,13 +22,14 @@ namespace Tests.Client
         public void MailboxListsNewestFirstAndAClaimLeavesTheRestOnTheServer()
         {
             Program.Open("Popup_Mailbox", "");
-            Until(() => Labels("Label_Date").Length == 4);
-            Assert.Equal(new[] { "2026-12-03 09:00", "2026-12-02 09:00", "2026-12-01 09:00", "2026-11-30 09:00" }, Labels("Label_Date"));
+            // The panel clips the fourth row out; the claim below brings it into view.
+            Until(() => Labels("Label_Date").Length == 3);
+            Assert.Equal(new[] { "2026-12-03 09:00", "2026-12-02 09:00", "2026-12-01 09:00" }, Labels("Label_Date"));
             PlayerLoop.Tap("Button_Receive");
             Assert.True(Shown("Popup_Gacha"));
             Until(() => server.state.mails.Count == 3 && MyUserData.instance.srvData.fcPack.GOLD.Currency == 1500);
             Assert.Equal(1500, server.state.account.fcPack.GOLD.Currency);
-            Assert.Equal(3, Labels("Label_Date").Length);
+            Assert.Equal(new[] { "2026-12-02 09:00", "2026-12-01 09:00", "2026-11-30 09:00" }, Labels("Label_Date"));
 
             int crew = server.state.account.crewCardList.Sum(c => c.Cnt) + server.state.account.captainCardList.Sum(c => c.Cnt);
             PlayerLoop.Tap("Button_Close");
