@@ -85,9 +85,9 @@ namespace Tests.Client
         }
 
         [Theory]
-        [InlineData("Toggle_TopLeaguer", "label Label_RewardGemNum: 50")]
-        [InlineData("Toggle_Bounty", "label Label_RewardCPNum: 300")]
-        public void RewardButtonListsThatBoardsRewardTable(string tab, string row)
+        [InlineData("Toggle_TopLeaguer", "Label_RewardGemNum", "10 20 50")]
+        [InlineData("Toggle_Bounty", "Label_RewardCPNum", "300 200 100 50 20")]
+        public void RewardButtonListsThatBoardsRewardTable(string tab, string label, string column)
         {
             Program.Open("Popup_Leaderboard", "");
             Until(() => Labels("Label_Name").Length > 0);
@@ -95,7 +95,7 @@ namespace Tests.Client
             Until(() => !Loading());
             PlayerLoop.Tap("Button_Reward");
             Assert.True(Shown("Popup_Leaderboard_Reward"));
-            Assert.Contains(row, PlayerLoop.Screen());
+            Assert.Equal(column, string.Join(" ", Labels(label)));
         }
 
         [Fact]
