@@ -112,7 +112,7 @@ namespace Tests.Client
         public void LeagueStartEndPicksTheNewLeagueByPoints()
         {
             Program.Open("Popup_LeagueStartEnd", "2 15 1200 900");
-            Assert.Equal("브론즈 리그 리그에서 시작합니다", Label("Label_Next_Grade_Start"));
+            Assert.Equal("브론즈 리그에서 시작합니다", Label("Label_Next_Grade_Start"));
             Assert.Equal("(-300)", Label("Label_Bounty_Balance_Value"));
         }
 
