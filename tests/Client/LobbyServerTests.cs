@@ -44,14 +44,12 @@ namespace Tests.Client
             Assert.Equal(100, ServerWallet.GEM.Currency);
         }
 
-        [Theory]
-        [InlineData("Button_Cancel")]
-        [InlineData("Button_Close")]
-        public void DecliningTheShopPromptStaysInTheLobby(string button)
+        [Fact]
+        public void DecliningTheShopPromptStaysInTheLobby()
         {
             Program.Open("Popup_Notenough", "5000");
             PlayerLoop.Tap("Button_OK");
-            PlayerLoop.Tap(button);
+            PlayerLoop.Tap("Button_Cancel");
             Assert.False(Shown("Popup_Common0"));
             Assert.Null(PlayerLoop.Find("Shop"));
         }

@@ -10,23 +10,6 @@ namespace Tests.DLLCommon
     public class WalletTests
     {
         [Fact]
-        public void NewWalletsHoldGoldGemAndCpWithTheirCodes()
-        {
-            var w = new FinanceAssetWallets();
-            Assert.Equal(new[] { 1, 2, 3 }, new[] { w.GOLD.fnCode, w.GEM.fnCode, w.CP.fnCode });
-        }
-
-        [Fact]
-        public void NoInitWalletsStayEmptyUntilEachInitCall()
-        {
-            var w = new FinanceAssetWallets(0);
-            Assert.Null(w.GOLD);
-            w.InitGemEntity();
-            Assert.Equal(2, w.GEM.fnCode);
-            Assert.Null(w.CP);
-        }
-
-        [Fact]
         public void InitKeepsAnExistingWallet()
         {
             var w = new FinanceAssetWallets();

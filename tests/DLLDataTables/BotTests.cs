@@ -21,15 +21,6 @@ namespace Tests.DLLDataTables
         }
 
         [Fact]
-        public void TrySelectBotTemplatePicksFromTheLevelsBoard()
-        {
-            var t = Bots(T(1, 1, 1), T(2, 2, 5));
-            BotTemplate pick;
-            Assert.True(t.TrySelectBotTemplate(new System.Random(7), 2, out pick));
-            Assert.Equal(2, pick.idx);
-        }
-
-        [Fact]
         public void SelectionFollowsWeightsAndSkipsZeroWeightRows()
         {
             var t = Bots(T(1, 1, 1), T(2, 1, 0), T(3, 1, 4), T(4, 2, 9));

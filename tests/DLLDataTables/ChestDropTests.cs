@@ -102,7 +102,7 @@ namespace Tests.DLLDataTables
             Assert.Equal(rcidOut, rcid);
         }
 
-        // Job 6 broken links: each case breaks one link of chest > class > set > count > drop list.
+        // Each case breaks one link of chest > class > set > count > drop list: Optimize refuses it.
         [Theory]
         [InlineData(0, "tcbox_dropclass_error")]
         [InlineData(1, "tcbox_grouplist_error")]
