@@ -22,13 +22,14 @@ namespace Tests.Client
         public void MailboxListsNewestFirstAndAClaimLeavesTheRestOnTheServer()
         {
             Program.Open("Popup_Mailbox", "");
-            Until(() => Labels("Label_Date").Length == 4);
-            Assert.Equal(new[] { "2026-12-03 09:00", "2026-12-02 09:00", "2026-12-01 09:00", "2026-11-30 09:00" }, Labels("Label_Date"));
+            // The panel clips the fourth row out; the claim below brings it into view.
+            Until(() => Labels("Label_Date").Length == 3);
+            Assert.Equal(new[] { "2026-12-03 09:00", "2026-12-02 09:00", "2026-12-01 09:00" }, Labels("Label_Date"));
             PlayerLoop.Tap("Button_Receive");
             Assert.True(Shown("Popup_Gacha"));
             Until(() => server.state.mails.Count == 3 && MyUserData.instance.srvData.fcPack.GOLD.Currency == 1500);
             Assert.Equal(1500, server.state.account.fcPack.GOLD.Currency);
-            Assert.Equal(3, Labels("Label_Date").Length);
+            Assert.Equal(new[] { "2026-12-02 09:00", "2026-12-01 09:00", "2026-11-30 09:00" }, Labels("Label_Date"));
 
             int crew = server.state.account.crewCardList.Sum(c => c.Cnt) + server.state.account.captainCardList.Sum(c => c.Cnt);
             PlayerLoop.Tap("Button_Close");
@@ -87,9 +88,9 @@ namespace Tests.Client
         }
 
         [Theory]
-        [InlineData("Toggle_TopLeaguer", "label Label_RewardGemNum: 50")]
-        [InlineData("Toggle_Bounty", "label Label_RewardCPNum: 300")]
-        public void RewardButtonListsThatBoardsRewardTable(string tab, string row)
+        [InlineData("Toggle_TopLeaguer", "Label_RewardGemNum", "10 20 50")]
+        [InlineData("Toggle_Bounty", "Label_RewardCPNum", "300 200 100 50 20")]
+        public void RewardButtonListsThatBoardsRewardTable(string tab, string label, string column)
         {
             Program.Open("Popup_Leaderboard", "");
             Until(() => Labels("Label_Name").Length > 0);
@@ -97,7 +98,7 @@ namespace Tests.Client
             Until(() => !Loading());
             PlayerLoop.Tap("Button_Reward");
             Assert.True(Shown("Popup_Leaderboard_Reward"));
-            Assert.Contains(row, PlayerLoop.Screen());
+            Assert.Equal(column, string.Join(" ", Labels(label)));
         }
 
         [Fact]
@@ -114,7 +115,7 @@ namespace Tests.Client
         public void LeagueStartEndPicksTheNewLeagueByPoints()
         {
             Program.Open("Popup_LeagueStartEnd", "2 15 1200 900");
-            Assert.Equal("브론즈 리그 리그에서 시작합니다", Label("Label_Next_Grade_Start"));
+            Assert.Equal("브론즈 리그에서 시작합니다", Label("Label_Next_Grade_Start"));
             Assert.Equal("(-300)", Label("Label_Bounty_Balance_Value"));
         }
 
