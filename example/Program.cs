@@ -16,6 +16,13 @@ public static class Program
     public static void Main()
     {
         BuildScene(Environment.GetEnvironmentVariable("GAME_SERVER_ADDRESS") ?? DefaultAddress);
+        // The typed commands need the open socket and the player's data: frames run until the
+        // check-in has answered.
+        while (MonoSingleton<MyUserData>.instance.srvData == null)
+        {
+            PlayerLoop.Frame();
+            System.Threading.Thread.Sleep((int)(PlayerLoop.FrameTime * 1000));
+        }
         PlayerLoop.Run(Console.In, Command);
         PlayerLoop.Clear();
     }

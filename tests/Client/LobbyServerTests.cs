@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using DLL_Common.UserAssets;
 using UnityEngine;
@@ -15,6 +17,16 @@ namespace Tests.Client
             Assert.Equal("Captain", MyUserData.instance.srvData.accPrimeIf.nick);
             Assert.Equal("1,000", Label("Label_Gold"));
             Assert.Equal("100", Label("Label_Gem"));
+        }
+
+        [Fact]
+        public void StartChecksInBeforeItReadsTheFirstCommand()
+        {
+            PlayerLoop.Clear();
+            Environment.SetEnvironmentVariable("GAME_SERVER_ADDRESS", "ws://127.0.0.1:" + server.Port + "/lobby");
+            Console.SetIn(new StringReader("open Popup_Mailbox"));
+            Program.Main();
+            Assert.DoesNotContain("error:", screen.ToString());
         }
 
         [Fact]
