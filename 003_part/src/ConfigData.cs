@@ -102,8 +102,8 @@ public static class ConfigData
     }
 
     /// <summary>
-    /// One table from its XML file; its dictionary fields, and its rows', are built by Optimize,
-    /// not read.
+    /// One table from its XML file; its dictionary fields, and its rows' dictionaries and lists
+    /// (the links), are built by Optimize, not read.
     /// </summary>
     static T Load<T>(string _name)
     {
@@ -121,7 +121,7 @@ public static class ConfigData
             Type row = field.FieldType.GetGenericArguments()[0];
             foreach (FieldInfo rowField in row.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (typeof(IDictionary).IsAssignableFrom(rowField.FieldType))
+                if (typeof(IDictionary).IsAssignableFrom(rowField.FieldType) || typeof(IList).IsAssignableFrom(rowField.FieldType))
                     overrides.Add(row, rowField.Name, new XmlAttributes { XmlIgnore = true });
             }
         }

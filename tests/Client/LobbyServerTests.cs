@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DLL_Common.Enums;
 using DLL_Common.UserAssets;
 using UnityEngine;
 using Xunit;
@@ -27,6 +29,15 @@ namespace Tests.Client
             Console.SetIn(new StringReader("open Popup_Mailbox"));
             Program.Main();
             Assert.DoesNotContain("error:", screen.ToString());
+        }
+
+        [Fact]
+        public void ClientLoadedChestDropsItsBoosterCard()
+        {
+            var items = new List<ItemCommonDesc>();
+            int rcid = 0;
+            Assert.Equal("ok", ConfigData.theTCBoxDataTable.PopItems(1001, new Random(1), items, 0, ref rcid));
+            Assert.Contains(items, i => i.type == (int)RewardType.Reward_ITM_CrewCard || i.type == (int)RewardType.Reward_ITM_CaptainCard);
         }
 
         [Fact]
