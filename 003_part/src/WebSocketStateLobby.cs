@@ -414,7 +414,9 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_SetCheatDice(DLL_Common.Protocol.GameRoom.Response_SetCheatDice _res)
     {
-        Util.Log("cheat dice " + _res.left + " " + _res.right);
+        CheatController cheat = InGameManager.Instance.GetComponentInChildren<CheatController>();
+        cheat.DisplayCheatDice1(_res.left);
+        cheat.DisplayCheatDice2(_res.right);
     }
 
     /// <summary>

@@ -67,12 +67,13 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void CheatTapReachesTheServer()
+        public void CheatTapReachesTheServerAndThePanelShowsTheDice()
         {
             StartRoom();
             PlayerLoop.Tap("Dice4");
             PlayerLoop.Tap("Dice7#2");
             Until(() => server.state.cheatLeft == 3 && server.state.cheatRight == 6);
+            Until(() => Label("Cheat0") == "3" && Label("Cheat1") == "6");
         }
 
         [Fact]
