@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine's services: Time (the player loop's clock), Debug (to stderr),
 // Application (platform from the UNITY_PLATFORM setting; OpenURL prints the address) and
 // Resources (text assets read from the Resources folder; a missing prefab is a blank placeholder,
-// whose objects' scripts come from placeholder_scripts.txt).
+// whose objects' scripts, and their fields' values, come from placeholder_scripts.txt).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -81,11 +83,27 @@ namespace UnityEngine
                     string[] at = line[0].Split(':');
                     if (at[0] != path) continue;
                     foreach (GameObject go in Objects(prefab.transform, at.Length > 1 ? at[1] : null))
-                        foreach (string script in line.Skip(1)) go.AddComponent(PlayerLoop.TypeNamed(script));
+                    {
+                        Component script = null;
+                        foreach (string word in line.Skip(1))
+                            if (word.Contains("=")) Set(script, word.Split(new[] { '=' }, 2));
+                            else script = go.AddComponent(PlayerLoop.TypeNamed(word));
+                    }
                 }
                 prefabs[path] = prefab;
             }
             return prefab;
+        }
+
+        /// <summary>
+        /// A "field=value" word after a script on a line sets that script's public field, as the
+        /// prefab would: a string, a number, or a Vector3 written "x,y,z".
+        /// </summary>
+        static void Set(Component script, string[] field)
+        {
+            FieldInfo f = script.GetType().GetField(field[0]);
+            float[] v = f.FieldType == typeof(Vector3) ? field[1].Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray() : null;
+            f.SetValue(script, v != null ? new Vector3(v[0], v[1], v[2]) : Convert.ChangeType(field[1], f.FieldType, CultureInfo.InvariantCulture));
         }
 
         /// <summary>

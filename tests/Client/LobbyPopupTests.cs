@@ -25,6 +25,17 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void PlaceholderFieldsCaptionTheRatePopupAndPlaceTheFortressEffect()
+        {
+            Program.Open("Popup_Rate_Star", "");
+            PlayerLoop.Frame();
+            Assert.Equal("게임이 마음에 드시나요?", Label("Label_Title"));
+            Assert.Equal("Google Play에서 평가하기", Label("Label_Store"));
+            GameObject fort = ObjectLoader.Instance.MakeGO("UI/Ingame/Unit/Building/TileBuilding_atack00");
+            Assert.Equal(new Vector3(0, 12, 0), Util.FindChildRecursive(fort, "Attack_base01").transform.GetChild(0).localPosition);
+        }
+
+        [Fact]
         public void RateOpensTheStorePageOnAndroidAndCountsTheRating()
         {
             Application.platform = RuntimePlatform.Android;
