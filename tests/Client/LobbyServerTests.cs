@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using DLL_Common.Enums;
 using DLL_Common.UserAssets;
 using UnityEngine;
 using Xunit;
@@ -15,6 +19,25 @@ namespace Tests.Client
             Assert.Equal("Captain", MyUserData.instance.srvData.accPrimeIf.nick);
             Assert.Equal("1,000", Label("Label_Gold"));
             Assert.Equal("100", Label("Label_Gem"));
+        }
+
+        [Fact]
+        public void StartChecksInBeforeItReadsTheFirstCommand()
+        {
+            PlayerLoop.Clear();
+            Environment.SetEnvironmentVariable("GAME_SERVER_ADDRESS", "ws://127.0.0.1:" + server.Port + "/lobby");
+            Console.SetIn(new StringReader("open Popup_Mailbox"));
+            Program.Main();
+            Assert.DoesNotContain("error:", screen.ToString());
+        }
+
+        [Fact]
+        public void ClientLoadedChestDropsItsBoosterCard()
+        {
+            var items = new List<ItemCommonDesc>();
+            int rcid = 0;
+            Assert.Equal("ok", ConfigData.theTCBoxDataTable.PopItems(1001, new Random(1), items, 0, ref rcid));
+            Assert.Contains(items, i => i.type == (int)RewardType.Reward_ITM_CrewCard || i.type == (int)RewardType.Reward_ITM_CaptainCard);
         }
 
         [Fact]
