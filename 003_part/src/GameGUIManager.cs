@@ -59,11 +59,11 @@ public class GameGUIManager : MonoBehaviour
     public void StartRoom(int _bbid)
     {
         TileManager.Instance.MakeTiles(_bbid, this.map.transform.GetChild(0));
-        SkinDeckData.SkinSlot slot = MyUserData.instance.srvData.skin_deck_info.skinSlots.Find(s => s.type == SkinType.Fortress);
+        SkinDeckData.SkinSlot slot = MonoSingleton<MyUserData>.instance.srvData.skin_deck_info.skinSlots.Find(s => s.type == SkinType.Fortress);
         CPShopDesc skin = slot == null ? null : ConfigData.theLeagueTable.cp_shop.Find(p => p.idx == slot.idx);
         int prefab;
         this.playerSkin_fortress = skin != null && int.TryParse(skin.prefab, out prefab) ? prefab : 0;
-        long captain = MyUserData.instance.srvData.deckList[MyUserData.instance.deckid - 1].deckdata.captainSlots[0].card_sid;
+        long captain = MonoSingleton<MyUserData>.instance.srvData.deckList[MonoSingleton<MyUserData>.instance.deckid - 1].deckdata.captainSlots[0].card_sid;
         this.capID_Me = Util.GetCardID_SID(RewardType.Reward_ITM_CaptainCard, captain);
         this.capWinSoundID_Me = "VO_captain_" + this.capID_Me + "_win";
         this.capWinSoundID_You = "VO_captain_" + this.capID_You + "_win";
@@ -108,7 +108,7 @@ public class GameGUIManager : MonoBehaviour
     public void UpdateBuildingCount()
     {
         int me = 0, you = 0;
-        long uid = MyUserData.instance.srvData.accPrimeIf.uid;
+        long uid = MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
         foreach (BuildingController bc in this.map.GetComponentsInChildren<BuildingController>(true))
         {
             if (bc.level > 0 && bc.owner == uid)

@@ -25,7 +25,7 @@ public class InGameManager : MonoBehaviour
 
     static bool Mine(long _uid)
     {
-        return _uid == MyUserData.instance.srvData.accPrimeIf.uid;
+        return _uid == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
     }
 
     public void ChangeTileLevelStart(int _seq)

@@ -60,7 +60,7 @@ public class LobbyGUIManager : MonoBehaviour
     /// </summary>
     public void RefreshGuide()
     {
-        this.lobby_state = MyUserData.instance.srvData.guide_list.Exists(g => !g.bDone) ? LOBBY_STATE.GUIDE : LOBBY_STATE.NONE;
+        this.lobby_state = MonoSingleton<MyUserData>.instance.srvData.guide_list.Exists(g => !g.bDone) ? LOBBY_STATE.GUIDE : LOBBY_STATE.NONE;
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public class LobbyGUIManager : MonoBehaviour
     /// </summary>
     public void UpdateMail_Dot(int _count)
     {
-        MyUserData.instance.srvData.Mail_NewCount = _count;
+        MonoSingleton<MyUserData>.instance.srvData.Mail_NewCount = _count;
         Util.FindChildRecursive(this.gameObject, "Sprite_Mail_Dot").SetActive(_count > 0);
     }
 
@@ -77,7 +77,7 @@ public class LobbyGUIManager : MonoBehaviour
     /// </summary>
     public void RefreshMoney()
     {
-        FinanceAssetWallets wallet = MyUserData.instance.srvData.fcPack;
+        FinanceAssetWallets wallet = MonoSingleton<MyUserData>.instance.srvData.fcPack;
         Util.FindChildRecursive(this.gameObject, "Label_Gold").GetComponent<UILabel>().text = wallet.GOLD.Currency.ToString("N0");
         Util.FindChildRecursive(this.gameObject, "Label_Gem").GetComponent<UILabel>().text = wallet.GEM.Currency.ToString("N0");
         Util.FindChildRecursive(this.gameObject, "Label_CP").GetComponent<UILabel>().text = wallet.CP.Currency.ToString("N0");
@@ -99,7 +99,7 @@ public class LobbyGUIManager : MonoBehaviour
     /// </summary>
     public void SetGuideSkip()
     {
-        GuideModeInfo guide = MyUserData.instance.srvData.guide_list.Find(g => !g.bDone);
+        GuideModeInfo guide = MonoSingleton<MyUserData>.instance.srvData.guide_list.Find(g => !g.bDone);
         if (guide != null)
             WebSocketStateLobby.Instance.Request_GuideMode_Skip(guide.guide_step);
     }

@@ -48,7 +48,7 @@ public static class Util
     /// </summary>
     public static bool isWearSkin(int _idx)
     {
-        return MyUserData.instance.srvData.skin_deck_info.skinSlots.Exists(s => s.idx == _idx);
+        return MonoSingleton<MyUserData>.instance.srvData.skin_deck_info.skinSlots.Exists(s => s.idx == _idx);
     }
 
     /// <summary>
@@ -132,11 +132,11 @@ public static class Util
     {
         List<CardItem> cards = new List<CardItem>();
         if (_type == RewardType.Reward_ITM_CaptainCard)
-            cards.AddRange(MyUserData.instance.srvData.captainCardList.ConvertAll(c => (CardItem)c));
+            cards.AddRange(MonoSingleton<MyUserData>.instance.srvData.captainCardList.ConvertAll(c => (CardItem)c));
         if (_type == RewardType.Reward_ITM_CrewCard)
-            cards.AddRange(MyUserData.instance.srvData.crewCardList.ConvertAll(c => (CardItem)c));
+            cards.AddRange(MonoSingleton<MyUserData>.instance.srvData.crewCardList.ConvertAll(c => (CardItem)c));
         if (_type == RewardType.Reward_ITM_ShipCard)
-            cards.AddRange(MyUserData.instance.srvData.shipCardList.ConvertAll(c => (CardItem)c));
+            cards.AddRange(MonoSingleton<MyUserData>.instance.srvData.shipCardList.ConvertAll(c => (CardItem)c));
         CardItem card = cards.Find(c => c.SID == _sid);
         return card == null ? 0 : card.ID;
     }
@@ -209,9 +209,9 @@ public static class Util
     static CardItem MyCard(int _id)
     {
         List<CardItem> cards = new List<CardItem>();
-        cards.AddRange(MyUserData.instance.srvData.captainCardList.ConvertAll(c => (CardItem)c));
-        cards.AddRange(MyUserData.instance.srvData.crewCardList.ConvertAll(c => (CardItem)c));
-        cards.AddRange(MyUserData.instance.srvData.shipCardList.ConvertAll(c => (CardItem)c));
+        cards.AddRange(MonoSingleton<MyUserData>.instance.srvData.captainCardList.ConvertAll(c => (CardItem)c));
+        cards.AddRange(MonoSingleton<MyUserData>.instance.srvData.crewCardList.ConvertAll(c => (CardItem)c));
+        cards.AddRange(MonoSingleton<MyUserData>.instance.srvData.shipCardList.ConvertAll(c => (CardItem)c));
         return cards.Find(c => c.ID == _id);
     }
 

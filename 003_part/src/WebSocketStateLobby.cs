@@ -139,7 +139,7 @@ public class WebSocketStateLobby : MonoBehaviour
     {
         Request_GameMatch_Find req = new Request_GameMatch_Find();
         req.rMD = (int)_mode;
-        req.deckid = MyUserData.instance.deckid;
+        req.deckid = MonoSingleton<MyUserData>.instance.deckid;
         this.Send(req);
     }
 
@@ -272,17 +272,17 @@ public class WebSocketStateLobby : MonoBehaviour
     /// </summary>
     internal static void TakeAssets(AssetsUpdatePackByRewarding _update)
     {
-        FinanceAssetWallets wallet = MyUserData.instance.srvData.fcPack;
+        FinanceAssetWallets wallet = MonoSingleton<MyUserData>.instance.srvData.fcPack;
         if (_update.fcPack.GOLD != null)
             wallet.GOLD = _update.fcPack.GOLD;
         if (_update.fcPack.GEM != null)
             wallet.GEM = _update.fcPack.GEM;
         if (_update.fcPack.CP != null)
             wallet.CP = _update.fcPack.CP;
-        Merge(MyUserData.instance.srvData.captainCardList, _update.captainCardList);
-        Merge(MyUserData.instance.srvData.crewCardList, _update.crewCardList);
-        Merge(MyUserData.instance.srvData.shipCardList, _update.shipCardList);
-        Merge(MyUserData.instance.srvData.diceList, _update.diceList);
+        Merge(MonoSingleton<MyUserData>.instance.srvData.captainCardList, _update.captainCardList);
+        Merge(MonoSingleton<MyUserData>.instance.srvData.crewCardList, _update.crewCardList);
+        Merge(MonoSingleton<MyUserData>.instance.srvData.shipCardList, _update.shipCardList);
+        Merge(MonoSingleton<MyUserData>.instance.srvData.diceList, _update.diceList);
         LobbyGUIManager.Instance.RefreshMoney();
     }
 
@@ -298,7 +298,7 @@ public class WebSocketStateLobby : MonoBehaviour
     #region replies
     void Response_CheckIn(Response_CheckIn _res)
     {
-        MyUserData.instance.srvData = _res;
+        MonoSingleton<MyUserData>.instance.srvData = _res;
         LobbyGUIManager.Instance.RefreshMoney();
         LobbyGUIManager.Instance.RefreshGuide();
         LobbyGUIManager.Instance.UpdateMail_Dot(_res.Mail_NewCount);
@@ -306,13 +306,13 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_ConvertGoldIntoGem(Response_ConvertGoldIntoGem _res)
     {
-        MyUserData.instance.srvData.fcPack = _res.synch_fcPack;
+        MonoSingleton<MyUserData>.instance.srvData.fcPack = _res.synch_fcPack;
         LobbyGUIManager.Instance.RefreshMoney();
     }
 
     void Response_GuideMode_Skip(Response_GuideMode_Skip _res)
     {
-        MyUserData.instance.srvData.guide_list = _res.guide_list;
+        MonoSingleton<MyUserData>.instance.srvData.guide_list = _res.guide_list;
         LobbyGUIManager.Instance.RefreshGuide();
     }
 
@@ -350,11 +350,11 @@ public class WebSocketStateLobby : MonoBehaviour
         _res.board.time = GameManager.GametimeSinceStartup;
         switch (_res.board.tab)
         {
-            case LeaderBoardTabType.LEADER_BOARD_ENDLESS_PVP: MyUserData.instance.srvLeaderBoard_EndlessPVP = _res.board; break;
-            case LeaderBoardTabType.LEADER_BOARD_LEAGUE: MyUserData.instance.srvLeaderBoard_League = _res.board; break;
-            case LeaderBoardTabType.LEADER_BOARD_SEASON_KOWINS: MyUserData.instance.srvLeaderBoard_KOWins = _res.board; break;
-            case LeaderBoardTabType.LEADER_BOARD_SEASON_BESTSTREAKWINS: MyUserData.instance.srvLeaderBoard_StraightWins = _res.board; break;
-            case LeaderBoardTabType.LEADER_BOARD_BOSS_SHOOT: MyUserData.instance.srvLeaderBoard_BossKill = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_ENDLESS_PVP: MonoSingleton<MyUserData>.instance.srvLeaderBoard_EndlessPVP = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_LEAGUE: MonoSingleton<MyUserData>.instance.srvLeaderBoard_League = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_SEASON_KOWINS: MonoSingleton<MyUserData>.instance.srvLeaderBoard_KOWins = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_SEASON_BESTSTREAKWINS: MonoSingleton<MyUserData>.instance.srvLeaderBoard_StraightWins = _res.board; break;
+            case LeaderBoardTabType.LEADER_BOARD_BOSS_SHOOT: MonoSingleton<MyUserData>.instance.srvLeaderBoard_BossKill = _res.board; break;
         }
         GameObject page = OpenPage("Popup_Leaderboard");
         if (page != null)
@@ -371,7 +371,7 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_Shop_Enter(Response_Shop_Enter _res)
     {
-        MyUserData.instance.srvShop = _res;
+        MonoSingleton<MyUserData>.instance.srvShop = _res;
         LobbyGUIManager.Instance.Shop.EnterShopMakeList();
     }
 
@@ -384,7 +384,7 @@ public class WebSocketStateLobby : MonoBehaviour
     void Response_Shop_CommonProduct_Buy(Response_Shop_CommonProduct_Buy _res)
     {
         if (_res.daily != null)
-            MyUserData.instance.srvShop.theDailyCardCorner.innerList[_res.daily.order_id] = _res.daily;
+            MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[_res.daily.order_id] = _res.daily;
         TakeAssets(_res.assetsUpdates);
         RefreshShopCards();
     }
@@ -414,15 +414,15 @@ public class WebSocketStateLobby : MonoBehaviour
 
     void Response_Skin_Buy(Response_Skin_Buy _res)
     {
-        MyUserData.instance.srvData.skin_list.RemoveAll(s => s.idx == _res.skin.idx);
-        MyUserData.instance.srvData.skin_list.Add(_res.skin);
+        MonoSingleton<MyUserData>.instance.srvData.skin_list.RemoveAll(s => s.idx == _res.skin.idx);
+        MonoSingleton<MyUserData>.instance.srvData.skin_list.Add(_res.skin);
         TakeAssets(_res.assetsUpdates);
         LobbyGUIManager.Instance.Shop.RefreshSkin();
     }
 
     void Response_Skin_Wear(Response_Skin_Wear _res)
     {
-        MyUserData.instance.srvData.skin_deck_info = _res.skin_deck_info;
+        MonoSingleton<MyUserData>.instance.srvData.skin_deck_info = _res.skin_deck_info;
         LobbyGUIManager.Instance.Shop.RefreshSkin();
     }
 
@@ -460,7 +460,7 @@ public class WebSocketStateLobby : MonoBehaviour
         LobbyGUIManager.Instance.Shop.gameObject.SetActive(false);
         GameObject room = GameObject.Instantiate(Resources.Load("Scene/InGame") as GameObject);
         room.name = "InGame";
-        GameGUIManager.Instance.StartRoom(MyUserData.instance.srvData.rankGameSummary.bbid);
+        GameGUIManager.Instance.StartRoom(MonoSingleton<MyUserData>.instance.srvData.rankGameSummary.bbid);
     }
 
     /// <summary>
@@ -468,7 +468,7 @@ public class WebSocketStateLobby : MonoBehaviour
     /// </summary>
     void TakePackage(DLL_Common.Shops.PackageProduct _package)
     {
-        List<DLL_Common.Shops.PackageProduct> packages = MyUserData.instance.srvShop.thePackageList;
+        List<DLL_Common.Shops.PackageProduct> packages = MonoSingleton<MyUserData>.instance.srvShop.thePackageList;
         int at = packages.FindIndex(p => p.SICODE == _package.SICODE);
         if (at >= 0)
             packages[at] = _package;
