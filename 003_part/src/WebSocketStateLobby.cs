@@ -392,6 +392,7 @@ public class WebSocketStateLobby : MonoBehaviour
     void Response_Skin_Wear(Response_Skin_Wear _res)
     {
         MyUserData.instance.srvData.skin_deck_info = _res.skin_deck_info;
+        MyUserData.instance.srvData.skin_list = _res.skin_list;
         LobbyGUIManager.Instance.Shop.RefreshSkin();
     }
 

@@ -72,7 +72,7 @@ namespace GameServerStandIn
         /// <summary>Store purchases opened and not yet paid or cancelled, by sequence.</summary>
         public Dictionary<long, Request_Purchase_Prepare> purchases = new Dictionary<long, Request_Purchase_Prepare>();
 
-        DateTime started = DateTime.UtcNow;
+        DateTime started = DateTime.UtcNow, skinsCounted = DateTime.UtcNow;
         readonly Random rand = new Random();
         static TCBox_DataTable tcboxes;
         static Shop_StableProductsDataTable stable;
@@ -218,6 +218,7 @@ namespace GameServerStandIn
         {
             account.srvTime = DateTime.UtcNow;
             account.Mail_NewCount = mails.Count;
+            Skins();
             return account;
         }
 
@@ -368,13 +369,22 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>The skins, a term skin's seconds counted down to now (one for good keeps int.MaxValue).</summary>
+        List<SkinInfo> Skins()
+        {
+            int passed = (int)(DateTime.UtcNow - skinsCounted).TotalSeconds;
+            skinsCounted = skinsCounted.AddSeconds(passed);
+            foreach (SkinInfo skin in account.skin_list.Where(s => s.remainsec < int.MaxValue)) skin.remainsec -= passed;
+            return account.skin_list;
+        }
+
         /// <summary>A league skin: its price taken; a term skin lasts its hours, another for good.</summary>
         public Response_Skin_Buy Skin_Buy(Request_Skin_Buy req)
         {
             var res = new Response_Skin_Buy();
             CPShopDesc row = League().cp_shop.FirstOrDefault(p => p.idx == req.idx);
             if (row == null) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
-            SkinInfo owned = account.skin_list.FirstOrDefault(p => p.idx == req.idx);
+            SkinInfo owned = Skins().FirstOrDefault(p => p.idx == req.idx);
             if (owned != null && owned.remainsec > 0) { res.rt = (int)ErrorCode.SkinTermExistence; return res; }
             if (!Pay(row.price_t, row.price_a, res.assetsUpdates)) { res.rt = (int)Short(row.price_t); return res; }
             account.skin_list.RemoveAll(p => p.idx == req.idx);
@@ -387,11 +397,12 @@ namespace GameServerStandIn
         public Response_Skin_Wear Skin_Wear(Request_Skin_Wear req)
         {
             var res = new Response_Skin_Wear();
-            if (!account.skin_list.Any(p => p.idx == req.idx && p.remainsec > 0)) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
+            if (!Skins().Any(p => p.idx == req.idx && p.remainsec > 0)) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
             List<SkinDeckData.SkinSlot> slots = account.skin_deck_info.skinSlots;
             slots.RemoveAll(p => p.idx == req.idx || (req.bWear && p.type == req.type));
             if (req.bWear) slots.Add(new SkinDeckData.SkinSlot { type = req.type, idx = req.idx });
             res.skin_deck_info = account.skin_deck_info;
+            res.skin_list = account.skin_list;
             return res;
         }
 

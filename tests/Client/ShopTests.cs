@@ -135,10 +135,12 @@ namespace Tests.Client
             PlayerLoop.Advance(1.1f);
             Assert.StartsWith("남은 기간 2d 23:59:5", Util.FindChildRecursive(row.gameObject, "Label_Grade").GetComponent<UILabel>().text);
 
+            System.Threading.Thread.Sleep(1000);
             Tap(row);
             PlayerLoop.Tap("Button_Purchase");
             Until(() => server.state.account.skin_deck_info.skinSlots.Any(s => s.idx == 1));
             Until(() => Util.isWearSkin(1));
+            Assert.StartsWith("남은 기간 2d 23:59:5", Util.FindChildRecursive(row.gameObject, "Label_Grade").GetComponent<UILabel>().text);
             Tap(row);
             PlayerLoop.Tap("Button_Purchase");
             Until(() => !Util.isWearSkin(1));

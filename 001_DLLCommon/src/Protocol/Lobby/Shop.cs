@@ -121,11 +121,12 @@ namespace DLL_Common.Protocol.Lobby
     }
 
     /// <summary>
-    /// Response_Skin_Wear
+    /// Response_Skin_Wear: the skin slots, and the skins with their seconds left now.
     /// </summary>
     public class Response_Skin_Wear : ResponseHeader
     {
         public SkinDeckData skin_deck_info = new SkinDeckData();
+        public List<SkinInfo> skin_list = new List<SkinInfo>();
     }
 
     /// <summary>
