@@ -41,6 +41,12 @@ namespace GameServerStandIn
                 state.push = Push;
             }
 
+            /// <summary>The player's connection closed: its room stops.</summary>
+            protected override void OnClose(CloseEventArgs e)
+            {
+                state.Close();
+            }
+
             protected override void OnMessage(MessageEventArgs e)
             {
                 JObject msg = JObject.Parse(e.Data);

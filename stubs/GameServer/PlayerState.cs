@@ -65,6 +65,8 @@ namespace GameServerStandIn
         public bool? siegeFight;
         readonly System.Threading.ManualResetEventSlim rolled = new System.Threading.ManualResetEventSlim();
         readonly System.Threading.ManualResetEventSlim answered = new System.Threading.ManualResetEventSlim();
+        /// <summary>The task of the latest search: only its room is played.</summary>
+        int? playing;
         /// <summary>Sends a message to the player unasked; set by the player's connection.</summary>
         [JsonIgnore]
         public Action<object> push;
@@ -440,11 +442,18 @@ namespace GameServerStandIn
             return new Response_Purchase_Cancel { sequence = req.sequence };
         }
 
-        /// <summary>A search is recorded; unless cancelled, it finds a match and its room is played.</summary>
+        /// <summary>
+        /// A search is recorded; unless cancelled or searched again, it finds a match and its room
+        /// is played, both sides at full HP and no die forced.
+        /// </summary>
         public Response_GameMatch_Find GameMatch_Find(Request_GameMatch_Find req)
         {
             finding = (GameMode)req.rMD;
-            System.Threading.Tasks.Task.Run(() => PlayRoom(req.rMD));
+            myHP = opponentHP = 100;
+            cheatLeft = cheatRight = 0;
+            var search = new System.Threading.Tasks.Task(() => PlayRoom(req.rMD));
+            playing = search.Id;
+            search.Start();
             return new Response_GameMatch_Find { rMD = req.rMD };
         }
 
@@ -466,10 +475,13 @@ namespace GameServerStandIn
             }
         }
 
-        /// <summary>Sends a notice of the room, then waits a step; false once the room is over.</summary>
+        /// <summary>
+        /// Sends a notice of the room, then waits a step; false once the room is over: its search
+        /// cancelled or searched again, or its connection closed.
+        /// </summary>
         bool Step(object notice)
         {
-            if (push == null || finding == null) return false;
+            if (push == null || finding == null || System.Threading.Tasks.Task.CurrentId != playing) return false;
             push(notice);
             System.Threading.Thread.Sleep((int)(roomStepSeconds * 1000));
             return true;
@@ -522,6 +534,7 @@ namespace GameServerStandIn
             WaitRoll();
             if (push == null) return;
             int mine = Die(cheatLeft), theirs = Die(cheatRight), dmg = 10 * Math.Abs(mine - theirs);
+            cheatLeft = cheatRight = 0;
             if (mine < theirs) myHP -= dmg;
             if (mine > theirs) opponentHP -= dmg;
             Step(new Notice_ReplyCaptainCombatAsk_Battle
@@ -551,6 +564,7 @@ namespace GameServerStandIn
             WaitRoll();
             if (push == null) return;
             int mine = Die(cheatLeft), fort = Die(cheatRight), dmg = 10 * Math.Abs(mine - fort);
+            cheatLeft = cheatRight = 0;
             if (mine < fort) myHP -= dmg;
             Step(new Notice_ReplySiegeWarAsk_Battle
             {

@@ -7,9 +7,9 @@ namespace Tests.Client
     {
         void Battle(string parts, int mine, int theirs)
         {
+            StartRoom(parts: parts);
             server.state.cheatLeft = mine;
             server.state.cheatRight = theirs;
-            StartRoom(parts: parts);
         }
 
         static void Roll()
@@ -31,6 +31,27 @@ namespace Tests.Client
             Until(() => !Shown("Ingame_Battle"));
             Assert.Equal("70", Label("Label_HP_You"));
             Assert.Equal("100", Label("Label_HP_Me"));
+        }
+
+        [Fact]
+        public void ANewRoomStartsAtFullHp()
+        {
+            server.state.opponentHP = 50;
+            Battle("captain", 3, 1);
+            Roll();
+            Until(() => InGameManager.Instance.yourHealth < 100);
+            Assert.Equal(80, InGameManager.Instance.yourHealth);
+        }
+
+        [Fact]
+        public void CheatPanelForcesTheNextRollOnly()
+        {
+            StartRoom(parts: "captain");
+            PlayerLoop.Tap("Dice6");
+            PlayerLoop.Tap("Dice3#2");
+            Roll();
+            Until(() => InGameManager.Instance.yourHealth == 70);
+            Assert.Equal(0, server.state.cheatLeft + server.state.cheatRight);
         }
 
         [Fact]

@@ -139,6 +139,22 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void SearchCancelledAndSearchedAgainStartsOneRoom()
+        {
+            server.state.matchSeconds = 0.5f;
+            LobbyGUIManager.Instance.lobby_state = LobbyGUIManager.LOBBY_STATE.NONE;
+            Program.Open("Popup_Ranking_Loading", "");
+            Until(() => server.state.finding != null);
+            PlayerLoop.Tap("Button_close");
+            Until(() => server.state.finding == null);
+            Program.Open("Popup_Ranking_Loading", "");
+            Until(() => InGameManager.Instance != null);
+            System.Threading.Thread.Sleep(700);
+            PlayerLoop.Frame();
+            Assert.Single(PlayerLoop.Screen().Split('\n'), l => l == "[InGame]");
+        }
+
+        [Fact]
         public void GuideLobbySearchesTheGuideMatchAfterFiveSecondsUnlessClosed()
         {
             Assert.Equal(LobbyGUIManager.LOBBY_STATE.GUIDE, LobbyGUIManager.Instance.lobby_state);
