@@ -423,6 +423,7 @@ public class WebSocketStateLobby : MonoBehaviour
     void Response_Skin_Wear(Response_Skin_Wear _res)
     {
         MonoSingleton<MyUserData>.instance.srvData.skin_deck_info = _res.skin_deck_info;
+        MonoSingleton<MyUserData>.instance.srvData.skin_list = _res.skin_list;
         LobbyGUIManager.Instance.Shop.RefreshSkin();
     }
 

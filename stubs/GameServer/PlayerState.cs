@@ -65,6 +65,8 @@ namespace GameServerStandIn
         public bool? siegeFight;
         readonly System.Threading.ManualResetEventSlim rolled = new System.Threading.ManualResetEventSlim();
         readonly System.Threading.ManualResetEventSlim answered = new System.Threading.ManualResetEventSlim();
+        /// <summary>The task of the latest search: only its room is played.</summary>
+        int? playing;
         /// <summary>Sends a message to the player unasked; set by the player's connection.</summary>
         [JsonIgnore]
         public Action<object> push;
@@ -72,7 +74,7 @@ namespace GameServerStandIn
         /// <summary>Store purchases opened and not yet paid or cancelled, by sequence.</summary>
         public Dictionary<long, Request_Purchase_Prepare> purchases = new Dictionary<long, Request_Purchase_Prepare>();
 
-        DateTime started = DateTime.UtcNow;
+        DateTime started = DateTime.UtcNow, skinsCounted = DateTime.UtcNow;
         readonly Random rand = new Random();
         static TCBox_DataTable tcboxes;
         static Shop_StableProductsDataTable stable;
@@ -220,6 +222,7 @@ namespace GameServerStandIn
         {
             account.srvTime = DateTime.UtcNow;
             account.Mail_NewCount = mails.Count;
+            Skins();
             return account;
         }
 
@@ -390,13 +393,22 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>The skins, a term skin's seconds counted down to now (one for good keeps int.MaxValue).</summary>
+        List<SkinInfo> Skins()
+        {
+            int passed = (int)(DateTime.UtcNow - skinsCounted).TotalSeconds;
+            skinsCounted = skinsCounted.AddSeconds(passed);
+            foreach (SkinInfo skin in account.skin_list.Where(s => s.remainsec < int.MaxValue)) skin.remainsec -= passed;
+            return account.skin_list;
+        }
+
         /// <summary>A league skin: its price taken; a term skin lasts its hours, another for good.</summary>
         public Response_Skin_Buy Skin_Buy(Request_Skin_Buy req)
         {
             var res = new Response_Skin_Buy();
             CPShopDesc row = League().cp_shop.FirstOrDefault(p => p.idx == req.idx);
             if (row == null) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
-            SkinInfo owned = account.skin_list.FirstOrDefault(p => p.idx == req.idx);
+            SkinInfo owned = Skins().FirstOrDefault(p => p.idx == req.idx);
             if (owned != null && owned.remainsec > 0) { res.rt = (int)ErrorCode.SkinTermExistence; return res; }
             if (!Pay(row.price_t, row.price_a, res.assetsUpdates)) { res.rt = (int)Short(row.price_t); return res; }
             account.skin_list.RemoveAll(p => p.idx == req.idx);
@@ -409,11 +421,12 @@ namespace GameServerStandIn
         public Response_Skin_Wear Skin_Wear(Request_Skin_Wear req)
         {
             var res = new Response_Skin_Wear();
-            if (!account.skin_list.Any(p => p.idx == req.idx && p.remainsec > 0)) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
+            if (!Skins().Any(p => p.idx == req.idx && p.remainsec > 0)) { res.rt = (int)ErrorCode.NoneExistsSkin; return res; }
             List<SkinDeckData.SkinSlot> slots = account.skin_deck_info.skinSlots;
             slots.RemoveAll(p => p.idx == req.idx || (req.bWear && p.type == req.type));
             if (req.bWear) slots.Add(new SkinDeckData.SkinSlot { type = req.type, idx = req.idx });
             res.skin_deck_info = account.skin_deck_info;
+            res.skin_list = account.skin_list;
             return res;
         }
 
@@ -451,11 +464,18 @@ namespace GameServerStandIn
             return new Response_Purchase_Cancel { sequence = req.sequence };
         }
 
-        /// <summary>A search is recorded; unless cancelled, it finds a match and its room is played.</summary>
+        /// <summary>
+        /// A search is recorded; unless cancelled or searched again, it finds a match and its room
+        /// is played, both sides at full HP and no die forced.
+        /// </summary>
         public Response_GameMatch_Find GameMatch_Find(Request_GameMatch_Find req)
         {
             finding = (GameMode)req.rMD;
-            System.Threading.Tasks.Task.Run(() => PlayRoom(req.rMD));
+            myHP = opponentHP = 100;
+            cheatLeft = cheatRight = 0;
+            var search = new System.Threading.Tasks.Task(() => PlayRoom(req.rMD));
+            playing = search.Id;
+            search.Start();
             return new Response_GameMatch_Find { rMD = req.rMD };
         }
 
@@ -477,10 +497,13 @@ namespace GameServerStandIn
             }
         }
 
-        /// <summary>Sends a notice of the room, then waits a step; false once the room is over.</summary>
+        /// <summary>
+        /// Sends a notice of the room, then waits a step; false once the room is over: its search
+        /// cancelled or searched again, or its connection closed.
+        /// </summary>
         bool Step(object notice)
         {
-            if (push == null || finding == null) return false;
+            if (push == null || finding == null || System.Threading.Tasks.Task.CurrentId != playing) return false;
             push(notice);
             System.Threading.Thread.Sleep((int)(roomStepSeconds * 1000));
             return true;
@@ -533,6 +556,7 @@ namespace GameServerStandIn
             WaitRoll();
             if (push == null) return;
             int mine = Die(cheatLeft), theirs = Die(cheatRight), dmg = 10 * Math.Abs(mine - theirs);
+            cheatLeft = cheatRight = 0;
             if (mine < theirs) myHP -= dmg;
             if (mine > theirs) opponentHP -= dmg;
             Step(new Notice_ReplyCaptainCombatAsk_Battle
@@ -562,6 +586,7 @@ namespace GameServerStandIn
             WaitRoll();
             if (push == null) return;
             int mine = Die(cheatLeft), fort = Die(cheatRight), dmg = 10 * Math.Abs(mine - fort);
+            cheatLeft = cheatRight = 0;
             if (mine < fort) myHP -= dmg;
             Step(new Notice_ReplySiegeWarAsk_Battle
             {
