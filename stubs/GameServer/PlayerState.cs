@@ -531,10 +531,12 @@ namespace GameServerStandIn
                 if (!Step(notice)) return;
         }
 
-        /// <summary>A die of a roll: the one the cheat panel forces, or a random one.</summary>
-        int Die(int cheat)
+        /// <summary>A die of a roll: the one the cheat panel forces, for this roll only, or a random one.</summary>
+        int Die(ref int cheat)
         {
-            return cheat > 0 ? cheat : rand.Next(1, 7);
+            int die = cheat > 0 ? cheat : rand.Next(1, 7);
+            cheat = 0;
+            return die;
         }
 
         /// <summary>Waits for the player's roll, or its time and a second more.</summary>
@@ -555,8 +557,7 @@ namespace GameServerStandIn
             if (!Step(new Notice_RollCombatDiceForCaptainCombatAsk { who = me, timeout = combatSeconds })) return;
             WaitRoll();
             if (push == null) return;
-            int mine = Die(cheatLeft), theirs = Die(cheatRight), dmg = 10 * Math.Abs(mine - theirs);
-            cheatLeft = cheatRight = 0;
+            int mine = Die(ref cheatLeft), theirs = Die(ref cheatRight), dmg = 10 * Math.Abs(mine - theirs);
             if (mine < theirs) myHP -= dmg;
             if (mine > theirs) opponentHP -= dmg;
             Step(new Notice_ReplyCaptainCombatAsk_Battle
@@ -585,8 +586,7 @@ namespace GameServerStandIn
             if (!Step(new Notice_RollCombatDiceForSiegeWarAsk { who = me, tile = 5, timeout = combatSeconds })) return;
             WaitRoll();
             if (push == null) return;
-            int mine = Die(cheatLeft), fort = Die(cheatRight), dmg = 10 * Math.Abs(mine - fort);
-            cheatLeft = cheatRight = 0;
+            int mine = Die(ref cheatLeft), fort = Die(ref cheatRight), dmg = 10 * Math.Abs(mine - fort);
             if (mine < fort) myHP -= dmg;
             Step(new Notice_ReplySiegeWarAsk_Battle
             {
