@@ -61,6 +61,19 @@ namespace Tests.DLLCommon
         }
 
         [Fact]
+        public void FractionIsReadWithADotUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(2.25, Map(true, "Delay_RollingDice", "2.25"));
+                Assert.Equal(2, Map(false, "Profile_Saved_Count", "2.9"));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void BadNodesAreSkippedAndLaterNodesStillApply()
         {
             FieldInfo rank = typeof(CommonConstraints).GetField("RankPoint_Max");

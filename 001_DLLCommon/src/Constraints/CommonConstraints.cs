@@ -131,14 +131,14 @@ namespace DLL_Common.Constraints
                             {
                                 case "Int32":
                                     // The value is parsed as a double and then cast, so "2.9"
-                                    // becomes 2; the parse follows the current culture.
-                                    foundField.SetValue(null, (int)double.Parse(node.value.Trim()));
+                                    // becomes 2; a dot is the decimal point in every culture.
+                                    foundField.SetValue(null, (int)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "Int64":
-                                    foundField.SetValue(null, (long)double.Parse(node.value.Trim()));
+                                    foundField.SetValue(null, (long)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "Single":
-                                    foundField.SetValue(null, (float)double.Parse(node.value.Trim()));
+                                    foundField.SetValue(null, (float)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 default:
                                     // Other types get the raw string, which throws for a
@@ -165,16 +165,16 @@ namespace DLL_Common.Constraints
                             switch (foundField.FieldType.Name)
                             {
                                 case "Int32":
-                                    foundField.SetValue(null, (int)double.Parse(node.value.Trim()));
+                                    foundField.SetValue(null, (int)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "Int64":
-                                    foundField.SetValue(null, (long)double.Parse(node.value.Trim()));
+                                    foundField.SetValue(null, (long)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "Single":
-                                    foundField.SetValue(null, (float)double.Parse(node.value.Trim()));
+                                    foundField.SetValue(null, (float)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "Double":
-                                    foundField.SetValue(null, (double)double.Parse(node.value.Trim()));
+                                    foundField.SetValue(null, (double)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "String":
                                     foundField.SetValue(null, node.value.Trim());
