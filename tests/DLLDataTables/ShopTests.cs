@@ -37,6 +37,7 @@ namespace Tests.DLLDataTables
             var t = Shop(Pack(30, ePackType.SB_Beginner, "[4,7,9]"));
             Assert.Equal(new[] { 4, 7, 9 }, t.corner_stablepackage[0].bbid_list);
             t.Valid();
+            Assert.Empty(Shop(Pack(30, ePackType.SB_Beginner, "[]")).corner_stablepackage[0].bbid_list);
         }
 
         [Fact]

@@ -104,5 +104,15 @@ namespace Tests.DLLDataTables
             Assert.Equal(new[] { 3, 2 }, rm.dic_roadmap_list[1].Select(r => r.idx));
             Assert.Single(rm.dic_roadmap_list[2]);
         }
+
+        // As a load runs it: Optimize, then Valid, which must not refuse good rows.
+        [Fact]
+        public void LanguageTablePassesValidAfterOptimize()
+        {
+            var lt = new DLL_DataTables.Language.Language_DataTable();
+            lt.language.Add(new DLL_DataTables.Language.LanguageConsts { languagename = "한국어" });
+            lt.Optimize();
+            lt.Valid();
+        }
     }
 }

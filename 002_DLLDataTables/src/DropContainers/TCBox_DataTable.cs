@@ -150,7 +150,11 @@ namespace DLL_DataTables.DropContainers
 
 				if (dc.droplist != null)
 				{
-					drop(rand, dc.ref_idx, (dc.droplist), itmlist, 0);
+					var dropResult = drop(rand, dc.ref_idx, (dc.droplist), itmlist, 0);
+					if (dropResult != "ok")
+					{
+						return dropResult;
+					}
 				}
 				else
 				{
@@ -184,7 +188,11 @@ namespace DLL_DataTables.DropContainers
 								{
 									return string.Format("errorcntnodeinfo_{0}_{1}", cl.gidx, cl.ref_idx);
 								}
-								drop(rand, cl.ref_idx, cl.droplist, itmlist, cl.count);
+								var dropResult = drop(rand, cl.ref_idx, cl.droplist, itmlist, cl.count);
+								if (dropResult != "ok")
+								{
+									return dropResult;
+								}
 							}
 							break;
 						}

@@ -222,13 +222,14 @@ namespace DLL_DataTables.Shops
                 else
                     dic_shopcorner.Add(node.SICODE, node);
 
-                // Expects a form like "[1,2,3]"; a null value throws, and an empty or non-numeric
-                // item makes int.Parse throw, partway through the loop and before bOpti is set.
+                // Expects a form like "[1,2,3]"; "[]" gives an empty list. A null value throws, and a
+                // non-numeric item makes int.Parse throw, partway through the loop and before bOpti
+                // is set.
                 string parse = node.arr_dp_bbid;
                 parse = parse.Replace("[", "");
                 parse = parse.Replace("]", "");
 
-                string[] items = parse.Split(',');
+                string[] items = parse.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < items.Length; i++)
                     node.bbid_list.Add(int.Parse(items[i]));
             }
