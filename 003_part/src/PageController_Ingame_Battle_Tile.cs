@@ -299,11 +299,15 @@ public class PageController_Ingame_Battle_Tile : PageController
             skinHead = "Attack_";
             objName = "attack_";
             // The base is the first child of "Attack_base" + level; e.g. level 1 with skin 3
-            // enables "Attack_01_base_skin_00_3" and "Blue_attack_01_color_skin_00_3". Children
-            // enabled here are never disabled in this method.
+            // enables "Attack_01_base_skin_00_3" and "Blue_attack_01_color_skin_00_3". What an
+            // earlier show enabled, another level's base or its skin children, is hidden first.
+            Util.FindChildRecursive(_obj, "Attack_base01").transform.GetChild(0).gameObject.SetActive(false);
+            Util.FindChildRecursive(_obj, "Attack_base02").transform.GetChild(0).gameObject.SetActive(false);
             var goBase = Util.FindChildRecursive(_obj, "Attack_base" + levelNum).transform.GetChild(0).gameObject;
             trBase = goBase.transform;
             goBase.SetActive(true);
+            for (int n = 0; n < trBase.childCount; ++n)
+                trBase.GetChild(n).gameObject.SetActive(false);
 
             var skinName = skinHead + levelNum + "_base_skin_00" + skinNum;
             Util.FindChildRecursive(trBase.gameObject, skinName).SetActive(true);

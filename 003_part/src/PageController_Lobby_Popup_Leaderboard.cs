@@ -309,7 +309,7 @@ public class PageController_Lobby_Popup_Leaderboard : PageController {
 			lbPVP_TimeNum.gameObject.SetActive(true);
 			lbPVP_Desc.gameObject.SetActive(false);
 
-			lbPVP_Desc.text = Util.GetStringTimerUnit_Day(MyUserData.instance.srvLeaderBoard_EndlessPVP.endlessPvp.remainSec - (GameManager.GametimeSinceStartup - (int)MyUserData.instance.srvLeaderBoard_EndlessPVP.time));
+			lbPVP_TimeNum.text = Util.GetStringTimerUnit_Day(MyUserData.instance.srvLeaderBoard_EndlessPVP.endlessPvp.remainSec - (GameManager.GametimeSinceStartup - (int)MyUserData.instance.srvLeaderBoard_EndlessPVP.time));
 
 			// Stopped before starting so only one countdown writes these labels at a time;
 			// StopCoroutine by name only stops coroutines started by the same name.

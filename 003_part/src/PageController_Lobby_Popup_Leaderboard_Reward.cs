@@ -85,6 +85,8 @@ public class PageController_Lobby_Popup_Leaderboard_Reward : PageController
 
     {
 
+        Util.FindChildRecursive(gameObject, "Label_Description").gameObject.SetActive(true);
+
         Util.FindChildRecursive(gameObject, "Grid").gameObject.SetActive(true);
 
         Util.FindChildRecursive(gameObject, "Gridpvp").gameObject.SetActive(false);

@@ -180,8 +180,12 @@ public class PageController_Lobby_Popup_Shop : PageController
             {
                 //  남은시간 공유
                 end_time = GameManager.GametimeSinceStartup + (int)my_skin.remainsec;
+                Util.sb.Remove(0, Util.sb.Length);
+                Util.sb.Append(Util.GetCaption("caption_shop_term_1"));
+                Util.sb.Append(" ");
+                Util.sb.Append(Util.GetStringTimerUnit_Day(my_skin.remainsec));
                 // Coroutines cannot start on an inactive object, so the timer is skipped when the
-                // page is hidden.
+                // page is hidden and the label keeps the time left above.
                 if (gameObject.activeInHierarchy)
                 {
                     StopCoroutine("PopSkinTimer");

@@ -571,9 +571,12 @@ public class ShopController : MonoBehaviour
 		// Set only after rows exist and are filled, so the jump buttons never scroll to stale
 		// positions.
 		isCompleteMake = true;
-		// Replays any jump that was requested while the list was still being built.
+		// Replays, once, any jump that was requested while the list was still being built.
 		if( deleClickQuickGO != null )
+		{
 			deleClickQuickGO();
+			deleClickQuickGO = null;
+		}
 	}
 
 	/// <summary>

@@ -482,7 +482,7 @@ public class ShopItemController : MonoBehaviour
     }
     /// <summary>
     /// Skin entry for a building. Here any entry in skin_list counts as owned, with no remainsec
-    /// check, and no countdown is started.
+    /// check, and no countdown is started here; a term skin keeps its end_time for OnEnable.
     /// </summary>
     public void SetBuildingSkin(CPShopDesc _item)
     {
@@ -527,6 +527,8 @@ public class ShopItemController : MonoBehaviour
         {
             goInfo.SetActive(false);
             goInfo2.SetActive(true);
+            if (_item.isTerm == true)
+                this.end_time = GameManager.GametimeSinceStartup + (int)my_skin.remainsec;
 
             if (Util.isWearSkin(my_skin.idx) == true)
             {
@@ -1243,9 +1245,9 @@ public class ShopItemController : MonoBehaviour
         TreasureBoxDesc box = ConfigData.theShop_StableProductsDataTable.corner_treasurebox.Find(p => p.SICODE == _item.SICODE);
         TCBoxPrimeInfo l_tcbox = ConfigData.theTCBoxDataTable.tcbox_list.Find(p => p.tcbox_idx == box.tcbox_idx);
 
-        // l_tcbox is used without a null check. The open popup is shown before the buy request is
-        // sent.
-        PageManager.Instance.OpenPageParam<string>("Popup_Gacha_Open", l_tcbox.box_open, null);
+        // Without box info the popup opens with no clip, as SetChest shows "-". The open popup is
+        // shown before the buy request is sent.
+        PageManager.Instance.OpenPageParam<string>("Popup_Gacha_Open", l_tcbox != null ? l_tcbox.box_open : string.Empty, null);
         WebSocketStateLobby.Instance.Request_Shop_TreasureBox_Buy(_item.SICODE);
     }
 

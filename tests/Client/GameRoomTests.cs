@@ -41,6 +41,29 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void CannonPageShownAgainShowsOnlyTheFortressNowLevelAndSkin()
+        {
+            StartRoom(parts: "");
+            long me = MyUserData.instance.srvData.accPrimeIf.uid;
+            GameObject page = null;
+            foreach (int lv in new[] { 1, 2 })
+            {
+                server.state.push(new Notice_ReplyFortressBuildAsk_Build { who = me, whereTileIdx = 1, lv = lv });
+                GameGUIManager.Instance.playerSkin_fortress = lv - 1;
+                server.state.push(new DLL_Common.Protocol.GameRoom.SkillEffectNotifications.SNotice_SEN_PopUpCannon { who = server.state.opponent, fortidx = 1 });
+                Until(() => Shown("Ingame_Battle_Tile"));
+                page = PageManager.Instance.GetPageGameObject("Ingame_Battle_Tile");
+                Until(() => !Shown("Ingame_Battle_Tile"));
+            }
+            GameObject fort = page.GetComponent<PageController_Ingame_Battle_Tile>().goTileAttack_Me;
+            Assert.False(Util.FindChildRecursive(fort, "Attack_base01").transform.GetChild(0).gameObject.activeSelf);
+            Transform shown = Util.FindChildRecursive(fort, "Attack_base02").transform.GetChild(0);
+            Assert.True(shown.gameObject.activeSelf);
+            Assert.Equal(new[] { "Attack_02_base_skin_00_1", "Blue_attack_02_color_skin_00_1" },
+                shown.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+        }
+
+        [Fact]
         public void OpponentsSkillCutInShowsTheCrewCardAndTakesACardFromItsDeck()
         {
             StartRoom();

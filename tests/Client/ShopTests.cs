@@ -113,6 +113,18 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void TreasureBoxMissingFromTheChestTableIsStillBought()
+        {
+            OpenShop();
+            ShopItemController row = Row(ShopCorner.TreasureBox, 5001);
+            ConfigData.theTCBoxDataTable.tcbox_list.RemoveAll(b => b.tcbox_idx == row.chest.tcbox_idx);
+            Tap(row);
+            PlayerLoop.Tap("Button_Purchase");
+            Assert.True(Shown("Popup_Gacha_Open"));
+            Until(() => MyUserData.instance.srvData.fcPack.GEM.Currency == 70);
+        }
+
+        [Fact]
         public void DailyCardAndDiceAreBoughtFromTheirDetail()
         {
             OpenShop();
