@@ -174,7 +174,7 @@ namespace DLL_Common.Constraints
                                     foundField.SetValue(null, (float)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "Double":
-                                    foundField.SetValue(null, (double)double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
+                                    foundField.SetValue(null, double.Parse(node.value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                                     break;
                                 case "String":
                                     foundField.SetValue(null, node.value.Trim());
