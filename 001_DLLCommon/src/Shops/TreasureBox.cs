@@ -8,7 +8,7 @@ namespace DLL_Common.Shops
         /// <summary>
         /// Every new TreasureBox item starts with type 2006.
         /// </summary>
-        public ItemCommonDesc itm = new ItemCommonDesc { type = 2006 };
+        public ItemCommonDesc itm = new ItemCommonDesc { type = (int)RewardType.Reward_Pack_TCBox };
         public PriceInfo price = new PriceInfo();
     }
 }
