@@ -26,7 +26,7 @@ namespace DLL_Common.Shops
         /// <summary>
         /// A static, settable field, so a change affects every instance.
         /// </summary>
-        public static int ShopID = 6;
+        public static int ShopID = (int)DLL_Common.Enums.ShopCorner.DailyCard;
         public DateTime recentrefresh_dt;
         public DateTime nextrefresh_dt;
         public bool bRefresh;
