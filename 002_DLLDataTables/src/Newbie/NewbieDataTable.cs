@@ -60,9 +60,9 @@ namespace DLL_DataTables.Newbie
             Dictionary<int, int> dic_decks = new Dictionary<int, int>();
             foreach (Newbie_DeckDesc d in newbie_decks)
             {
-                if ( !dic_decks.ContainsKey((int)d.deckid) )
+                if ( !dic_decks.ContainsKey(d.deckid) )
                 {
-                    dic_decks.Add((int)d.deckid, (int)d.deckid );
+                    dic_decks.Add(d.deckid, d.deckid );
                 }
             }
 
@@ -79,7 +79,7 @@ namespace DLL_DataTables.Newbie
                     if( d.slot_type != RewardType.NEWBIE_DECK_SLOT )
                         continue;
 
-                    nSum += (int)d.slot_id;
+                    nSum += d.slot_id;
                     if( nMaxSlot < d.slot_id )
                         nMaxSlot = d.slot_id;
                 }
@@ -87,7 +87,7 @@ namespace DLL_DataTables.Newbie
                 int nTotalSum = 0;
                 for (int i = nMaxSlot; i >= 0; --i)
                 {
-                    nTotalSum += (int)i;
+                    nTotalSum += i;
                 }
                 if (nTotalSum != nSum)
                     return false;
