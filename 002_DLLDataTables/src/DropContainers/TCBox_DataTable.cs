@@ -158,22 +158,22 @@ namespace DLL_DataTables.DropContainers
 				}
 				else
 				{
-					var drawAdd = dc.setlist.Sum(row => row.rarity);
+					var raritySum = dc.setlist.Sum(row => row.rarity);
 					// rand.Next needs a positive upper bound, so a zero weight total is reported
 					// instead of rolled.
-					if (1 > drawAdd)
+					if (1 > raritySum)
 					{
 						return "setmaxra_is_zero";
 					}
 
 					// Weighted pick: with rarities 3 and 7, a roll in 0..2 picks the first set and
 					// 3..9 the second.
-					var suffix = rand.Next(0, drawAdd);
+					var roll = rand.Next(0, raritySum);
 					int start = 0;
 					for (var i = 0; i < dc.setlist.Count; ++i)
 					{
 						var set = dc.setlist[i];
-						if (start <= suffix && start + set.rarity > suffix)
+						if (start <= roll && start + set.rarity > roll)
 						{
 							if (set.countlist == null)
 							{
@@ -216,13 +216,13 @@ namespace DLL_DataTables.DropContainers
 			}
 
 			// Rows with rarity 0 cover an empty range and are never picked.
-			var suffix = rand.Next(0, sum);
+			var roll = rand.Next(0, sum);
 			int start = 0;
 
 			for (var d = 0; d < drop_itm_list.Count; ++d)
 			{
 				var di = drop_itm_list[d];
-				if (start <= suffix && start + di.rarity > suffix)
+				if (start <= roll && start + di.rarity > roll)
 				{
 					var itm = new ItemCommonDesc();
 					itm.type = (int)di.type;
