@@ -358,8 +358,7 @@ namespace DLL_DataTables.Bot
 				var splt = node.streakwin.Split(',');
 				for (var i = 0; i < splt.Length; ++i)
 				{
-					var str = int.Parse(splt[i]);
-					node.streakwin_list.Add(str);
+					node.streakwin_list.Add(int.Parse(splt[i]));
 				}
 			}
 
