@@ -372,18 +372,18 @@ namespace DLL_DataTables.Bot
 				if (minnode == null || maxnode == null)
 					throw new System.Exception("bot deck error min max null");
 
-				var oi = new BotMatchLeveling();
-				oi.bbid = node.Key;
+				var matchLeveling = new BotMatchLeveling();
+				matchLeveling.bbid = node.Key;
 
-				oi.min = minnode.match_idx;
-				oi.max = maxnode.match_idx;
+				matchLeveling.min = minnode.match_idx;
+				matchLeveling.max = maxnode.match_idx;
 
 				// Keys come from dictionary iteration and are unique, so this check only fails if
 				// dic_botmatchlevel was filled before Optimize.
 				if (dic_botmatchlevel.ContainsKey(node.Key))
 					throw new System.Exception("bot deck error duplicate key");
 
-				dic_botmatchlevel.Add(node.Key, oi);
+				dic_botmatchlevel.Add(node.Key, matchLeveling);
 			}
 
 			foreach (var node in lowhigh_scoreboard)
