@@ -170,8 +170,7 @@ namespace DLL_DataTables.UserAssets
             foreach (MoveDiceDesc diceDesc in movedice_list)
             {
                 string[] low = diceDesc.gageLow.Split('~');
-                int lowLen = low.Length;
-                if(lowLen == 2)
+                if(low.Length == 2)
                 {
                     DiceGageDesc gageDesc = new DiceGageDesc();
                     gageDesc.section = DiceSection.Low;
@@ -183,8 +182,7 @@ namespace DLL_DataTables.UserAssets
                 }
 
                 string[] middle = diceDesc.gageMiddle.Split('~');
-                int middleLen = middle.Length;
-                if (middleLen == 2)
+                if (middle.Length == 2)
                 {
                     DiceGageDesc gageDesc = new DiceGageDesc();
                     gageDesc.section = DiceSection.Middle;
@@ -196,8 +194,7 @@ namespace DLL_DataTables.UserAssets
                 }
 
                 string[] high = diceDesc.gageHigh.Split('~');
-                int highLen = high.Length;
-                if (highLen == 2)
+                if (high.Length == 2)
                 {
                     DiceGageDesc gageDesc = new DiceGageDesc();
                     gageDesc.section = DiceSection.High;
@@ -210,8 +207,7 @@ namespace DLL_DataTables.UserAssets
 
                 
                 string[] special = diceDesc.gageSpecial.Split('~');
-                int specialLen = special.Length;
-                if (specialLen == 2)
+                if (special.Length == 2)
                 {
                     DiceGageDesc gageDesc = new DiceGageDesc();
                     gageDesc.section = DiceSection.Special;
