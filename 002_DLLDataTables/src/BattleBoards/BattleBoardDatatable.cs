@@ -138,7 +138,6 @@ namespace DLL_DataTables.BattleBoards
 		/// </summary>
 		public bool TrySelectMap(Random rand, int bbid, out List<FortressTemplate> outmap){
 			outmap = null;
-			List<InitFortressDesc> pattern_list = initFortressList.Where (x => x.bbid == bbid).ToList ();
 			if (dic_random_map.ContainsKey (bbid) == false)
 				return false;
 
