@@ -46,7 +46,7 @@ public class BuildingController : MonoBehaviour {
 		isMyBuild = isMy;
 		if(isMyBuild)
 		{
-			owner = (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
+			owner = MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
 		}
 		
 		// Any type other than the three listed keeps the attack prefab path set above.
@@ -105,7 +105,7 @@ public class BuildingController : MonoBehaviour {
 		string fort = "UI/Ingame/Unit/Building/TileBuilding_atack00";
 		if(isMyBuild)
 		{
-			owner = (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
+			owner = MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
 		}
 
 		switch(buildingType)
@@ -163,7 +163,7 @@ public class BuildingController : MonoBehaviour {
 		string _anim = string.Empty;
 		// Colours are relative to the viewer: the local player's fortress uses red when
 		// red_my_color is set, and the opponent always gets the other colour.
-		if (_owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if(GameGUIManager.Instance.red_my_color)
 				_anim = "red_build";
@@ -196,7 +196,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 
 		string _anim = string.Empty;
-		if (_owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if(GameGUIManager.Instance.red_my_color)
 				_anim = "red_upgrade";
@@ -245,7 +245,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 		
 		string _anim = string.Empty;
-		if (_notice.who == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_notice.who == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if (GameGUIManager.Instance.red_my_color)
 				_anim = "red_build";
@@ -281,7 +281,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 		
 		string _anim = string.Empty;
-		if (_owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if (GameGUIManager.Instance.red_my_color)
 				_anim = "red_build";
@@ -342,7 +342,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 		
 		string _anim = string.Empty;
-		if (_notice.who == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_notice.who == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if(GameGUIManager.Instance.red_my_color)
 				_anim = "red_upgrade";
@@ -392,7 +392,7 @@ public class BuildingController : MonoBehaviour {
 		deleBreakBuild = _dele;
 		string _anim = string.Empty;
 		// Ownership must be read before owner is reset a few lines below.
-		bool _my = (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
+		bool _my = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
 		
 		// For levels other than 1 or 2, _anim stays empty and Play gets an empty state name.
 		if (_my)
@@ -426,7 +426,7 @@ public class BuildingController : MonoBehaviour {
 	public void SetClearBuild()
 	{
 		string _anim = string.Empty;
-		bool _my = (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
+		bool _my = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
 
 		if (_my)
 		{
@@ -474,7 +474,7 @@ public class BuildingController : MonoBehaviour {
 		
 		if(level == 1)
 		{
-			if (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+			if (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 			{
 				if(GameGUIManager.Instance.red_my_color)
 					_anim = "red_change1";
@@ -492,7 +492,7 @@ public class BuildingController : MonoBehaviour {
 			}
 		}if(level == 2)
 		{
-			if (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+			if (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 			{
 				if(GameGUIManager.Instance.red_my_color)
 					_anim = "red_change2";
@@ -721,7 +721,7 @@ public class BuildingController : MonoBehaviour {
 		int HstoType = this.level;
 
 		// 소유자 확인
-		isMyBuild = (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
+		isMyBuild = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
 
 		// 스킨 구분
 		if(isMyBuild && GameGUIManager.Instance.playerSkin_fortress > 0)
