@@ -415,7 +415,7 @@ public class ShopController : MonoBehaviour
 			UIGrid gridContainerDice = goContainerDice.GetComponentInChildren<UIGrid>();
 			var shops2 = from p in ConfigData.theShop_StableProductsDataTable.corner_common
 					where p.itm_type == RewardType.Reward_ITM_MovingDice
-					orderby ((IShopCornerDesc)p).SICODE
+					orderby p.SICODE
 					select p;
 			List<CommonProductDesc> result2 = new List<CommonProductDesc>( shops2 );
 			foreach( CommonProductDesc row in result2 )
@@ -486,7 +486,7 @@ public class ShopController : MonoBehaviour
 			UIGrid gridContainerGold = goContainerGold.GetComponentInChildren<UIGrid>();
 			var shops = from p in ConfigData.theShop_StableProductsDataTable.corner_common
 					where p.itm_type == RewardType.Reward_FC_Gold
-					orderby ((IShopCornerDesc)p).SICODE
+					orderby p.SICODE
 					select p;
 			List<CommonProductDesc> result3 = new List<CommonProductDesc>( shops );
 			foreach( CommonProductDesc row in result3 )
@@ -660,7 +660,7 @@ public class ShopController : MonoBehaviour
 		// for.
 		var shops4 = from p in ConfigData.theShop_StableProductsDataTable.corner_common
 					where p.itm_type == RewardType.Reward_ITM_MovingDice
-					orderby ((IShopCornerDesc)p).SICODE
+					orderby p.SICODE
 					select p;
 		List<CommonProductDesc> result2 = new List<CommonProductDesc>( shops4 );
 		foreach( CommonProductDesc row in result2 )
@@ -703,7 +703,7 @@ public class ShopController : MonoBehaviour
 		// Must match the gold query in EnterShopMakeList.
 		var shops3 = from p in ConfigData.theShop_StableProductsDataTable.corner_common
 					where p.itm_type == RewardType.Reward_FC_Gold
-					orderby ((IShopCornerDesc)p).SICODE
+					orderby p.SICODE
 					select p;
 		List<CommonProductDesc> result3 = new List<CommonProductDesc>( shops3 );
 		foreach( CommonProductDesc row in result3 )
