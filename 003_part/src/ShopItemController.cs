@@ -294,7 +294,7 @@ public class ShopItemController : MonoBehaviour
         // If the entry has no items, the rest of the setup is skipped.
         if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList.Count < 1)
             return;
-        if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.type == 2003)
+        if (MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.type == (int)RewardType.Reward_ITM_CrewCard)
         {
             Util.FindChildRecursive(this.gameObject, "Sprite_Character").GetComponent<UISprite>().atlas = LobbyGUIManager.Instance.atlas_crew;//Sprite_Card atlas
         }
