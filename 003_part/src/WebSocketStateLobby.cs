@@ -74,7 +74,7 @@ public class WebSocketStateLobby : MonoBehaviour
         string name = (string)_msg["name"];
         JObject body = (JObject)_msg["body"];
         ResponseHeader header = body.ToObject<ResponseHeader>();
-        if (header.rt != 0)
+        if (header.rt != (int)ErrorCode.Success)
         {
             CommonErrorResponse error = new CommonErrorResponse();
             error.rt = (ErrorCode)header.rt;
