@@ -718,7 +718,6 @@ public class BuildingController : MonoBehaviour {
 		bool MyColor = (red_my_color == GameGUIManager.Instance.red_my_color);
 
 		int p_skin = 0;
-		int HstoType = this.level;
 
 		// 소유자 확인
 		isMyBuild = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
@@ -740,7 +739,7 @@ public class BuildingController : MonoBehaviour {
 		string skinCode = string.Empty;
 		// Only levels 1 and 2 have base objects. At level 0 the lookup for "..._base00" has
 		// nothing to find.
-		string HstoType0_n = "0" + HstoType.ToString();
+		string strLevel = "0" + this.level.ToString();
 
 		if(p_skin > 0)
 			skinCode = "_" + p_skin.ToString();
@@ -752,28 +751,28 @@ public class BuildingController : MonoBehaviour {
 			Util.FindChildRecursive(build, "Attack_base01").SetActive(false);
 			Util.FindChildRecursive(build, "Attack_base02").SetActive(false);
 
-			Util.FindChildRecursive(build, "Attack_base" + HstoType0_n).SetActive(true);
+			Util.FindChildRecursive(build, "Attack_base" + strLevel).SetActive(true);
 			// The skin meshes live under the first child of the level base, and all of them are
 			// hidden before the chosen pair is switched on.
-			childShow = Util.FindChildRecursive(build, "Attack_base" + HstoType0_n).transform.GetChild(0).gameObject.transform;
+			childShow = Util.FindChildRecursive(build, "Attack_base" + strLevel).transform.GetChild(0).gameObject.transform;
 			for (int n = 0; n < childShow.transform.childCount; ++n)
 			{
 				childShow.GetChild(n).gameObject.SetActive(false);
 			}
 
-			string targetName1 = AttOrHeal + HstoType0_n + "_base_skin_00" + skinCode;
+			string targetName1 = AttOrHeal + strLevel + "_base_skin_00" + skinCode;
 			Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 
 			if(isMyBuild)
 			{
 				// Own fortresses always use the Blue_ meshes and others use the Red_ meshes, no
 				// matter what red_my_color says.
-				targetName1 = "Blue_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Blue_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 			else
 			{
-				targetName1 = "Red_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Red_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 		}
@@ -784,24 +783,24 @@ public class BuildingController : MonoBehaviour {
 			Util.FindChildRecursive(build, "heal_Base01").SetActive(false);
 			Util.FindChildRecursive(build, "heal_Base02").SetActive(false);
 
-			Util.FindChildRecursive(build, "heal_Base" + HstoType0_n).SetActive(true);
-			childShow = Util.FindChildRecursive(build, "heal_Base" + HstoType0_n).transform.GetChild(0).gameObject.transform;
+			Util.FindChildRecursive(build, "heal_Base" + strLevel).SetActive(true);
+			childShow = Util.FindChildRecursive(build, "heal_Base" + strLevel).transform.GetChild(0).gameObject.transform;
 			for (int n = 0; n < childShow.transform.childCount; ++n)
 			{
 				childShow.GetChild(n).gameObject.SetActive(false);
 			}
 
-			string targetName1 = AttOrHeal + HstoType0_n + "_base_skin_00" + skinCode;
+			string targetName1 = AttOrHeal + strLevel + "_base_skin_00" + skinCode;
 			Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 
 			if(isMyBuild)
 			{
-				targetName1 = "Blue_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Blue_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 			else
 			{
-				targetName1 = "Red_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Red_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 		}
