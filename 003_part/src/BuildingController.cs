@@ -307,7 +307,7 @@ public class BuildingController : MonoBehaviour {
 	/// Unlike the other overloads, this one leaves seq and owner unchanged, so ApplySkin and
 	/// BuildPlay use whatever values are already there.
 	/// </summary>
-	public void SetBuildLevel1(bool _red, int _att, CompleteSubNotification _dele)
+	public void SetBuildLevel1(bool _my, int _att, CompleteSubNotification _dele)
 	{
 		power = _att;			
 		lbAtt.text = _att.ToString();					
@@ -316,10 +316,10 @@ public class BuildingController : MonoBehaviour {
 
 		ApplySkin();
 		
-		if (_red)
-			StartCoroutine(BuildPlay("blue_build", _red, _dele));
+		if (_my)
+			StartCoroutine(BuildPlay("blue_build", _my, _dele));
 		else
-			StartCoroutine(BuildPlay("red_build", _red, _dele));
+			StartCoroutine(BuildPlay("red_build", _my, _dele));
 		SoundManager.Instance.PlayEffect_ID("EF_19");
 	}
 
