@@ -319,14 +319,14 @@ public class PageController_Lobby_Popup_Leaderboard : PageController {
 			
 		foreach(LeaderBoardRankNode node in MyUserData.instance.srvLeaderBoard_EndlessPVP.ranklist)
 		{
-			GameObject objectich = ObjectLoader.Instance.MakeGO("LobbyItem/Popup_Leaderboard_User");
-			Util.AttachTransform(objectich , this.grid_fame.transform);
-			LeaderboardUserController control = objectich.GetComponent<LeaderboardUserController>();
+			GameObject goUser = ObjectLoader.Instance.MakeGO("LobbyItem/Popup_Leaderboard_User");
+			Util.AttachTransform(goUser , this.grid_fame.transform);
+			LeaderboardUserController control = goUser.GetComponent<LeaderboardUserController>();
 			control.SetNode(node, MyUserData.instance.srvLeaderBoard_EndlessPVP.tab);
 			// Toggling active off and on makes the row re-run its enable logic after SetNode has
 			// filled it.
-			objectich.SetActive(false);
-			objectich.SetActive(true);
+			goUser.SetActive(false);
+			goUser.SetActive(true);
 		}
 		
 		// Reposition applies Sort_Ranking, so rows appear in rank order whatever order the server
@@ -413,12 +413,12 @@ public class PageController_Lobby_Popup_Leaderboard : PageController {
 		
 		foreach(LeaderBoardRankNode node in MyUserData.instance.srvLeaderBoard_League.ranklist)
 		{
-			GameObject objectich = ObjectLoader.Instance.MakeGO("LobbyItem/Popup_Leaderboard_User");
-			Util.AttachTransform(objectich , this.grid_top.transform);
-			LeaderboardUserController control = objectich.GetComponent<LeaderboardUserController>();
+			GameObject goUser = ObjectLoader.Instance.MakeGO("LobbyItem/Popup_Leaderboard_User");
+			Util.AttachTransform(goUser , this.grid_top.transform);
+			LeaderboardUserController control = goUser.GetComponent<LeaderboardUserController>();
 			control.SetNode(node, MyUserData.instance.srvLeaderBoard_League.tab);
-			objectich.SetActive(false);
-			objectich.SetActive(true);
+			goUser.SetActive(false);
+			goUser.SetActive(true);
 		}
 		
 		this.grid_top.Reposition();
@@ -520,12 +520,12 @@ public class PageController_Lobby_Popup_Leaderboard : PageController {
 		
 		foreach(LeaderBoardRankNode node in _list.ranklist)
 		{
-			GameObject objectich = ObjectLoader.Instance.MakeGO("LobbyItem/Popup_Leaderboard_User");
-			Util.AttachTransform(objectich , this.grid_other.transform);
-			LeaderboardUserController control = objectich.GetComponent<LeaderboardUserController>();
+			GameObject goUser = ObjectLoader.Instance.MakeGO("LobbyItem/Popup_Leaderboard_User");
+			Util.AttachTransform(goUser , this.grid_other.transform);
+			LeaderboardUserController control = goUser.GetComponent<LeaderboardUserController>();
 			control.SetNode(node, _list.tab);
-			objectich.SetActive(false);
-			objectich.SetActive(true);
+			goUser.SetActive(false);
+			goUser.SetActive(true);
 
 		}
 		
