@@ -60,8 +60,8 @@ public class PageController_Lobby_Popup_Ranking_Loading : PageController
     {
         // The deck id is 1-based, so deck 1 reads deckList[0]. Only the first captain slot decides
         // the portrait.
-        long deckid = MonoSingleton<MyUserData>.instance.srvData.deckList[MonoSingleton<MyUserData>.instance.deckid - 1].deckdata.captainSlots[0].card_sid;
-        int captainid = Util.GetCardID_SID(Enums.RewardType.Reward_ITM_CaptainCard, deckid);
+        long captain_sid = MonoSingleton<MyUserData>.instance.srvData.deckList[MonoSingleton<MyUserData>.instance.deckid - 1].deckdata.captainSlots[0].card_sid;
+        int captainid = Util.GetCardID_SID(Enums.RewardType.Reward_ITM_CaptainCard, captain_sid);
 
         // The bundle and sprite names follow the captain id, e.g. id 3 gives "Horse3_blue" and
         // "captain_3_blue_b".
@@ -74,10 +74,10 @@ public class PageController_Lobby_Popup_Ranking_Loading : PageController
         Sprite_Horse_captain_main.atlas = atlas;
         Sprite_Horse_captain_main.spriteName = spriteStarName;
 
-        int gold = MonoSingleton<MyUserData>.instance.srvData.leagueSummary.lg_btpt;
+        int bounty = MonoSingleton<MyUserData>.instance.srvData.leagueSummary.lg_btpt;
         int grade = MonoSingleton<MyUserData>.instance.srvData.leagueSummary.lg_grade;
 
-        Util.FindChildRecursive(this.gameObject, "Label_BountyNum").GetComponent<UILabel>().text = gold.ToString();
+        Util.FindChildRecursive(this.gameObject, "Label_BountyNum").GetComponent<UILabel>().text = bounty.ToString();
 
         // Find returns null when no grade row matches lg_grade, and the next line then throws.
         LeagueGrade grade_info = ConfigData.theLeagueTable.league_grade.Find(p => p.grade == grade);
