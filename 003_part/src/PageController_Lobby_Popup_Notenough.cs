@@ -47,9 +47,9 @@ public class PageController_Lobby_Popup_Notenough : PageController
         EventDelegate evt_close = new EventDelegate(this, "OnClickClose");
         Util.FindChildRecursive(gameObject, "Button_Cancel").GetComponent<UIButton>().onClick.Add(evt_close);
 
-        evt_close = new EventDelegate(this, "OnClickOK");
-        UIButton btn_close = Util.FindChildRecursive(gameObject, "Button_OK").GetComponent<UIButton>();
-        btn_close.onClick.Add(evt_close);
+        EventDelegate evt_ok = new EventDelegate(this, "OnClickOK");
+        UIButton btn_ok = Util.FindChildRecursive(gameObject, "Button_OK").GetComponent<UIButton>();
+        btn_ok.onClick.Add(evt_ok);
     }
 
 
