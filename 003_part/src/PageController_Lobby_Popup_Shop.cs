@@ -115,11 +115,11 @@ public class PageController_Lobby_Popup_Shop : PageController
             Util.FindChildRecursive(unit_obj, "Sprite_Attack00_shadow").gameObject.SetActive(false);
             Util.AttachTransform(unit_obj, Util.FindChildRecursive(this.gameObject, "Dummy_Building").transform);
 
-            GameObject Attack_01_B_buildingEffect_skin_00_Skip = Util.FindChildRecursive(unit_obj, "Attack_base01").transform.GetChild(0).gameObject;
+            GameObject skinBase = Util.FindChildRecursive(unit_obj, "Attack_base01").transform.GetChild(0).gameObject;
 
-            Attack_01_B_buildingEffect_skin_00_Skip.SetActive(true);
+            skinBase.SetActive(true);
 
-            Transform color_skeleton = Attack_01_B_buildingEffect_skin_00_Skip.transform;
+            Transform color_skeleton = skinBase.transform;
             string color_name = "Attack_01_base_skin_00_" + skininfo.prefab;
              
             Util.FindChildRecursive(color_skeleton.gameObject, color_name).SetActive(true);
