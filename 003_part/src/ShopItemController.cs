@@ -303,8 +303,8 @@ public class ShopItemController : MonoBehaviour
             Util.FindChildRecursive(this.gameObject, "Sprite_Character").GetComponent<UISprite>().atlas = LobbyGUIManager.Instance.atlas_cap;//Sprite_Character atlas
         }
         
-        string back = Util.GetCardIcon_ID(MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.v1);
-        Util.FindChildRecursive(this.gameObject, "Sprite_Character").GetComponent<UISprite>().spriteName = back;
+        string icon = Util.GetCardIcon_ID(MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.v1);
+        Util.FindChildRecursive(this.gameObject, "Sprite_Character").GetComponent<UISprite>().spriteName = icon;
         
         int grade_value = Util.GetCardGrade_ID(MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.v1);
         string grade_name = string.Empty;
@@ -427,14 +427,14 @@ public class ShopItemController : MonoBehaviour
         // Asset names are built from the target and the prefab. For example, applyto_idx 3 and
         // prefab 2 give "Horse3_2_blue" and the sprite "captain_3_2_blue_b".
         string dest = "Horse" + _item.applyto_idx.ToString() + "_" + _item.prefab.ToString() + "_blue";
-        string atas = "captain_" + _item.applyto_idx.ToString() + "_" + _item.prefab + "_blue_b";
+        string spriteName = "captain_" + _item.applyto_idx.ToString() + "_" + _item.prefab + "_blue_b";
 
         GameObject obj = ObjectLoader.Instance.Load(resources, dest) as GameObject;
 
         UIAtlas atlas = obj.GetComponent<UIAtlas>();
 
         Util.FindChildRecursive(this.gameObject, "Sprite_Skin").GetComponent<UISprite>().atlas = atlas;
-        Util.FindChildRecursive(this.gameObject, "Sprite_Skin").GetComponent<UISprite>().spriteName = atas;
+        Util.FindChildRecursive(this.gameObject, "Sprite_Skin").GetComponent<UISprite>().spriteName = spriteName;
         Util.FindChildRecursive(this.gameObject, "Label_Name").GetComponent<UILabel>().text = Util.GetCaption(_item.skin_name);
 
         if (my_skin != null && my_skin.remainsec > 0)
