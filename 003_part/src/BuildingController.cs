@@ -46,7 +46,7 @@ public class BuildingController : MonoBehaviour {
 		isMyBuild = isMy;
 		if(isMyBuild)
 		{
-			owner = (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
+			owner = MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
 		}
 		
 		// Any type other than the three listed keeps the attack prefab path set above.
@@ -105,7 +105,7 @@ public class BuildingController : MonoBehaviour {
 		string fort = "UI/Ingame/Unit/Building/TileBuilding_atack00";
 		if(isMyBuild)
 		{
-			owner = (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
+			owner = MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid;
 		}
 
 		switch(buildingType)
@@ -163,7 +163,7 @@ public class BuildingController : MonoBehaviour {
 		string _anim = string.Empty;
 		// Colours are relative to the viewer: the local player's fortress uses red when
 		// red_my_color is set, and the opponent always gets the other colour.
-		if (_owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if(GameGUIManager.Instance.red_my_color)
 				_anim = "red_build";
@@ -196,7 +196,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 
 		string _anim = string.Empty;
-		if (_owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if(GameGUIManager.Instance.red_my_color)
 				_anim = "red_upgrade";
@@ -245,7 +245,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 		
 		string _anim = string.Empty;
-		if (_notice.who == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_notice.who == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if (GameGUIManager.Instance.red_my_color)
 				_anim = "red_build";
@@ -281,7 +281,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 		
 		string _anim = string.Empty;
-		if (_owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if (GameGUIManager.Instance.red_my_color)
 				_anim = "red_build";
@@ -307,7 +307,7 @@ public class BuildingController : MonoBehaviour {
 	/// Unlike the other overloads, this one leaves seq and owner unchanged, so ApplySkin and
 	/// BuildPlay use whatever values are already there.
 	/// </summary>
-	public void SetBuildLevel1(bool _red, int _att, CompleteSubNotification _dele)
+	public void SetBuildLevel1(bool _my, int _att, CompleteSubNotification _dele)
 	{
 		power = _att;			
 		lbAtt.text = _att.ToString();					
@@ -316,10 +316,10 @@ public class BuildingController : MonoBehaviour {
 
 		ApplySkin();
 		
-		if (_red)
-			StartCoroutine(BuildPlay("blue_build", _red, _dele));
+		if (_my)
+			StartCoroutine(BuildPlay("blue_build", _my, _dele));
 		else
-			StartCoroutine(BuildPlay("red_build", _red, _dele));
+			StartCoroutine(BuildPlay("red_build", _my, _dele));
 		SoundManager.Instance.PlayEffect_ID("EF_19");
 	}
 
@@ -342,7 +342,7 @@ public class BuildingController : MonoBehaviour {
 		ApplySkin();
 		
 		string _anim = string.Empty;
-		if (_notice.who == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+		if (_notice.who == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 		{
 			if(GameGUIManager.Instance.red_my_color)
 				_anim = "red_upgrade";
@@ -392,7 +392,7 @@ public class BuildingController : MonoBehaviour {
 		deleBreakBuild = _dele;
 		string _anim = string.Empty;
 		// Ownership must be read before owner is reset a few lines below.
-		bool _my = (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
+		bool _my = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
 		
 		// For levels other than 1 or 2, _anim stays empty and Play gets an empty state name.
 		if (_my)
@@ -426,7 +426,7 @@ public class BuildingController : MonoBehaviour {
 	public void SetClearBuild()
 	{
 		string _anim = string.Empty;
-		bool _my = (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
+		bool _my = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
 
 		if (_my)
 		{
@@ -474,7 +474,7 @@ public class BuildingController : MonoBehaviour {
 		
 		if(level == 1)
 		{
-			if (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+			if (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 			{
 				if(GameGUIManager.Instance.red_my_color)
 					_anim = "red_change1";
@@ -492,7 +492,7 @@ public class BuildingController : MonoBehaviour {
 			}
 		}if(level == 2)
 		{
-			if (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
+			if (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid)
 			{
 				if(GameGUIManager.Instance.red_my_color)
 					_anim = "red_change2";
@@ -718,10 +718,9 @@ public class BuildingController : MonoBehaviour {
 		bool MyColor = (red_my_color == GameGUIManager.Instance.red_my_color);
 
 		int p_skin = 0;
-		int HstoType = this.level;
 
 		// 소유자 확인
-		isMyBuild = (owner == (long)MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
+		isMyBuild = (owner == MonoSingleton<MyUserData>.instance.srvData.accPrimeIf.uid);
 
 		// 스킨 구분
 		if(isMyBuild && GameGUIManager.Instance.playerSkin_fortress > 0)
@@ -740,7 +739,7 @@ public class BuildingController : MonoBehaviour {
 		string skinCode = string.Empty;
 		// Only levels 1 and 2 have base objects. At level 0 the lookup for "..._base00" has
 		// nothing to find.
-		string HstoType0_n = "0" + HstoType.ToString();
+		string strLevel = "0" + this.level.ToString();
 
 		if(p_skin > 0)
 			skinCode = "_" + p_skin.ToString();
@@ -752,28 +751,28 @@ public class BuildingController : MonoBehaviour {
 			Util.FindChildRecursive(build, "Attack_base01").SetActive(false);
 			Util.FindChildRecursive(build, "Attack_base02").SetActive(false);
 
-			Util.FindChildRecursive(build, "Attack_base" + HstoType0_n).SetActive(true);
+			Util.FindChildRecursive(build, "Attack_base" + strLevel).SetActive(true);
 			// The skin meshes live under the first child of the level base, and all of them are
 			// hidden before the chosen pair is switched on.
-			childShow = Util.FindChildRecursive(build, "Attack_base" + HstoType0_n).transform.GetChild(0).gameObject.transform;
+			childShow = Util.FindChildRecursive(build, "Attack_base" + strLevel).transform.GetChild(0).gameObject.transform;
 			for (int n = 0; n < childShow.transform.childCount; ++n)
 			{
 				childShow.GetChild(n).gameObject.SetActive(false);
 			}
 
-			string targetName1 = AttOrHeal + HstoType0_n + "_base_skin_00" + skinCode;
+			string targetName1 = AttOrHeal + strLevel + "_base_skin_00" + skinCode;
 			Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 
 			if(isMyBuild)
 			{
 				// Own fortresses always use the Blue_ meshes and others use the Red_ meshes, no
 				// matter what red_my_color says.
-				targetName1 = "Blue_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Blue_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 			else
 			{
-				targetName1 = "Red_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Red_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 		}
@@ -784,24 +783,24 @@ public class BuildingController : MonoBehaviour {
 			Util.FindChildRecursive(build, "heal_Base01").SetActive(false);
 			Util.FindChildRecursive(build, "heal_Base02").SetActive(false);
 
-			Util.FindChildRecursive(build, "heal_Base" + HstoType0_n).SetActive(true);
-			childShow = Util.FindChildRecursive(build, "heal_Base" + HstoType0_n).transform.GetChild(0).gameObject.transform;
+			Util.FindChildRecursive(build, "heal_Base" + strLevel).SetActive(true);
+			childShow = Util.FindChildRecursive(build, "heal_Base" + strLevel).transform.GetChild(0).gameObject.transform;
 			for (int n = 0; n < childShow.transform.childCount; ++n)
 			{
 				childShow.GetChild(n).gameObject.SetActive(false);
 			}
 
-			string targetName1 = AttOrHeal + HstoType0_n + "_base_skin_00" + skinCode;
+			string targetName1 = AttOrHeal + strLevel + "_base_skin_00" + skinCode;
 			Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 
 			if(isMyBuild)
 			{
-				targetName1 = "Blue_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Blue_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 			else
 			{
-				targetName1 = "Red_" + AttOrHeal2 + HstoType0_n + "_color_skin_00" + skinCode; 
+				targetName1 = "Red_" + AttOrHeal2 + strLevel + "_color_skin_00" + skinCode; 
 				Util.FindChildRecursive(childShow.gameObject, targetName1).SetActive(true);
 			}
 		}
