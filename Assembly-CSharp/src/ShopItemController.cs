@@ -346,10 +346,10 @@ public class ShopItemController : MonoBehaviour
     /// </summary>
     void Complete_Sell()
     {
-        int l_1 = Util.GetRemainCardCount(MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.v1);
-        int l_2 = MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].BCI.remaincnt;
-        int l_3 = l_1 < l_2 ? l_1 : l_2;
-        if (l_3 < 1)
+        int l_card_remain = Util.GetRemainCardCount(MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].itmList[0].itm.v1);
+        int l_stock_remain = MonoSingleton<MyUserData>.instance.srvShop.theDailyCardCorner.innerList[dailyOrderID].BCI.remaincnt;
+        int l_remain = l_card_remain < l_stock_remain ? l_card_remain : l_stock_remain;
+        if (l_remain < 1)
         {
             Util.FindChildRecursive(this.gameObject, "Soldout").SetActive(true);
             Util.FindChildRecursive(this.gameObject, "Button_Info").SetActive(false);
